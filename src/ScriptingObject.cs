@@ -69,7 +69,7 @@ namespace FenreVan
         {
             get
             {
-                return System.IO.Path.Combine(this.runtimeForm.Project.TempFolder, "CSS");
+                return System.IO.Path.Combine(this.runtimeForm.Project.TempFolder, "Css");
             }
         }
 
@@ -787,6 +787,7 @@ namespace FenreVan
             if (result != null) resultData = new List<object[]>();
 
             int ret = RunQuery(connectionString, query, sp, pNames, pValues, ref resultData);
+            if (loadingMsg && (ret <= 0 || result == null)) HideLoadingMessage();
             if (ret <= 0)
                 return ret;
 
@@ -807,6 +808,7 @@ namespace FenreVan
                 targets.Add(result);
             }
 
+            if (loadingMsg && targets.Count != resultData.Count) HideLoadingMessage();
             if (targets.Count != resultData.Count)
                 return ret;
 
@@ -978,7 +980,7 @@ namespace FenreVan
                         {
                             string add = "";
                             if (queryTimeout > 0 && !current.ConnectionString.Contains("Timeout"))
-                                add = ";Connect Timeout = " + queryTimeout;
+                                add = (current.ConnectionString.Last() != ';' ? ";" : "") + "Connect Timeout = " + queryTimeout + ";";
 
                             conn = new OleDbConnection(current.ConnectionString + add);
                             conn.Open();

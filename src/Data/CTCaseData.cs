@@ -411,7 +411,7 @@ namespace FenreVan.Data
                 {
                     XmlAttributeOverrides aor = new XmlAttributeOverrides();
                     XmlSerializer serializer = new XmlSerializer(typeof(CTCaseData), aor);
-                    result = serializer.Deserialize(caseDataStream) as CTCaseData;
+                    result = serializer.Deserialize(new StreamReader(caseDataStream)) as CTCaseData;
                 }
             }
             catch (Exception)

@@ -47,7 +47,7 @@ namespace FenreVan.Data
             this.revisionID = interviewData.revisionID;
         }
 
-        [XmlElement("TaskID", Form=System.Xml.Schema.XmlForm.Default)]
+        [XmlElement("TaskID", Form=System.Xml.Schema.XmlSchemaForm.None)]
         [System.Runtime.InteropServices.ComVisible(false)]
         public int taskID;
 
@@ -61,7 +61,7 @@ namespace FenreVan.Data
             }            
         }
 
-        [XmlElement("InterviewID", Form=System.Xml.Schema.XmlForm.Default)]
+        [XmlElement("InterviewID", Form=System.Xml.Schema.XmlSchemaForm.None)]
         [System.Runtime.InteropServices.ComVisible(false)]
         public string interviewID = "";
         

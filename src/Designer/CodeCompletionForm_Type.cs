@@ -2,11 +2,11 @@ namespace FenreVan.Designer
 {
     using System.Reflection;
 
-    public enum OutputType
+    public enum OutputMessageType
     {
         error,
-        warn,
         info,
+        warn,
         log,
         debug,
     }

@@ -1,6 +1,3 @@
-using FenreVan.CustomEventArgs;
-using FenreVan.CustomEventHandler;
-using FenreVan.Designer.BackgroundTasks;
 using FenreVan.Project;
 using FenreVan.Project.Components;
 using FastColoredTextBoxNS;
@@ -9,9 +6,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using System.Reflection;
-using FenreVan.Dialogs;
-using FenreVan.Utilities;
-using Microsoft.JScript;
 using FenreVan.Properties;
 
 namespace FenreVan.Designer

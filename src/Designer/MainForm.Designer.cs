@@ -654,7 +654,7 @@ namespace FenreVan.Designer
             dockPaneStripToolWindowGradient1.InactiveTabGradient = tabGradient7;
             dockPaneStripSkin1.ToolWindowGradient = dockPaneStripToolWindowGradient1;
             dockPanelSkin1.DockPaneStripSkin = dockPaneStripSkin1;
-            this.dockPanel.Skin = dockPanelSkin1;
+            this.dockPanel.Theme = new DockTheme.PlainDockTheme(dockPanelSkin1);
             this.dockPanel.TabIndex = 2;
             // 
             // contextMenuDockPanel

@@ -1160,7 +1160,9 @@ namespace FenreVan.Designer
             String resource = GetFileFromResources("FenreVan_javascript_API.pdf");
             if (resource != "")
             {
-                new System.Diagnostics.Process() { StartInfo = new System.Diagnostics.ProcessStartInfo(resource) }.Start();
+                // Where no program is registered for .pdf, Start throws; the user is told where the file is.
+                try { new System.Diagnostics.Process() { StartInfo = new System.Diagnostics.ProcessStartInfo(resource) }.Start(); }
+                catch (Win32Exception ex) { MessageBox.Show(ex.Message + "\n" + resource, "FenreVan", MessageBoxButtons.OK, MessageBoxIcon.Information); }
             }
         }
 
@@ -1169,7 +1171,9 @@ namespace FenreVan.Designer
             String resource = GetFileFromResources("FenreVan_Designer_Tutorial.pdf");
             if (resource != "")
             {
-                new System.Diagnostics.Process() { StartInfo = new System.Diagnostics.ProcessStartInfo(resource) }.Start();
+                // Where no program is registered for .pdf, Start throws; the user is told where the file is.
+                try { new System.Diagnostics.Process() { StartInfo = new System.Diagnostics.ProcessStartInfo(resource) }.Start(); }
+                catch (Win32Exception ex) { MessageBox.Show(ex.Message + "\n" + resource, "FenreVan", MessageBoxButtons.OK, MessageBoxIcon.Information); }
             }
         }
 
@@ -1309,7 +1313,7 @@ namespace FenreVan.Designer
             {
                 // Screens are matched on file name alone within the project, and each match opens
                 // with the same 1-based line.
-                if (file.Contains("\\Screens"))
+                if (file.Contains(Path.DirectorySeparatorChar + "Screens"))
                 {
                     foreach (CTScreen screen in prj.Screens)
                     {
@@ -1319,7 +1323,7 @@ namespace FenreVan.Designer
                         }
                     }
                 }
-                if (file.Contains("\\Css") || file.Contains("\\Scripts"))
+                if (file.Contains(Path.DirectorySeparatorChar + "Css") || file.Contains(Path.DirectorySeparatorChar + "Scripts"))
                 {
                     foreach (CTResource resource in prj.Resources)
                     {
@@ -1940,28 +1944,28 @@ namespace FenreVan.Designer
                     // Integer, String and Object variables count as simple. Strings also go in the
                     // string list, DateTime in its own list, and the four list types in the array
                     // list.
-                    if (variable.VariableType == CTVariableType.Integer)
+                    if (variable.VariableType == (int)CTVariable.VarType.Integer)
                     {
                         availableSimpleVariables.Add(variable.Name);
                     }
-                    if (variable.VariableType == CTVariableType.String)
+                    if (variable.VariableType == (int)CTVariable.VarType.String)
                     {
                         availableStringVariables.Add(variable.Name);
                         availableSimpleVariables.Add(variable.Name);
                     }
-                    if (variable.VariableType == CTVariableType.Object)
+                    if (variable.VariableType == (int)CTVariable.VarType.DecimalNumber)
                     {
                         availableSimpleVariables.Add(variable.Name);
                     }
-                    if (variable.VariableType == CTVariableType.DateTime)
+                    if (variable.VariableType == (int)CTVariable.VarType.DateTime)
                     {
                         availableDateTimeVariables.Add(variable.Name);
                     }
                     if (
-                        variable.VariableType == CTVariableType.BooleanList ||
-                        variable.VariableType == CTVariableType.IntegerList ||
-                        variable.VariableType == CTVariableType.StringList ||
-                        variable.VariableType == CTVariableType.DecimalList
+                        variable.VariableType == (int)CTVariable.VarType.Array_DateTime ||
+                        variable.VariableType == (int)CTVariable.VarType.Array_Integer ||
+                        variable.VariableType == (int)CTVariable.VarType.Array_String ||
+                        variable.VariableType == (int)CTVariable.VarType.Array_DecimalNumber
                         )
                     {
                         availableArrayVariables.Add(variable.Name);
@@ -2129,7 +2133,7 @@ namespace FenreVan.Designer
                     string folder = Path.GetDirectoryName(file.FullName);
 
                     //alleen zoeken in: data, css, screens en script folder
-                    if (folder.Contains("\\Data") || folder.Contains("\\Css") || folder.Contains("\\Screens") || folder.Contains("\\Scripts"))
+                    if (folder.Contains(Path.DirectorySeparatorChar + "Data") || folder.Contains(Path.DirectorySeparatorChar + "Css") || folder.Contains(Path.DirectorySeparatorChar + "Screens") || folder.Contains(Path.DirectorySeparatorChar + "Scripts"))
                     {
 
                         int counter = 1;

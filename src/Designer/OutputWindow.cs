@@ -67,7 +67,7 @@ namespace FenreVan.Designer
 
                     // ImageIndex is the enum value, so types up to warn must match imageList1's
                     // order.
-                    if (om.Type <= OutputMessageType.warn)
+                    if (om.Type <= (short)OutputMessageType.warn)
                     {
                         item.ImageIndex = ((int)om.Type);
                     }

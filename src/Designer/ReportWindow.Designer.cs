@@ -232,6 +232,7 @@ namespace FenreVan.Designer
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.Name = "ReportWindow";
             this.Text = "Reports";
+            this.Load += new System.EventHandler(this.ReportWindow_Load);
             this.VisibleChanged += new System.EventHandler(this.ReportWindow_VisibleChanged);
             this.toolStrip1.ResumeLayout(false);
             this.toolStrip1.PerformLayout();

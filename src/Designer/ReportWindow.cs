@@ -31,7 +31,7 @@ namespace FenreVan.Designer
             List<string> selList = new List<string>();
             foreach (ListViewItem item in listReports.SelectedItems)
             {
-                selList.Add(item.Tag as string);
+                selList.Add((item.Tag as CTReport).Name);
             }
             listReports.Items.Clear();
 
@@ -175,9 +175,9 @@ namespace FenreVan.Designer
                     }
 
                     // Process.Start with a file path opens it in the application registered for
-                    // its extension.
+                    // its extension; without one, a message says so.
                     if (isDefaultEditor)
-                        System.Diagnostics.Process.Start(reportLocation);
+                        OpenInDefaultApplication(reportLocation);
                 }
 
                 if (!refresh)
@@ -247,7 +247,19 @@ namespace FenreVan.Designer
             {
                 ListViewItem item = listReports.SelectedItems[0];
                 if (item != null)
-                    System.Diagnostics.Process.Start((item.Tag as CTReport).Location);
+                    OpenInDefaultApplication((item.Tag as CTReport).Location);
+            }
+        }
+
+        private void OpenInDefaultApplication(string path)
+        {
+            try
+            {
+                System.Diagnostics.Process.Start(path);
+            }
+            catch (Win32Exception)
+            {
+                MessageBox.Show("No program is set up to open " + path + ".", "Open report", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
         }
 

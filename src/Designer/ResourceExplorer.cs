@@ -1,8 +1,6 @@
 using FenreVan.Project;
 using FenreVan.Project.Components;
 using HtmlAgilityPack;
-using JacksonSoft;
-using FenreVan.Dialogs;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -332,12 +330,12 @@ namespace FenreVan.Designer
                         // the shell.
                         Process pa = new Process();
                         pa.StartInfo = new ProcessStartInfo(resource.Location);
-                        pa.Start();
+                        try { pa.Start(); } catch (Win32Exception ex) { MessageBox.Show(resource.Location, ex.Message); }
                         break;
                     case "Data":
                         Process p = new Process();
                         p.StartInfo = new ProcessStartInfo(resource.Location);
-                        p.Start();
+                        try { p.Start(); } catch (Win32Exception ex) { MessageBox.Show(resource.Location, ex.Message); }
                         break;
                 }
             }

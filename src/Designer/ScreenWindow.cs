@@ -428,7 +428,7 @@ namespace FenreVan.Designer
         {
             if (this.mainForm.CurrentScriptingObject != null)
             {
-                this.mainForm.CurrentScriptingObject.ShowInOutput(BaseScriptingObject.MessageType.Error, e.Description, e.Url.ToString(), e.LineNumber.ToString());
+                this.mainForm.CurrentScriptingObject.ShowInOutput((short)OutputMessageType.error, e.Description, e.Url.ToString(), e.LineNumber.ToString());
             }
             // Marking the error handled stops the browser's own script error dialog. The message
             // reaches the output pane only when a scripting object is present.
@@ -482,7 +482,7 @@ namespace FenreVan.Designer
             { //design
                 if (this.webBrowser != null && !this.webBrowser.IsDisposed)
                 {
-                    this.webBrowser.Navigate(this.screen.GetResourceString("blank.html", true));
+                    this.webBrowser.Navigate(this.screen.GetResourceString("designer/blank.html", true));
                 }
             }
             if (tabControl.ActiveIndex == 1)

@@ -229,7 +229,7 @@ namespace FenreVan.Designer
             screenNew.SetExtensions(true);
             MainForm.Current.ActiveProject.Screens.Add(screenNew);
 
-            HtmlDocument html = new HtmlDocument();
+            HtmlAgilityPack.HtmlDocument html = new HtmlAgilityPack.HtmlDocument();
             // Every new screen starts from MasterPage/MasterPage.html in the project's TempFolder,
             // with the body id set to the screen's Id.
             html.LoadHtml(File.ReadAllText(Path.Combine(MainForm.Current.ActiveProject.TempFolder, "MasterPage/MasterPage.html")));
@@ -661,7 +661,7 @@ namespace FenreVan.Designer
             Process myProcess = new Process();
             myProcess.StartInfo.FileName = excelFileInfo.FullName;
             myProcess.EnableRaisingEvents = false;
-            myProcess.Start();
+            try { myProcess.Start(); } catch (Win32Exception ex) { MessageBox.Show(excelFileInfo.FullName, ex.Message); }
         }
 
         private void importTranslationsToolStripMenuItem_Click(object sender, EventArgs e)

@@ -192,9 +192,9 @@ namespace FenreVan.Designer
                 si.Function = si.Insert;
                 switch (v.VariableType)
                 {
-                    case VariableType.String: si.Description = "Type: String";
+                    case (int)CTVariable.VarType.String: si.Description = "Type: String";
                         break;
-                    case VariableType.Int: si.Description = "Type: Int";
+                    case (int)CTVariable.VarType.Integer: si.Description = "Type: Int";
                         break;
                     // Any type other than String and Int is labelled as an array.
                     default: si.Description = "Type: Array"; 

@@ -1,5 +1,6 @@
 using System.ComponentModel;
 using System.Xml.Serialization;
+using FenreVan.Common;
 
 namespace FenreVan.Project
 {

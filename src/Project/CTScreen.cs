@@ -8,6 +8,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using HtmlAgilityPack;
+using HtmlDocument = HtmlAgilityPack.HtmlDocument;
 using FenreVan.Project.Components;
 using System.Text.RegularExpressions;
 using System.Xml;
@@ -453,7 +454,7 @@ namespace FenreVan.Project
             history = new List<string>();
         }
 
-        public CTScreen(string myId, CTProject myParent, string myHtml, bool myCallInfo = false)
+        public CTScreen(string myId, CTProject myParent, string myHtml, bool myCallInfo = false) : this()
         {
             // Parent is still null at this point, so the Id is checked only for identifier
             // validity and not against other screens.
@@ -461,10 +462,6 @@ namespace FenreVan.Project
             Parent = myParent;
             Html = myHtml;
             IsCallInfoScreen = myCallInfo;
-            components = new ObservableCollection<CTComponent>();
-            scripts = new List<CTReference>();
-            styles = new List<CTReference>();
-            history = new List<string>();
         }
 
         /// <summary>
@@ -616,7 +613,7 @@ namespace FenreVan.Project
                             }
                             catch (Exception e)
                             {
-                                Designer.MainForm.Current.AddOutputMessage(TYPE.ERROR, "Serializing problem: " + e.Message);
+                                Designer.MainForm.Current.AddOutputMessage((short)Designer.OutputMessageType.error, "Serializing problem: " + e.Message, "", "");
                             }
                         }
                     }
@@ -672,7 +669,7 @@ namespace FenreVan.Project
         {
             string name = newtext;
             if (name == null)
-                name = Parent.TranslateText("[" + Id + ".ScreenName]", TRANSLATOR.FALLBACK);
+                name = Parent.TranslateText("[" + Id + ".ScreenName]", CTTranslationReplacement.Standard);
             if (ExplorerNode != null && !iscallinfoscreen)
                 ExplorerNode.Text = Id + (name == "" ? "" : " (" + name + ")");
             // A call info screen is labelled "(Default)" when flagged as default or when it is the

@@ -62,11 +62,7 @@ namespace FenreVan.Project {
   [XmlRoot("Settings")]
   public class CTSettings {
 
-    /// <summary>
-    /// The environment variable is kept unexpanded. File.Exists in FileSelectorTypeEditor treats
-    /// this path as missing, so the dialog opens with no file preselected.
-    /// </summary>
-    private string defaulttemplate = @"%UserProfile%\AppData\Local\FenreVan\Blank.ctx";
+    private string defaulttemplate = Program.DefaultTemplate;
     private bool wordwrap;
     private bool showgrid = true;
     private bool showruler;

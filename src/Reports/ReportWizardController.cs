@@ -75,7 +75,7 @@ namespace FenreVan.Reports
 
             string panelTitles =
                 (isEdit
-                ? "Query;Settings;Fields;Preview;Report Complete"
+                ? "Query;Settings;Fields;Width of Columns;Charts;Filters / Parameters;Report Complete"
                 : "Upload / Create;Query;Settings;Fields;Width of Columns;Charts;Filters / Parameters;Report Complete");
 
 
@@ -138,14 +138,14 @@ namespace FenreVan.Reports
                 projectVariables.Add(var);
             }
 
-            projectVariables.Add(new CTVariable() { Name = "FenreVan_InterviewId", VariableType = CTVariable.VariableTypes.type_date, Guid = "" });
-            projectVariables.Add(new CTVariable() { Name = "FenreVan_LastResult", VariableType = CTVariable.VariableTypes.type_int, Guid = "" });
-            projectVariables.Add(new CTVariable() { Name = "FenreVan_LastSubResult", VariableType = CTVariable.VariableTypes.type_int, Guid = "" });
-            projectVariables.Add(new CTVariable() { Name = "FenreVan_LastAgentId", VariableType = CTVariable.VariableTypes.type_int, Guid = "" });
-            projectVariables.Add(new CTVariable() { Name = "FenreVan_TotalDuration", VariableType = CTVariable.VariableTypes.type_int, Guid = "" });
-            projectVariables.Add(new CTVariable() { Name = "FenreVan_TaskId", VariableType = CTVariable.VariableTypes.type_int, Guid = "" });
-            projectVariables.Add(new CTVariable() { Name = "FenreVan_ListId", VariableType = CTVariable.VariableTypes.type_int, Guid = "" });
-            projectVariables.Add(new CTVariable() { Name = "FenreVan_ContactId", VariableType = CTVariable.VariableTypes.type_int, Guid = "" });
+            projectVariables.Add(new CTVariable() { Name = "FenreVan_InterviewId", VariableType = (int)CTVariable.VarType.DateTime, Guid = "" });
+            projectVariables.Add(new CTVariable() { Name = "FenreVan_LastResult", VariableType = (int)CTVariable.VarType.Integer, Guid = "" });
+            projectVariables.Add(new CTVariable() { Name = "FenreVan_LastSubResult", VariableType = (int)CTVariable.VarType.Integer, Guid = "" });
+            projectVariables.Add(new CTVariable() { Name = "FenreVan_LastAgentId", VariableType = (int)CTVariable.VarType.Integer, Guid = "" });
+            projectVariables.Add(new CTVariable() { Name = "FenreVan_TotalDuration", VariableType = (int)CTVariable.VarType.Integer, Guid = "" });
+            projectVariables.Add(new CTVariable() { Name = "FenreVan_TaskId", VariableType = (int)CTVariable.VarType.Integer, Guid = "" });
+            projectVariables.Add(new CTVariable() { Name = "FenreVan_ListId", VariableType = (int)CTVariable.VarType.Integer, Guid = "" });
+            projectVariables.Add(new CTVariable() { Name = "FenreVan_ContactId", VariableType = (int)CTVariable.VarType.Integer, Guid = "" });
         }
 
         public void NextScreen()
@@ -388,11 +388,11 @@ namespace FenreVan.Reports
                     string tmpWidth = (column as TablixColumnType).Items[0] as string;
                     if (tmpWidth.Contains("in"))
                     {
-                        width = Convert.ToDouble(tmpWidth.Replace("in", "").Replace(".", ",")) * 25.4;
+                        width = Convert.ToDouble(tmpWidth.Replace("in", ""), System.Globalization.CultureInfo.InvariantCulture) * 25.4;
                     }
                     else
                     {
-                        width = Convert.ToDouble(tmpWidth.Replace("mm", "").Replace(".", ","));
+                        width = Convert.ToDouble(tmpWidth.Replace("mm", ""), System.Globalization.CultureInfo.InvariantCulture);
                     }
                     reportWidthsParsed.Add(width);
                 }
@@ -420,11 +420,11 @@ namespace FenreVan.Reports
                     string tmpWidth = (tablixGroupRow1.Items[0] as TablixHeaderType).Items[0] as string;
                     if (tmpWidth.Contains("in"))
                     {
-                        width = Convert.ToDouble(tmpWidth.Replace("in", "").Replace(".", ",")) * 25.4;
+                        width = Convert.ToDouble(tmpWidth.Replace("in", ""), System.Globalization.CultureInfo.InvariantCulture) * 25.4;
                     }
                     else
                     {
-                        width = Convert.ToDouble(tmpWidth.Replace("mm", "").Replace(".", ","));
+                        width = Convert.ToDouble(tmpWidth.Replace("mm", ""), System.Globalization.CultureInfo.InvariantCulture);
                     }
                     // Grouping widths are inserted at the front, in hierarchy order. The summary
                     // build relies on this: it reads grouping header widths from the first entries
@@ -580,9 +580,9 @@ namespace FenreVan.Reports
 
         public void BuildReport()
         {
-            // The template is an embedded resource of the entry assembly, picked in NextScreen by
+            // The template is an embedded resource of this assembly, picked in NextScreen by
             // orientation. If it is missing, nothing is built and no message is shown.
-            Stream fileStream = Assembly.GetEntryAssembly().GetManifestResourceStream(reportResourcePath);
+            Stream fileStream = Assembly.GetExecutingAssembly().GetManifestResourceStream(reportResourcePath);
             if (fileStream != null)
             {
                 try
@@ -623,6 +623,8 @@ namespace FenreVan.Reports
                     //REPORT: DATASET
                     DataSetsType dataSets = report.GetItemOfType(new DataSetsType().GetType()) as DataSetsType;
                     dataSets.DataSet = new DataSetType[1] { new DataSetType("view", true, reportVariables, reportCharts, reportFilters, reportParameters)};
+                    // The data set leaves its command text (Items[1] of the query) to the query step.
+                    (dataSets.DataSet[0].Items[1] as QueryType).Items[1] = reportQuery;
 
                     //REPORT: BODY (Title, textbox, chart, tablix)
                     //TABLIX
@@ -1016,13 +1018,13 @@ namespace FenreVan.Reports
                 {
                     switch (var.VariableType)
                     {
-                        case CTVariable.VariableTypes.type_string:
+                        case (int)CTVariable.VarType.String:
                             return ReportParameterTypeDataType.String;
-                        case CTVariable.VariableTypes.type_int:
+                        case (int)CTVariable.VarType.Integer:
                             return ReportParameterTypeDataType.Integer;
-                        case CTVariable.VariableTypes.type_double:
+                        case (int)CTVariable.VarType.DecimalNumber:
                             return ReportParameterTypeDataType.Float;
-                        case CTVariable.VariableTypes.type_date:
+                        case (int)CTVariable.VarType.DateTime:
                             return ReportParameterTypeDataType.DateTime;
                     }
                 }
@@ -1137,7 +1139,7 @@ namespace FenreVan.Reports
                     tablixTextBoxDetail.Name = "TextBox" + tablixCounter;
                     tablixCounter++;
                     TextRunType tablixTextRunDetail = (((tablixTextBoxDetail.Items[2] as ParagraphsType).Paragraph[0].Items[0] as TextRunsType).TextRun[0]);
-                    (tablixTextRunDetail.Items[0] as LocIDStringWithDataTypeAttribute).Value = "=Fields!" + var.Name + ".Value" + (var.VariableType != CTVariable.VariableTypes.type_date ? " & \" \"" : "");
+                    (tablixTextRunDetail.Items[0] as LocIDStringWithDataTypeAttribute).Value = "=Fields!" + var.Name + ".Value" + (var.VariableType != (int)CTVariable.VarType.DateTime ? " & \" \"" : "");
                     (tablixTextRunDetail.Items[0] as LocIDStringWithDataTypeAttribute).DataType = aggrCtrlType;
                     
                     newTablixDetails[variableCounter] = tablixDetailCellNew;
@@ -1357,15 +1359,15 @@ namespace FenreVan.Reports
         /// <summary>
         /// Unlisted variable types are written as String.
         /// </summary>
-        private StringWithDataTypeAttributeDataType GetDataType(CTVariable.VariableTypes varType)
+        private StringWithDataTypeAttributeDataType GetDataType(int varType)
         {
             switch (varType)
             {
-                case CTVariable.VariableTypes.type_int:
+                case (int)CTVariable.VarType.Integer:
                     return StringWithDataTypeAttributeDataType.Integer;
-                case CTVariable.VariableTypes.type_double:
+                case (int)CTVariable.VarType.DecimalNumber:
                     return StringWithDataTypeAttributeDataType.Float;
-                case CTVariable.VariableTypes.type_datetime:
+                case (int)CTVariable.VarType.DateTime:
                     return StringWithDataTypeAttributeDataType.DateTime;
                 default:
                     return StringWithDataTypeAttributeDataType.String;

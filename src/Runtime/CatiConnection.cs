@@ -145,6 +145,34 @@ namespace FenreVan.Runtime
                 catiClient.Port = port;
             else
                 catiClient.Port = 1905;
+
+            catiClient.CatiConnectionChanged += catiClient_CatiConnectionChanged;
+            catiClient.CcaConnectionChanged += catiClient_CcaConnectionChanged;
+            catiClient.AgentStateChanged += catiClient_AgentStateChanged;
+            catiClient.StartTaskEx += catiClient_StartTaskEx;
+            catiClient.EndTaskReceived += catiClient_EndTaskReceived;
+            catiClient.TaskContentsReceived += catiClient_TaskContentsReceived;
+            catiClient.PauseListReceived += catiClient_PauseListReceived;
+            catiClient.StartQuestionRecordingResultReceived += catiClient_StartQuestionRecordingResultReceived;
+            catiClient.StopQuestionRecordingResultReceived += catiClient_StopQuestionRecordingResultReceived;
+            catiClient.InterviewDataReceived += catiClient_InterviewDataReceived;
+            catiClient.SendInterviewConfirmationReceived += catiClient_SendInterviewConfirmationReceived;
+            catiClient.AgentListReceived += catiClient_AgentListReceived;
+            catiClient.AgentListReceivedEx += catiClient_AgentListReceivedEx;
+            catiClient.MessageReceived += catiClient_MessageReceived;
+            catiClient.CallInfoReceived += catiClient_CallInfoReceived;
+            catiClient.MasterVolumeChanged += catiClient_MasterVolumeChanged;
+            catiClient.MasterMuteChanged += catiClient_MasterMuteChanged;
+            catiClient.MicrophoneVolumeChanged += catiClient_MicrophoneVolumeChanged;
+            catiClient.MicrophoneMuteChanged += catiClient_MicrophoneMuteChanged;
+            catiClient.VoipStateChanged += catiClient_VoipStateChanged;
+            catiClient.CallHistoryReceived += catiClient_CallHistoryReceived;
+
+            // The interview window carries the call controls, so the CATI client's own window is
+            // hidden while one is open; the window is not forced to full screen.
+            IsVoIP = catiClient.IsVoIP;
+            ShowFullScreen = false;
+            HideCatiClient = true;
         }
 
         /// <summary>
@@ -579,6 +607,7 @@ namespace FenreVan.Runtime
         private void catiClient_VoipStateChanged(bool bNewValue)
         {
             //voor alle gesprekken actief is, IsVoip zetten
+            IsVoIP = bNewValue;
             foreach (var item in dctActiveCalls)
                 item.Value.voip = bNewValue;
 

@@ -694,8 +694,8 @@ namespace FenreVan.Runtime
                     // ways. If the CATI connection is present, the case is saved with fixed
                     // last-result values and the source "Cati gone". If it is absent, the close
                     // goes ahead only when an end task was requested and the CCA connection is
-                    // down. Otherwise the close is refused.
-                    if (cati.CatiConnectionState != ConnectionState.NotConnected)
+                    // down, or when there is no cati at all. Otherwise the close is refused.
+                    if (cati != null && cati.CatiConnectionState != ConnectionState.NotConnected)
                     {
                         caseData.CallData.lastAgentID = caseData.CallData.agentID;
                         caseData.CallData.lastCallID = caseData.CallData.callID;
@@ -704,7 +704,7 @@ namespace FenreVan.Runtime
                         caseData.CtdSource = "Cati gone";
                         CTCaseData.SaveCaseData(caseData, project);
                     }
-                    else if (cati.CcaConnectionState == ConnectionState.NotConnected && EndTaskRequested)
+                    else if (cati == null || (cati.CcaConnectionState == ConnectionState.NotConnected && EndTaskRequested))
                     {
                         caseData.CtdSource = "Cca gone";
                         CTCaseData.SaveCaseData(caseData, project);
@@ -1281,7 +1281,7 @@ namespace FenreVan.Runtime
                         object item = CaseData.GetResponseByID(variable.Guid, index++, variable.VariableType);
                         while (item != null)
                         {
-                            ctarray.SetItem(index, item, true);
+                            ctarray.SetItem(index - 1, item, true);
                             item = CaseData.GetResponseByID(variable.Guid, index++, variable.VariableType);
                         }
                     }
@@ -2815,8 +2815,12 @@ namespace FenreVan.Runtime
             // Detaching first means rebuilding the menu never adds a second subscription. The
             // handler is attached at every level, so a click on a nested leaf reaches it through
             // its own parent.
-            item.DropDownItemClicked -= toolbarDropDownButtonEndCallNegative_DropDownItemClicked;
-            item.DropDownItemClicked += toolbarDropDownButtonEndCallNegative_DropDownItemClicked;
+            // The positive drop-down keeps only its own handler.
+            if (item != toolbarDropDownButtonEndCallPositive)
+            {
+                item.DropDownItemClicked -= toolbarDropDownButtonEndCallNegative_DropDownItemClicked;
+                item.DropDownItemClicked += toolbarDropDownButtonEndCallNegative_DropDownItemClicked;
+            }
 
             // Each child Tag extends the parent's path by its own key. Example: parent {3}, key 2
             // gives child {3, 2}. Results marked hide are left out together with their children.
@@ -3089,7 +3093,7 @@ namespace FenreVan.Runtime
             dockPaneStripToolWindowGradient1.InactiveTabGradient = tabGradient7;
             dockPaneStripSkin1.ToolWindowGradient = dockPaneStripToolWindowGradient1;
             dockPanelSkin1.DockPaneStripSkin = dockPaneStripSkin1;
-            this.dockPanel.Skin = dockPanelSkin1;
+            this.dockPanel.Theme = new DockTheme.PlainDockTheme(dockPanelSkin1);
             this.dockPanel.TabIndex = 1;
             // 
             // toolbarButtonSwitchLanguage

@@ -32,7 +32,7 @@ namespace FenreVan.Runtime
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ScriptExplorer));
-            this.treeView = new FenreVan.Runtime.TreeViewEx();
+            this.treeView = new FenreVan.TreeViewEx();
             this.imageList = new System.Windows.Forms.ImageList(this.components);
             this.SuspendLayout();
             // 

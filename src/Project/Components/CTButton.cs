@@ -6,8 +6,6 @@ using System.Drawing;
 using System.ComponentModel.Design;
 using System.Drawing.Design;
 using System.Xml.Serialization;
-using Microsoft.Data.Schema.ScriptDom;
-using Microsoft.Data.Schema.ScriptDom.Sql;
 
 using FenreVan.Designer;
 using HtmlAgilityPack;

@@ -9,8 +9,6 @@ namespace FenreVan.Project.Components {
   using System.Windows.Forms;
   using System.Xml.Serialization;
   using FenreVan;
-  using FenreVan.Actions;
-  using FenreVan.Interfaces;
   using FenreVan.Project;
   using System.Drawing.Design;
   using FenreVan.Designer;
@@ -216,12 +214,13 @@ namespace FenreVan.Project.Components {
       return service.Events.Insert(new Event() {
         Summary = title,
         Start = new EventDateTime() {
-          DateTime = time
+          DateTime = time, TimeZone = timezone
         },
         End = new EventDateTime() {
-          DateTime = time.AddMinutes(duration)
+          DateTime = time.AddMinutes(duration), TimeZone = timezone
         },
-        Description = description
+        Description = description,
+        Location = location
       }, google_calendar).Execute().Id;
     }
 

@@ -7,8 +7,6 @@ using System.ComponentModel.Design;
 using System.Drawing.Design;
 using System.Xml.Serialization;
 using System.Collections.ObjectModel;
-using Microsoft.Data.Schema.ScriptDom;
-using Microsoft.Data.Schema.ScriptDom.Sql;
 
 using FenreVan.Designer;
 using System.Collections.Specialized;

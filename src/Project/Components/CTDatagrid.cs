@@ -231,7 +231,7 @@ namespace FenreVan.Project.Components
         {
             // The expected layout is a div holding a caption div first and a div containing the
             // table second. Both XPath lookups assume this shape.
-            HtmlDocument htmlDocument = new HtmlDocument();
+            HtmlAgilityPack.HtmlDocument htmlDocument = new HtmlAgilityPack.HtmlDocument();
 
             htmlDocument.LoadHtml(Html);
 

@@ -6,8 +6,6 @@ using FenreVan.Designer;
 using System.Drawing.Design;
 using System.ComponentModel;
 using System.Drawing;
-using FenreVan.Actions;
-using FenreVan.Interfaces;
 using FenreVan.Project;
 
 namespace FenreVan.Project.Components {

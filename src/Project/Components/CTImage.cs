@@ -118,7 +118,7 @@ namespace FenreVan.Project.Components
         /// </summary>
         public override void ParseHTML()
         {
-            HtmlDocument htmlDocument = new HtmlDocument();
+            HtmlAgilityPack.HtmlDocument htmlDocument = new HtmlAgilityPack.HtmlDocument();
             htmlDocument.LoadHtml(Html);
 
             HtmlNode imgNode = htmlDocument.DocumentNode.SelectSingleNode("/div/img");

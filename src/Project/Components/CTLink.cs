@@ -121,7 +121,7 @@ namespace FenreVan.Project.Components
         /// </summary>
         public override void ParseHTML()
         {
-            HtmlDocument htmlDocument = new HtmlDocument();
+            HtmlAgilityPack.HtmlDocument htmlDocument = new HtmlAgilityPack.HtmlDocument();
             htmlDocument.LoadHtml(Html);
 
             // The parser expects a div containing an anchor.

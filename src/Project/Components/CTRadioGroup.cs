@@ -369,7 +369,7 @@ namespace FenreVan.Project.Components
         public override void ParseHTML()
         {
 
-            HtmlDocument doc = new HtmlDocument();
+            HtmlAgilityPack.HtmlDocument doc = new HtmlAgilityPack.HtmlDocument();
             doc.LoadHtml(Html);
 
             // The caption is the inner HTML, so markup inside it is kept and written back out by

@@ -1,0 +1,233 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using FenreVan.Designer;
+using FenreVan.Project;
+using Xunit;
+
+namespace FenreVan.Tests
+{
+    /// <summary>
+    /// The designer's jobs through MainForm's own methods and the designer windows.
+    /// </summary>
+    public class DesignerTests : IDisposable
+    {
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "DesignerTests-" + Guid.NewGuid().ToString("N"));
+        private readonly MainForm main;
+
+        public DesignerTests()
+        {
+            Directory.CreateDirectory(folder);
+            main = new MainForm(new string[0]);
+            main.Settings = new CTSettings();
+        }
+
+        public void Dispose()
+        {
+            foreach (CTProject p in main.Projects.ToList())
+            {
+                p.Changed = false;
+                main.CloseProject(p);
+            }
+            main.Dispose();
+            Directory.Delete(folder, true);
+        }
+
+        /// <summary>
+        /// A saved project: screen "Intro" whose page holds "hello world" on its own line and a
+        /// click handler that says hello, and screen "Outro".
+        /// </summary>
+        private string SaveProject(string path)
+        {
+            CTProject project = CTProject.Open(Program.DefaultTemplate, true);
+            project.Name = "Survey";
+            project.Languages.Add(new CTLanguage() { Id = "en-US", IsDefault = true });
+            foreach (string id in new[] { "Intro", "Outro" })
+            {
+                CTScreen screen = new CTScreen() { Id = id };
+                project.Screens.Add(screen);
+                screen.Html = "<html>\n<head></head>\n<body id=\"" + id + "\">\n<div id=\"content\">\n" + (id == "Intro" ? "hello world\n" : "") + "</div>\n</body>\n</html>";
+            }
+            project.Screens[0].Events.Add(new CTEvent() { Control = "button1", Type = "click", Handler = "var a = 1;\nalert('hello');", Component = "CTButton" });
+            Assert.True(project.SaveAs(path));
+            project.removeLock();
+            Directory.Delete(project.TempFolder, true);
+            return path;
+        }
+
+        private static void Pump(int ms)
+        {
+            for (int i = 0; i < ms / 50; i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(50);
+            }
+        }
+
+        [Fact]
+        public void NewProjectOpensTheDefaultTemplateAndRemovesItsFolder()
+        {
+            NewProjectWindow fm = new NewProjectWindow("New Project (2)", Program.DefaultTemplate);
+            Assert.NotNull(fm.templateproject);
+            Assert.True(File.Exists(Path.Combine(fm.templateproject.TempFolder, "MasterPage", "MasterPage.html")));
+            Assert.Equal("New Project (2)", fm.ProjectName);
+            string template = fm.templateproject.TempFolder;
+            fm.removeTempDir();
+            Assert.False(Directory.Exists(template));
+            Assert.Null(new NewProjectWindow("x", Path.Combine(folder, "missing.ctx")).templateproject);
+        }
+
+        [Fact]
+        public void ProjectIsOpenedSavedClosedAndOpenedAgain()
+        {
+            string ctx = SaveProject(Path.Combine(folder, "Survey.ctx"));
+            Assert.True(main.OpenProject(ctx));
+            CTProject project = main.ActiveProject;
+            Assert.Equal(new[] { "Intro", "Outro" }, project.Screens.Select(s => s.Id));
+            Assert.Same(project.Screens[1], main.GetScreenById("Outro"));
+
+            project.Variables.Add(new CTVariable() { Name = "age" });
+            project.Changed = true;
+            Assert.Equal(DialogResult.OK, main.SaveProject(project));
+            Assert.False(project.Changed);
+            Assert.Equal(DialogResult.Yes, main.CloseProject(project));
+            Assert.Empty(main.Projects);
+            Assert.False(Directory.Exists(project.TempFolder));
+
+            Assert.True(main.OpenProject(ctx));
+            Assert.Equal("age", main.ActiveProject.Variables.Single().Name);
+        }
+
+        [Fact]
+        public void OpenedProjectGoesToTheTopOfTheRecentList()
+        {
+            string outside = Path.Combine(Program.UserAppFolder, "DesignerTests-" + Guid.NewGuid().ToString("N") + ".ctx");
+            try
+            {
+                main.Settings.RecentProjects.Add(new CTRecent() { Name = "Other", Location = "/elsewhere/Other.ctx" });
+                main.OpenProject(SaveProject(outside));
+                Assert.Equal(outside, main.Settings.RecentProjects[0].Location);
+                Assert.Equal("Survey", main.Settings.RecentProjects[0].Name);
+            }
+            finally
+            {
+                File.Delete(outside);
+            }
+        }
+
+        [Fact]
+        public void FindInProjectsFindsPageLinesAndHandlers()
+        {
+            main.OpenProject(SaveProject(Path.Combine(folder, "Survey.ctx")));
+            var results = main.FindInProjects("HELLO");
+            CTSearchResult page = results.Single(r => r.Type == SearchResultType.content);
+            Assert.Equal("Intro.html", Path.GetFileName(page.File));
+            Assert.Equal(5, page.LineNumber);
+            CTSearchResult handler = results.Single(r => r.Type == SearchResultType.project);
+            Assert.Equal("Intro_button1_click", handler.File);
+            Assert.Equal(2, handler.LineNumber);
+        }
+
+        [Fact]
+        public void OpenFileOpensTheScreenOfAPageHit()
+        {
+            main.OpenProject(SaveProject(Path.Combine(folder, "Survey.ctx")));
+            CTScreen outro = main.GetScreenById("Outro");
+            Assert.Null(outro.ScreenWindow);
+            main.OpenFile(Path.Combine(main.ActiveProject.TempFolder, "Screens", "Outro.html"), 2);
+            Assert.NotNull(outro.ScreenWindow);
+        }
+
+        [Fact]
+        public void SearchWindowListsTheHits()
+        {
+            main.OpenProject(SaveProject(Path.Combine(folder, "Survey.ctx")));
+            SearchWindow window = new SearchWindow();
+            window.Find("hello");
+            Assert.Equal(2, window.Controls.OfType<ListView>().Single().Items.Count);
+        }
+
+        [Fact]
+        public void EventsWindowListsTheHandlersOfAScreen()
+        {
+            main.OpenProject(SaveProject(Path.Combine(folder, "Survey.ctx")));
+            EventsWindow window = new EventsWindow();
+            window.LoadScreen(main.GetScreenById("Intro"));
+            ListViewItem row = window.Controls.OfType<ListView>().Single().Items.Cast<ListViewItem>().Single();
+            Assert.Equal(new[] { "Intro", "button1", "click", "var a = 1; alert('hello');", "CTButton" }, row.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text));
+            window.LoadScreen(main.GetScreenById("Outro"));
+            Assert.Empty(window.Controls.OfType<ListView>().Single().Items);
+        }
+
+        [Fact]
+        public void RevisionWindowFiltersTheChanges()
+        {
+            main.OpenProject(SaveProject(Path.Combine(folder, "Survey.ctx")));
+            main.ActiveProject.setRevisionChange(new CTChange(RevisionSender.Screen, RevisionEvent.Change, "Intro", "Zoom"));
+            main.ActiveProject.setRevisionChange(new CTChange(RevisionSender.Component, RevisionEvent.Add, "Intro.button1", "CTButton"));
+            RevisionWindow window = new RevisionWindow();
+            window.LoadRevisions();
+            TreeView tree = window.Controls.OfType<TreeView>().Single();
+            Assert.Equal(2, tree.Nodes.Cast<TreeNode>().Last().Nodes.Count);
+
+            window.Controls.OfType<ToolStrip>().Single().Items.OfType<ToolStripComboBox>().First().SelectedItem = RevisionSender.Component;
+            Assert.Contains("Intro.button1", tree.Nodes.Cast<TreeNode>().Single().Nodes.Cast<TreeNode>().Single().Text);
+        }
+
+        [Fact]
+        public void PropertyWindowShowsTheSelectionAndNullClearsIt()
+        {
+            PropertyWindow window = new PropertyWindow();
+            CTScreen screen = new CTScreen();
+            window.LoadPropertygrid(screen);
+            PropertyGrid grid = window.Controls.OfType<PropertyGrid>().Single();
+            Assert.Same(screen, grid.SelectedObject);
+            window.LoadPropertygrid(null);
+            Assert.Null(grid.SelectedObject);
+        }
+
+        [Fact]
+        public void ScriptWindowWritesEditsBackToTheResourceFile()
+        {
+            string file = Path.Combine(folder, "script.js");
+            File.WriteAllText(file, "var a = 1;");
+            CTResource resource = new CTResource(file, "Scripts", folder);
+            resource.Location = file;
+            ScriptWindow window = new ScriptWindow();
+            window.Resource = resource;
+            Pump(500);
+            Assert.False(window.Modified);
+
+            window.Controls.OfType<FastColoredTextBoxNS.FastColoredTextBox>().Single().Text = "var b = 2;";
+            Pump(1000);
+            Assert.Equal("var b = 2;", File.ReadAllText(file));
+            Assert.True(window.Modified);
+        }
+
+        [Fact]
+        public void ScriptingObjectUndoesAndRedoesScreenEdits()
+        {
+            main.OpenProject(SaveProject(Path.Combine(folder, "Survey.ctx")));
+            CTScreen outro = main.GetScreenById("Outro");
+            string before = outro.Html;
+            outro.Html = before.Replace("<div id=\"content\">", "<div id=\"content\">\nedited");
+            DesignerScriptingObject scripting = new DesignerScriptingObject(main);
+            scripting.Undo("Outro");
+            Assert.Equal(before, outro.Html);
+            scripting.Redo("Outro");
+            Assert.Contains("edited", outro.Html);
+        }
+
+        [Fact]
+        public void HelpDocumentsAreExtractedAsPdf()
+        {
+            foreach (string doc in new[] { "FenreVan_javascript_API.pdf", "FenreVan_Designer_Tutorial.pdf" })
+            {
+                string file = main.GetFileFromResources(doc);
+                Assert.StartsWith("%PDF", File.ReadAllText(file));
+            }
+        }
+    }
+}

@@ -1,0 +1,219 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using FenreVan.Data;
+using FenreVan.Project;
+using FenreVan.Project.Components;
+using FenreVan.Runtime;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace FenreVan.Tests
+{
+    /// <summary>
+    /// Script database queries (the OleDb stand-in over a SQLite file) and the calendar component
+    /// (the calendar service stand-in's local store), called as a page calls them.
+    /// </summary>
+    public class QueryCalendarTests : IDisposable
+    {
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "QueryCalendarTests-" + Guid.NewGuid().ToString("N"));
+        private readonly List<Form> forms = new List<Form>();
+        private readonly string connectionString;
+
+        public QueryCalendarTests()
+        {
+            Directory.CreateDirectory(folder);
+            string db = Path.Combine(folder, "calls.db");
+            File.WriteAllBytes(db, new byte[0]);
+            connectionString = "Provider=SQLOLEDB;Data Source=" + db;
+            Environment.SetEnvironmentVariable("FENREVAN_CALENDAR_STORE", Path.Combine(folder, "calendars"));
+        }
+
+        public void Dispose()
+        {
+            foreach (Form f in Application.OpenForms.OfType<RuntimeMessageBox>().ToList()) f.Dispose();
+            foreach (Form f in forms.Where(f => !f.IsDisposed)) f.Dispose();
+            Environment.SetEnvironmentVariable("FENREVAN_CALENDAR_STORE", null);
+            Directory.Delete(folder, true);
+        }
+
+        /// <summary>Gives the page's scripting object the protected query that fills the result columns.</summary>
+        private class PageScripting : ScriptingObject
+        {
+            public PageScripting(ScriptingObject page) : base(page, null) { }
+
+            public int Columns(string connectionString, string query, string[] names, object[] values, out List<object[]> columns)
+            {
+                columns = new List<object[]>();
+                return RunQuery(connectionString, query, false, names, values, ref columns);
+            }
+        }
+
+        /// <summary>
+        /// An interview window on a saved project (query timeout 5 s), and its page's window.external.
+        /// </summary>
+        private ScriptingObject Page(bool viewMode, out Runtime.MainForm form)
+        {
+            string work = Path.Combine(folder, "work" + forms.Count);
+            Directory.CreateDirectory(work);
+            var project = new CTProject { Name = "Demo", TempFolder = work, StartScreen = "Intro", QueryTimeout = 5 };
+            project.Languages.Add(new CTLanguage { Id = "en-US", IsDefault = true });
+            project.Screens.Add(new CTScreen("Intro", project, "<html><head></head><body></body></html>"));
+            string ctx = Path.Combine(folder, "Demo" + forms.Count + ".ctx");
+            Assert.True(project.SaveAs(ctx));
+            form = new Runtime.MainForm(null, CTProject.Open(ctx, false), new CTCaseData(), null, false, viewMode);
+            forms.Add(form);
+            form.Show();
+            Runtime.MainForm shown = form;
+            PumpUntil(() => shown.CurrentScreen != null);
+            return (ScriptingObject)form.ScreenWindow.Controls.OfType<WebBrowser>().Single().ObjectForScripting;
+        }
+
+        private static void PumpUntil(Func<bool> done)
+        {
+            DateTime end = DateTime.Now.AddSeconds(10);
+            while (!done() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+            Assert.True(done());
+        }
+
+        private int Run(ScriptingObject page, string sql, bool loadingMsg = false)
+        {
+            object result = null;
+            return page.RunQuery(connectionString, sql, null, null, ref result, false, loadingMsg);
+        }
+
+        private void FillPeople(ScriptingObject page)
+        {
+            Assert.Equal(0, Run(page, "CREATE TABLE [People] ([Name] TEXT, [Age] INTEGER)"));
+            Assert.Equal(3, Run(page, "INSERT INTO [People] VALUES ('Ann', 31), ('Bob', 45), ('Cy', 19)", true));
+        }
+
+        /// <summary>The JSON of the page functions called so far (queued: no page engine loads here).</summary>
+        private static List<JObject> Callbacks(Runtime.MainForm form, string function)
+        {
+            var calls = (List<FunctionCall>)typeof(ScreenWindow).GetField("fncts", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form.ScreenWindow);
+            return calls.Where(c => c.function == function).Select(c => JObject.Parse(c.jsonData)).ToList();
+        }
+
+        [Fact]
+        public void QueryReturnsTheColumnsOfTheRowsFound()
+        {
+            Runtime.MainForm form;
+            ScriptingObject page = Page(false, out form);
+            FillPeople(page);
+            // The statement's loading message is gone again.
+            Assert.Empty(Application.OpenForms.OfType<RuntimeMessageBox>().Where(b => b.Title == "Loading"));
+
+            List<object[]> columns;
+            int rows = new PageScripting(page).Columns(connectionString, "SELECT [Name], [Age] FROM [People] WHERE [Age] > ? ORDER BY [Name]",
+                new[] { "@age" }, new object[] { 30 }, out columns);
+
+            Assert.Equal(2, rows);
+            Assert.Equal(new object[] { "Ann", "Bob" }, columns[0]);
+            Assert.Equal(new object[] { 31L, 45L }, columns[1].Select(Convert.ToInt64).Cast<object>().ToArray());
+        }
+
+        [Fact]
+        public void AsyncQueryHandsItsRowsAsJsonToTheCallback()
+        {
+            Runtime.MainForm form;
+            ScriptingObject page = Page(false, out form);
+            FillPeople(page);
+
+            string id = page.RunQueryAsync(connectionString, "SELECT [Name] FROM [People] ORDER BY [Age]", null, null, "onPeople");
+            PumpUntil(() => Callbacks(form, "onPeople").Any());
+
+            JObject answer = Callbacks(form, "onPeople").Single();
+            Assert.Equal(id, (string)answer["id"]);
+            Assert.True((bool)answer["success"]);
+            Assert.Equal(0, (int)answer["resultcode"]);
+            Assert.Equal("[[\"Cy\",\"Ann\",\"Bob\"]]", answer["data"].ToString(Newtonsoft.Json.Formatting.None));
+        }
+
+        [Fact]
+        public void BrokenQueryTakesTheErrorPath()
+        {
+            Runtime.MainForm form;
+            ScriptingObject page = Page(false, out form);
+
+            Assert.Equal(-1, Run(page, "SELEC [Name] FRM [People]"));
+            Assert.Contains(form.Messages, m => m.Message.Contains("syntax error"));
+
+            page.RunQueryAsync(connectionString, "SELECT [Name] FROM [Nobody]", null, null, "onError");
+            PumpUntil(() => Callbacks(form, "onError").Any());
+            JObject answer = Callbacks(form, "onError").Single();
+            Assert.False((bool)answer["success"]);
+            Assert.Equal(-1, (int)answer["resultcode"]);
+            Assert.Contains("no such table", (string)answer["error"]);
+
+            object result = null;
+            Assert.Equal(-1, page.RunQuery("Data Source=" + Path.Combine(folder, "missing.db"), "SELECT 1", null, null, ref result));
+            Assert.False(File.Exists(Path.Combine(folder, "missing.db")));
+        }
+
+        [Fact]
+        public void ViewModeRunsOnlySelects()
+        {
+            Runtime.MainForm form;
+            FillPeople(Page(false, out form));
+            ScriptingObject page = Page(true, out form);
+
+            Assert.Equal(-1, Run(page, "DELETE FROM [People]"));
+            page.RunQueryAsync(connectionString, "UPDATE [People] SET [Age] = 0", null, null, "onUpdate");
+            PumpUntil(() => Callbacks(form, "onUpdate").Any());
+            Assert.Equal("Query not allowed", (string)Callbacks(form, "onUpdate").Single()["error"]);
+
+            List<object[]> columns;
+            Assert.Equal(3, new PageScripting(page).Columns(connectionString, "SELECT [Age] FROM [People] ORDER BY [Age]", null, null, out columns));
+            Assert.Equal(new long[] { 19, 31, 45 }, columns[0].Select(Convert.ToInt64).ToArray());
+        }
+
+        private static void Openssl(string folder, string arguments)
+        {
+            var start = new ProcessStartInfo("openssl", arguments) { WorkingDirectory = folder, UseShellExecute = false, RedirectStandardError = true };
+            using (Process p = Process.Start(start))
+            {
+                p.StandardError.ReadToEnd();
+                p.WaitForExit();
+                Assert.Equal(0, p.ExitCode);
+            }
+        }
+
+        [Fact]
+        public void CalendarListsTheEventsAddedAndNotThoseRemoved()
+        {
+            // A service account key as Google hands it out: PKCS#12 with the password "notasecret".
+            string data = Path.Combine(folder, "Data");
+            Directory.CreateDirectory(data);
+            Openssl(data, "req -x509 -newkey rsa:2048 -nodes -keyout key.pem -out cert.pem -days 1 -subj /CN=test");
+            Openssl(data, "pkcs12 -export -in cert.pem -inkey key.pem -out key.p12 -passout pass:notasecret -certpbe PBE-SHA1-3DES -keypbe PBE-SHA1-3DES -macalg sha1");
+            var project = new CTProject { TempFolder = folder };
+            project.Resources.Add(new CTResource { Folder = "Data", Name = "key.p12", Location = Path.Combine(data, "key.p12") });
+            var screen = new CTScreen { Parent = project };
+            var calendar = new CTCalendar { Parent = screen, GoogleServiceAccount = "agent@demo.iam.gserviceaccount.com", GoogleCalendar = "callbacks@demo" };
+            calendar.GoogleCertificateLocation = "../Data/key.p12";
+
+            var extra = new Dictionary<string, string> { { "description", "Ring back" }, { "location", "Desk 4" }, { "timezone", "Europe/Brussels" } };
+            string first = calendar.AddEvent("Call \"Ann\"", new DateTime(2026, 3, 5, 10, 0, 0), 90, extra);
+            calendar.AddEvent("Call Bob", new DateTime(2026, 12, 31, 23, 30, 0), 60, new Dictionary<string, string>());
+
+            Assert.Equal("[{ \"title\": \"Call \\\"Ann\\\"\", \"start\": \"new Date(2026,2,5,10,0)\", \"end\": \"new Date(2026,2,5,11,30)\"},"
+                + "{ \"title\": \"Call Bob\", \"start\": \"new Date(2026,11,31,23,30)\", \"end\": \"new Date(2027,0,1,0,30)\"}]", calendar.ListEvents());
+            string stored = File.ReadAllText(Path.Combine(folder, "calendars", "callbacks@demo.json"));
+            Assert.Contains("\"Location\": \"Desk 4\"", stored);
+            Assert.Contains("\"TimeZone\": \"Europe/Brussels\"", stored);
+
+            calendar.RemoveEvent(first);
+
+            Assert.Equal("[{ \"title\": \"Call Bob\", \"start\": \"new Date(2026,11,31,23,30)\", \"end\": \"new Date(2027,0,1,0,30)\"}]", calendar.ListEvents());
+        }
+    }
+}

@@ -1,0 +1,199 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using FenreVan.Data;
+using FenreVan.Project;
+using FenreVan.Runtime;
+using Xunit;
+
+namespace FenreVan.Tests
+{
+    /// <summary>
+    /// The runtime: the CATI connection played by the CatiClientLib stand-in from a folder, the
+    /// interview window and its slips.
+    /// </summary>
+    public class RuntimeTests : IDisposable
+    {
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "RuntimeTests-" + Guid.NewGuid().ToString("N"));
+        private readonly string cati;
+        private readonly List<Form> forms = new List<Form>();
+
+        public RuntimeTests()
+        {
+            cati = Path.Combine(folder, "cati");
+            Directory.CreateDirectory(cati);
+            Environment.SetEnvironmentVariable("FENREVAN_CATI_FOLDER", cati);
+        }
+
+        public void Dispose()
+        {
+            foreach (Form f in forms.Where(f => !f.IsDisposed)) f.Dispose();
+            Environment.SetEnvironmentVariable("FENREVAN_CATI_FOLDER", null);
+            Directory.Delete(folder, true);
+        }
+
+        /// <summary>
+        /// A project with the screens Welcome and Intro (the start screen), the variables Name and
+        /// Colours (a string array), saved as Demo.ctx in the stand-in's folder.
+        /// </summary>
+        private string SaveProject()
+        {
+            string work = Path.Combine(folder, "work");
+            Directory.CreateDirectory(work);
+            var project = new CTProject { Name = "Demo", TempFolder = work, StartScreen = "Intro" };
+            project.Languages.Add(new CTLanguage { Id = "en-US", IsDefault = true });
+            project.Screens.Add(new CTScreen("Welcome", project, "<html><head></head><body></body></html>"));
+            project.Screens.Add(new CTScreen("Intro", project, "<html><head></head><body></body></html>"));
+            project.Variables.Add(new CTVariable { Guid = "{1}", Name = "Name", VariableType = 0, Save = true });
+            project.Variables.Add(new CTVariable { Guid = "{2}", Name = "Colours", VariableType = 10, Save = true });
+            string path = Path.Combine(cati, "Demo.ctx");
+            Assert.True(project.SaveAs(path));
+            return path;
+        }
+
+        private static void PumpUntil(Func<bool> done)
+        {
+            DateTime end = DateTime.Now.AddSeconds(10);
+            while (!done() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+            Assert.True(done());
+        }
+
+        /// <summary>
+        /// Connects to the stand-in's folder holding the project and case 5001 of task 12 (with the
+        /// given interview data, if any), and waits for the interview to start.
+        /// </summary>
+        private CatiConnection Connect(out CTProject project, out CTCaseData caseData, CTCaseData interviewData = null)
+        {
+            SaveProject();
+            byte[] xml = new byte[0];
+            if (interviewData != null) CTCaseData.CaseDataToBytes(interviewData, out xml);
+            File.WriteAllText(Path.Combine(cati, "A.ctd"), Encoding.UTF8.GetString(xml) + "\u000BccaTaskId = \"12\" \rVLCallId = \"5001\" \rccaPhone = \"0201234567\" \r");
+            var connection = new CatiConnection(0);
+            CTProject p = null;
+            CTCaseData c = null;
+            connection.ReceivedStartInterview += (pr, cd) => { p = pr; c = cd; };
+            PumpUntil(() => c != null);
+            project = p;
+            caseData = c;
+            return connection;
+        }
+
+        private string CatiLog()
+        {
+            return File.ReadAllText(Path.Combine(cati, "cati.log"));
+        }
+
+        [Fact]
+        public void Crc32MatchesTheStandardCheckValue()
+        {
+            Assert.Equal(0xCBF43926u, Crc32.Calculate(Encoding.ASCII.GetBytes("123456789")));
+            Assert.Equal(0u, Crc32.Calculate(new byte[0]));
+        }
+
+        [Fact]
+        public void ConnectionStartsTheInterviewOfTheTaskHandedOut()
+        {
+            var earlier = new CTCaseData();
+            earlier.SetResponseByID("{1}", null, 0, "Bob");
+            CTProject project;
+            CTCaseData caseData;
+            CatiConnection connection = Connect(out project, out caseData, earlier);
+
+            Assert.Equal(ConnectionState.Connected, connection.CatiConnectionState);
+            Assert.Equal(new[] { "Welcome", "Intro" }, project.Screens.Select(s => s.Id));
+            Assert.Equal(5001, caseData.CallData.CallID);
+            Assert.Equal(12, caseData.InterviewData.TaskID);
+            Assert.Equal("0201234567", caseData.ContactData.Phone);
+            Assert.Equal("Bob", caseData.GetResponseByID("{1}", null, 0));
+            Assert.False(string.IsNullOrEmpty(caseData.InterviewData.InterviewID));
+            Assert.Contains("RequestTaskContents(12)", CatiLog());
+            // The call controls show only for a VoIP phone, which the stand-in reports.
+            PumpUntil(() => connection.GetCallData(5001) != null);
+            Assert.True(connection.IsVoIP);
+            Assert.True(connection.GetCallData(5001).InProgress);
+        }
+
+        [Fact]
+        public void EndingTheInterviewSendsTheAnswersAndRemovesTheBackup()
+        {
+            CTProject project;
+            CTCaseData caseData;
+            CatiConnection connection = Connect(out project, out caseData);
+            var form = new Runtime.MainForm(connection, project, caseData, new SystemData(), false);
+            forms.Add(form);
+            form.Show();
+            PumpUntil(() => form.CurrentScreen != null);
+            Assert.Equal("Intro", form.CurrentScreen.Id);
+
+            // As a page script sets an answer: window.external.Variables.Name = "Alice".
+            var variables = form.CurrentScriptingObject.Variables;
+            variables.GetType().GetProperty("Name").SetValue(variables, "Alice", null);
+            form.CurrentScriptingObject.EndTask(7, 0);
+
+            Assert.True(File.Exists(caseData.TempFile));
+            PumpUntil(() => form.IsDisposed);
+            PumpUntil(() => !File.Exists(caseData.TempFile));
+            CTCaseData sent = CTCaseData.ReadCaseData(File.ReadAllBytes(Path.Combine(cati, "12-5001.sent.xml")));
+            Assert.Equal("Alice", sent.GetResponseByID("{1}", null, 0));
+            Assert.Contains("EndTask(5001, 7, 0, {", CatiLog());
+        }
+
+        [Fact]
+        public void SavedArrayResponsesLoadIntoTheirOwnSlots()
+        {
+            CTProject project = CTProject.Open(SaveProject(), false);
+            var caseData = new CTCaseData();
+            caseData.SetResponseByID("{2}", 0, 10, "red");
+            caseData.SetResponseByID("{2}", 1, 10, "blue");
+            var form = new Runtime.MainForm(null, project, caseData, null, false, true);
+            forms.Add(form);
+            form.Show();
+            PumpUntil(() => form.CurrentScreen != null);
+
+            var colours = (CTArray)form.Variables.GetPropertyValue("Colours", false);
+            Assert.Equal(2, colours.Length);
+            Assert.Equal("red", colours.GetItem(0));
+            Assert.Equal("blue", colours.GetItem(1));
+        }
+
+        [Fact]
+        public void AnInterviewWithoutCatiClosesAndKeepsItsCase()
+        {
+            CTProject project = CTProject.Open(SaveProject(), false);
+            var caseData = new CTCaseData();
+            caseData.InterviewData.interviewID = Guid.NewGuid().ToString("B");
+            var form = new Runtime.MainForm(null, project, caseData, null, false);
+            forms.Add(form);
+            form.Show();
+            PumpUntil(() => form.CurrentScreen != null);
+
+            form.Close();
+
+            Assert.True(form.IsDisposed);
+            Assert.True(File.Exists(caseData.TempFile));
+            File.Delete(caseData.TempFile);
+        }
+
+        [Fact]
+        public void TheDesignersTestRunOpensOnTheStartScreen()
+        {
+            var form = new Runtime.MainForm(SaveProject(), "en-US");
+            forms.Add(form);
+            form.Show();
+            PumpUntil(() => form.CurrentScreen != null);
+
+            Assert.Equal("Intro", form.CurrentScreen.Id);
+            Assert.True(form.Designer);
+            string temp = form.Project.TempFolder;
+            form.Close();
+            Assert.False(Directory.Exists(temp));
+        }
+    }
+}

@@ -1061,7 +1061,7 @@ namespace FenreVan
                 string data = "[]";
                 if (query.Result != null) data = JsonConvert.SerializeObject(query.Result);
                 if (data == null) data = "[]";
-                runtimeForm.ExecuteFunction(query.Callback, "{\"id\":\"" + GUID.ToString() + "\" , \"data\":" + data + ", \"resultcode\":" + query.ResultCode + " , \"success\":" + (query.ResultCode == 0 ? "true" : "false") + " , \"error\":\"" + query.Error + "\"}");
+                runtimeForm.ExecuteFunction(query.Callback, "{\"id\":\"" + GUID.ToString() + "\" , \"data\":" + data + ", \"resultcode\":" + query.ResultCode + " , \"success\":" + (query.ResultCode == 0 ? "true" : "false") + " , \"error\":" + JsonConvert.ToString(query.Error) + "}");
             }
         }
 

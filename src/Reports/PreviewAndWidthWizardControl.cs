@@ -19,7 +19,7 @@ namespace FenreVan.Reports
 
         public PreviewAndWidthWizardControl()
         {
-            Controls.Add(new Label() { Text = "Drag the column borders to set the width of each column. The grey area is the width of the page.", AutoSize = true, Location = new System.Drawing.Point(10, 10) });
+            Controls.Add(new Label() { Text = "Drag the column borders to set the width of each column. The list is as wide as the page.", AutoSize = true, Location = new System.Drawing.Point(10, 10) });
             listPreview = new ListView() { Name = "listPreview", View = View.Details, HeaderStyle = ColumnHeaderStyle.Nonclickable, Location = new System.Drawing.Point(10, 40), Size = new System.Drawing.Size(TOTALWIDTH + 4, 120), Scrollable = true };
             Controls.Add(listPreview);
         }

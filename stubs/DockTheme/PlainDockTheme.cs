@@ -155,6 +155,7 @@ namespace DockTheme
         protected override void OnLayout(LayoutEventArgs levent)
         {
             closeButton.Visible = IsDocument && DockPane.ActiveContent != null && DockPane.ActiveContent.DockHandler.CloseButtonVisible;
+            closeButton.ForeColor = SystemColors.ControlText;
             closeButton.Location = new Point(ClientSize.Width - closeButton.Width - 4, (ClientSize.Height - closeButton.Height) / 2 + 1);
             base.OnLayout(levent);
         }
@@ -181,10 +182,10 @@ namespace DockTheme
                 Rectangle r = rects[i];
                 PlainDockTheme.Fill(g, r, tab.StartColor, tab.EndColor, tab.LinearGradientMode);
                 g.DrawRectangle(SystemPens.ControlDark, r.X, r.Y, r.Width - 1, IsDocument ? r.Height : r.Height - 1);
-                TextRenderer.DrawText(g, content.DockHandler.TabText, Skin.TextFont, r, tab.TextColor,
-                    TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine | TextFormatFlags.EndEllipsis);
+                var text = new Rectangle(r.X + TabPadding, r.Y, r.Width - TabPadding, r.Height);
+                TextRenderer.DrawText(g, content.DockHandler.TabText, Skin.TextFont, text, tab.TextColor,
+                    TextFormatFlags.Left | TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine | TextFormatFlags.EndEllipsis);
             }
-            closeButton.ForeColor = SystemColors.ControlText;
         }
     }
 

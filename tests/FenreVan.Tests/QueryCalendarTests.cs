@@ -35,7 +35,6 @@ namespace FenreVan.Tests
 
         public void Dispose()
         {
-            foreach (Form f in Application.OpenForms.OfType<RuntimeMessageBox>().ToList()) f.Dispose();
             foreach (Form f in forms.Where(f => !f.IsDisposed)) f.Dispose();
             Environment.SetEnvironmentVariable("FENREVAN_CALENDAR_STORE", null);
             Directory.Delete(folder, true);
@@ -147,12 +146,12 @@ namespace FenreVan.Tests
             Assert.Equal(-1, Run(page, "SELEC [Name] FRM [People]"));
             Assert.Contains(form.Messages, m => m.Message.Contains("syntax error"));
 
-            page.RunQueryAsync(connectionString, "SELECT [Name] FROM [Nobody]", null, null, "onError");
+            page.RunQueryAsync(connectionString, "SELECT [Name] FROM \"People\" WHER 1", null, null, "onError");
             PumpUntil(() => Callbacks(form, "onError").Any());
             JObject answer = Callbacks(form, "onError").Single();
             Assert.False((bool)answer["success"]);
             Assert.Equal(-1, (int)answer["resultcode"]);
-            Assert.Contains("no such table", (string)answer["error"]);
+            Assert.Contains("near \"1\": syntax error", (string)answer["error"]);
 
             object result = null;
             Assert.Equal(-1, page.RunQuery("Data Source=" + Path.Combine(folder, "missing.db"), "SELECT 1", null, null, ref result));

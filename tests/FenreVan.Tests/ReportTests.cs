@@ -12,9 +12,19 @@ using Xunit;
 namespace FenreVan.Tests
 {
     /// <summary>
+    /// The wizard runs modal on the test's thread, so these tests run alone, not beside other
+    /// classes' forms.
+    /// </summary>
+    [CollectionDefinition("Reports", DisableParallelization = true)]
+    public class ReportsCollection
+    {
+    }
+
+    /// <summary>
     /// Runs the report wizard as a user would: a timer fills in each panel of the open wizard
     /// and presses its buttons.
     /// </summary>
+    [Collection("Reports")]
     public class ReportTests : IDisposable
     {
         private static readonly XNamespace Rdl = "http://schemas.microsoft.com/sqlserver/reporting/2008/01/reportdefinition";

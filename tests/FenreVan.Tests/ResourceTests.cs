@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using WeifenLuo.WinFormsUI.Docking;
@@ -12,6 +14,7 @@ namespace FenreVan.Tests
         /// <summary>The forms and controls whose InitializeComponent reads their .resx (icons, image lists, images).</summary>
         private static readonly Dictionary<string, Func<Control>> Forms = new Dictionary<string, Func<Control>>
         {
+            { "Designer.MainForm", () => new Designer.MainForm(new string[0]) },
             { "Designer.SettingsWindow", () => new Designer.SettingsWindow() },
             { "Designer.Toolbox", () => new Designer.Toolbox() },
             { "Designer.VariablesWindow", () => new Designer.VariablesWindow() },
@@ -31,40 +34,42 @@ namespace FenreVan.Tests
 
         public static IEnumerable<object[]> FormNames => Forms.Keys.Select(name => new object[] { name });
 
+        /// <summary>A resource missing from a form's .resx throws from its constructor; an image list short of images throws at SetKeyName.</summary>
         [Theory]
         [MemberData(nameof(FormNames))]
-        public void FormWithResourcesOpens(string name)
+        public void FormReadsItsResources(string name)
         {
             Control control = Forms[name]();
-            Form form = control as Form ?? new Form { Controls = { control } };
-            try
-            {
-                form.Show();
-                Application.DoEvents();
-                Assert.True(form.Visible);
-            }
-            finally
-            {
-                form.Dispose();
-            }
+            // A new designer MainForm becomes MainForm.Current, which other tests use: it is left undisposed.
+            if (!(control is Designer.MainForm))
+                control.Dispose();
         }
 
-        [Fact]
-        public void DesignerOpensWithItsDefaultLayoutDocked()
+        public static IEnumerable<object[]> Layouts => new[]
         {
-            var main = new Designer.MainForm(new string[0]);
-            try
+            new object[] { "FenreVan.Designer.Resources.DockPanel_Designer.config", new[] { typeof(Designer.ScriptExplorer), typeof(Designer.PropertyWindow),
+                typeof(Designer.Toolbox), typeof(Designer.VariablesWindow), typeof(Designer.ResourceExplorer), typeof(Designer.MultiLanguageWindow), typeof(Designer.ReportWindow) } },
+            new object[] { "FenreVan.Runtime.Resources.DockPanel_Agent.config", new[] { typeof(Runtime.ScreenWindow), typeof(Runtime.CallInfoWindow),
+                typeof(Runtime.ScriptExplorer), typeof(Runtime.VariablesWindow), typeof(Runtime.OutputWindow) } },
+        };
+
+        /// <summary>The main forms' default layouts dock every window they name, on a dock panel with the docking theme.</summary>
+        [Theory]
+        [MemberData(nameof(Layouts))]
+        public void DefaultLayoutDocksItsWindows(string resource, Type[] windows)
+        {
+            using (var form = new Form { Size = new Size(1000, 700) })
             {
-                main.Show();
+                var panel = new DockPanel { Dock = DockStyle.Fill, DocumentStyle = DocumentStyle.DockingWindow, Theme = new DockTheme.PlainDockTheme() };
+                form.Controls.Add(panel);
+                form.Show();
+                var restored = new List<string>();
+                using (Stream stream = typeof(Program).Assembly.GetManifestResourceStream(resource))
+                    panel.LoadFromXml(stream, persistString => { restored.Add(persistString); return new DockContent { Text = persistString }; });
                 Application.DoEvents();
-                DockPanel panel = main.Controls.OfType<DockPanel>().Single();
-                string[] expected = { "MultiLanguageWindow", "PropertyWindow", "ReportWindow", "ResourceExplorer", "ScriptExplorer", "Toolbox", "VariablesWindow" };
-                Assert.Equal(expected.Select(n => "FenreVan.Designer." + n), panel.Contents.Select(c => c.GetType().ToString()).OrderBy(s => s));
-                Assert.All(panel.Panes, pane => Assert.True(pane.Visible && pane.Width > 0 && pane.DockState != DockState.Unknown));
-            }
-            finally
-            {
-                main.Dispose();
+
+                Assert.Equal(windows.Select(t => t.ToString()).OrderBy(s => s), restored.OrderBy(s => s));
+                Assert.All(panel.Contents, c => Assert.True(c.DockHandler.Pane.Visible && c.DockHandler.Pane.Width > 0 && c.DockHandler.DockState != DockState.Float));
             }
         }
     }

@@ -46,6 +46,7 @@ namespace FastColoredTextBoxNS
             editor.HideSelection = false;
             editor.AllowDrop = true;
             editor.TextChanged += editor_TextChanged;
+            editor.HandleCreated += editor_HandleCreated;
             editor.DragEnter += (s, e) => OnDragEnter(e);
             editor.DragOver += (s, e) => OnDragOver(e);
             editor.DragDrop += (s, e) => OnDragDrop(e);
@@ -343,6 +344,19 @@ namespace FastColoredTextBoxNS
         private static bool IsOwnPiece(char c)
         {
             return c > 127 || c == '\t';
+        }
+
+        /// <summary>
+        /// Mono's RichTextBox drops the colours of text set before its window was made, so they are written again.
+        /// </summary>
+        private void editor_HandleCreated(object sender, EventArgs e)
+        {
+            if (writtenColors != null)
+            {
+                writtenColors = null;
+                colorsChanged = true;
+                WriteColors();
+            }
         }
 
         private void editor_TextChanged(object sender, EventArgs e)

@@ -59,17 +59,19 @@ function FenreVan_bindField(component, field) {
     });
   }
   if (!variable) return;
+  // A DateTime variable comes as a COM date (typeof 'date') in the IE engine, as a Date elsewhere.
+  var isDate = function (value) { return value instanceof Date || typeof value == 'date'; };
   var show = function () {
     var value = FenreVan_getVariable(variable);
-    if (value instanceof Date) value = new DateFormatter().formatDate(value, format);
+    if (isDate(value)) value = new DateFormatter().formatDate(new Date(value), format);
     if (value !== null && String(value) != field.value) field.value = value;
   };
   show();
   FenreVan_addVariableListener(variable, show);
   jQuery(field).change(function () {
-    if (role == 'CTDateTime' && FenreVan_getVariable(variable) instanceof Date) {
+    if (role == 'CTDateTime' && isDate(FenreVan_getVariable(variable))) {
       var date = new DateFormatter().parseDate(field.value, format);
-      if (date) FenreVan.Variables[variable] = date;
+      if (date) FenreVan.Variables[variable] = date.getVarDate ? date.getVarDate() : date;
     } else {
       FenreVan_setVariable(variable, field.value);
     }

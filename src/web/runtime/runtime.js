@@ -38,7 +38,7 @@ function FenreVan_setScreenLocked(locked) {
       field.disabled = locked || field.getAttribute('data-disabled') == 'true';
     }
   }
-  document.body.className = locked ? 'locked' : '';
+  jQuery(document.body).toggleClass('locked', !!locked);
 }
 
 // Whether a visible required component (isrequired="true") has a value.

@@ -443,8 +443,9 @@ namespace FenreVan.Project {
     }
 
     /// <summary>
-    /// Links the deserialized model: screens get their Html and extensions, resources are
-    /// rebuilt from the folders, reports get their Location, and the handlers are wired.
+    /// Links the deserialized model: screens get their Html and extensions (for the runtime, also
+    /// written into their page), resources are rebuilt from the folders, reports get their
+    /// Location, and the handlers are wired.
     /// </summary>
     private void load(bool designer) {
       foreach (CTScreen screen in Screens) {
@@ -453,6 +454,7 @@ namespace FenreVan.Project {
         if (File.Exists(file)) screen.Html = File.ReadAllText(file);
         screen.Modified = false;
         screen.SetExtensions(designer);
+        if (!designer && screen.Html != null) File.WriteAllText(file, screen.RuntimePage());
         screen.Events.CollectionChanged += screen.Events_CollectionChanged;
         screen.Renderers.CollectionChanged += screen.Renderers_CollectionChanged;
         foreach (CTEvent evt in screen.Events.Concat(screen.Renderers))

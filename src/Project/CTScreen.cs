@@ -1182,6 +1182,34 @@ namespace FenreVan.Project
         }
 
         /// <summary>
+        /// The screen's page as the runtime shows it: Html with the extensions' tags first in the
+        /// head, and last a script that binds Events and Renderers (runtime.js) and runs OnLoad
+        /// when the page is ready and OnUnLoad when it is left.
+        /// </summary>
+        public string RuntimePage()
+        {
+            HtmlDocument doc = new HtmlDocument();
+            doc.LoadHtml(Html);
+            HtmlNode head = doc.DocumentNode.SelectSingleNode("/html/head");
+            HtmlNode first = head.FirstChild;
+            foreach (CTExtension extension in Extensions)
+            {
+                if (extension.Type == "script")
+                    head.InsertBefore(HtmlNode.CreateNode("<script type=\"text/javascript\" src=\"" + extension.Source + "\">" + extension.Inner + "</script>"), first);
+                if (extension.Type == "link")
+                    head.InsertBefore(HtmlNode.CreateNode("<link href=\"" + extension.Source + "\" rel=\"stylesheet\" type=\"text/css\" />"), first);
+            }
+            string script = "\r\n";
+            foreach (CTEvent e in Events)
+                script += "FenreVan_bindEvent(\"" + e.Control + "\", \"" + e.Type + "\", function (event) {\r\n" + e.Handler + "\r\n});\r\n";
+            foreach (CTEvent r in Renderers)
+                script += "FenreVan_bindRenderer(\"" + r.Control + "\", function () {\r\n" + r.Handler + "\r\n});\r\n";
+            script += "jQuery(function () {\r\n" + OnLoad + "\r\n});\r\njQuery(window).on('unload', function () {\r\n" + OnUnLoad + "\r\n});\r\n";
+            head.AppendChild(HtmlNode.CreateNode("<script type=\"text/javascript\">" + script + "</script>"));
+            return doc.DocumentNode.OuterHtml;
+        }
+
+        /// <summary>
         /// Convenience function for projects
         /// </summary>
         /// <param name="scriptFile">the literal resource</param>

@@ -664,7 +664,9 @@ namespace FenreVan.Runtime
             }
             else
             {
-                if (CaseData != null && !ViewMode)
+                // Without cati there is no call to guard and nowhere to send the case, so nothing
+                // is saved.
+                if (CaseData != null && !ViewMode && cati != null)
                 {
                     int utcshift = 0;
                     if (cati != null)
@@ -694,8 +696,8 @@ namespace FenreVan.Runtime
                     // ways. If the CATI connection is present, the case is saved with fixed
                     // last-result values and the source "Cati gone". If it is absent, the close
                     // goes ahead only when an end task was requested and the CCA connection is
-                    // down, or when there is no cati at all. Otherwise the close is refused.
-                    if (cati != null && cati.CatiConnectionState != ConnectionState.NotConnected)
+                    // down. Otherwise the close is refused.
+                    if (cati.CatiConnectionState != ConnectionState.NotConnected)
                     {
                         caseData.CallData.lastAgentID = caseData.CallData.agentID;
                         caseData.CallData.lastCallID = caseData.CallData.callID;
@@ -704,7 +706,7 @@ namespace FenreVan.Runtime
                         caseData.CtdSource = "Cati gone";
                         CTCaseData.SaveCaseData(caseData, project);
                     }
-                    else if (cati == null || (cati.CcaConnectionState == ConnectionState.NotConnected && EndTaskRequested))
+                    else if (cati.CcaConnectionState == ConnectionState.NotConnected && EndTaskRequested)
                     {
                         caseData.CtdSource = "Cca gone";
                         CTCaseData.SaveCaseData(caseData, project);

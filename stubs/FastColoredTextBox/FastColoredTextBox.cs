@@ -347,16 +347,20 @@ namespace FastColoredTextBoxNS
         }
 
         /// <summary>
-        /// Mono's RichTextBox drops the colours of text set before its window was made, so they are written again.
+        /// Mono's RichTextBox drops the colours of text set before its window was made, so they are written again
+        /// once the window is done.
         /// </summary>
         private void editor_HandleCreated(object sender, EventArgs e)
         {
-            if (writtenColors != null)
+            editor.BeginInvoke((MethodInvoker)delegate
             {
-                writtenColors = null;
-                colorsChanged = true;
-                WriteColors();
-            }
+                if (writtenColors != null)
+                {
+                    writtenColors = null;
+                    colorsChanged = true;
+                    WriteColors();
+                }
+            });
         }
 
         private void editor_TextChanged(object sender, EventArgs e)

@@ -164,7 +164,7 @@ namespace FenreVan.Tests
         }
 
         [Fact]
-        public void AnInterviewWithoutCatiClosesAndKeepsItsCase()
+        public void AnInterviewWithoutCatiClosesWithoutABackup()
         {
             CTProject project = CTProject.Open(SaveProject(), false);
             var caseData = new CTCaseData();
@@ -177,8 +177,7 @@ namespace FenreVan.Tests
             form.Close();
 
             Assert.True(form.IsDisposed);
-            Assert.True(File.Exists(caseData.TempFile));
-            File.Delete(caseData.TempFile);
+            Assert.False(File.Exists(caseData.TempFile));
         }
 
         [Fact]

@@ -54,5 +54,36 @@ namespace FenreVan.Tests
             foreach (string name in new[] { "designer/blank.html", "designer/grid.png", "designer/hruler.png", "designer/vruler.png", "designer/blank.js", "designer/blank.css", "designer/firebug-lite.js" })
                 Assert.True(File.Exists(project.GetResourceString(name, true)), name);
         }
+
+        /// <summary>
+        /// Opened for the runtime, a screen's page loads its extensions, binds its events and runs its
+        /// OnLoad; the screen's Html (what a save writes) stays as the designer made it.
+        /// </summary>
+        [Fact]
+        public void RuntimePageLoadsExtensionsAndBindsEvents()
+        {
+            string template = Path.Combine(folder, "template");
+            Directory.CreateDirectory(template);
+            File.WriteAllText(Path.Combine(template, CTProject.ProjectFile), "<Project Name=\"Template\" />");
+            CTProject project = CTProject.Create(template);
+            projects.Add(project);
+            CTScreen screen = new CTScreen() { Parent = project };
+            project.Screens.Add(screen);
+            screen.Html = "<html><head></head><body id=\"" + screen.Id + "\"><div id=\"content\"><div id=\"Button1\" class=\"component CTButton\" data-role=\"CTButton\">" +
+                "<input type=\"button\" value=\"OK\" /></div></div></body></html>";
+            screen.Events.Add(new CTEvent() { Control = "Button1", Type = "click", Handler = "FenreVan.SetVariable('clicked', 'yes');", Component = "CTButton" });
+            screen.OnLoad = "FenreVan.SetVariable('loaded', 'yes');";
+            string ctx = Path.Combine(folder, "saved.ctx");
+            Assert.True(project.SaveAs(ctx));
+
+            CTProject opened = CTProject.Open(ctx, false);
+            projects.Add(opened);
+            string page = File.ReadAllText(Path.Combine(opened.TempFolder, "Screens", screen.Id + ".html"));
+            foreach (CTExtension extension in opened.Screens[0].Extensions)
+                Assert.Contains(extension.Type == "script" ? "<script type=\"text/javascript\" src=\"" + extension.Source + "\">" : "<link href=\"" + extension.Source + "\" rel=\"stylesheet\"", page);
+            Assert.Contains("FenreVan_bindEvent(\"Button1\", \"click\", function (event) {\r\nFenreVan.SetVariable('clicked', 'yes');", page);
+            Assert.Contains("jQuery(function () {\r\nFenreVan.SetVariable('loaded', 'yes');", page);
+            Assert.DoesNotContain("FenreVan_bindEvent", opened.Screens[0].Html);
+        }
     }
 }

@@ -78,3 +78,20 @@ function FenreVan_ValidateScreen() {
   }
   return valid;
 }
+
+// The screen's events and renderers (CTScreen.Events, Renderers), written into the page's head
+// by CTScreen.RuntimePage: an event's handler runs when the component is clicked ("click") or its
+// selection changes ("selectionchange", after the variables are set); a renderer runs once the
+// components are bound, with the component's element as this.
+function FenreVan_bindEvent(id, type, handler) {
+  jQuery(function () {
+    var component = jQuery(document.getElementById(id));
+    if (type != 'selectionchange') component.on(type, handler);
+    else if (component.attr('data-role') == 'CTDatagrid') component.on('click', 'tbody tr', handler);
+    else component.on('change', handler);
+  });
+}
+
+function FenreVan_bindRenderer(id, renderer) {
+  jQuery(function () { renderer.call(document.getElementById(id)); });
+}

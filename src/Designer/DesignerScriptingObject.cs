@@ -57,5 +57,44 @@ namespace FenreVan.Designer
                 screen.SetNextHtml();
             }
         }
+
+        /// <summary>
+        /// The preview reports a clicked component (or the screen, for an empty id): it is selected in the explorer.
+        /// </summary>
+        public void SelectComponent(string screenId, string componentId)
+        {
+            CTScreen screen = designerForm.GetScreenById(screenId);
+            if (screen == null)
+            {
+                return;
+            }
+            CTComponent comp = screen.GetComponentById(componentId);
+            designerForm.SelectExplorerNode(comp != null ? comp.ExplorerNode : screen.ExplorerNode);
+        }
+
+        /// <summary>
+        /// The preview reports a component's style after it was dragged or resized.
+        /// </summary>
+        public void SetComponentStyle(string screenId, string componentId, string style)
+        {
+            CTScreen screen = designerForm.GetScreenById(screenId);
+            if (screen != null)
+            {
+                screen.SetStyle(componentId, style);
+            }
+        }
+
+        /// <summary>
+        /// The preview reports where it was right-clicked; the context menu inserts components there.
+        /// </summary>
+        public void SetClickPosition(string screenId, int x, int y)
+        {
+            CTScreen screen = designerForm.GetScreenById(screenId);
+            if (screen != null && screen.ScreenWindow != null)
+            {
+                screen.ScreenWindow.clickX = x;
+                screen.ScreenWindow.clickY = y;
+            }
+        }
     }
 }

@@ -1941,7 +1941,7 @@ namespace FenreVan.Designer
                 foreach (CTVariable variable in comp.Parent.Parent.Variables.OrderBy(v => v.Name))
                 {
                     availableVariables.Add(variable.Name);
-                    // Integer, String and Object variables count as simple. Strings also go in the
+                    // Integer, String and DecimalNumber variables count as simple. Strings also go in the
                     // string list, DateTime in its own list, and the four list types in the array
                     // list.
                     if (variable.VariableType == (int)CTVariable.VarType.Integer)

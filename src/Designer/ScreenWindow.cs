@@ -114,7 +114,7 @@ namespace FenreVan.Designer
 
         public void SelectComponentInBrowser(CTComponent comp)
         {
-            if (this.webBrowser != null && !this.webBrowser.IsDisposed)
+            if (this.webBrowser != null && !this.webBrowser.IsDisposed && this.webBrowser.Document != null)
             {
                 this.webBrowser.Document.InvokeScript("SelectComponent", new object[] { screen.Id, comp.Id, false });
             }
@@ -123,7 +123,7 @@ namespace FenreVan.Designer
 
         public void RemoveSelectInBrowser()
         {
-            if (this.webBrowser != null && !this.webBrowser.IsDisposed)
+            if (this.webBrowser != null && !this.webBrowser.IsDisposed && this.webBrowser.Document != null)
             {
                 this.webBrowser.Document.InvokeScript("RemoveSelection");
             }

@@ -103,7 +103,8 @@ namespace FenreVan.Tests
         [Fact]
         public void OpenedProjectGoesToTheTopOfTheRecentList()
         {
-            string outside = Path.Combine(Program.UserAppFolder, "DesignerTests-" + Guid.NewGuid().ToString("N") + ".ctx");
+            // Files under the temp folder are left out of the list, so this one is saved in the home folder.
+            string outside = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "DesignerTests-" + Guid.NewGuid().ToString("N") + ".ctx");
             try
             {
                 main.Settings.RecentProjects.Add(new CTRecent() { Name = "Other", Location = "/elsewhere/Other.ctx" });

@@ -37,7 +37,8 @@ namespace FenreVan.Tests
         {
             if (MainForm.Current == null)
                 new MainForm(new string[0]);
-            MainForm.Current.Settings = new CTSettings();
+            if (MainForm.Current.Settings == null)
+                MainForm.Current.Settings = new CTSettings();
 
             string template = Path.Combine(folder, "template");
             Directory.CreateDirectory(Path.Combine(template, "MasterPage"));

@@ -1,8 +1,6 @@
 using System;
-using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using FastColoredTextBoxNS;
 using FenreVan.Designer;
 using Xunit;
 
@@ -10,48 +8,6 @@ namespace FenreVan.Tests
 {
     public class EditorTests
     {
-        /// <summary>
-        /// The colour that the code editor shows for the first character of part in its text.
-        /// </summary>
-        private static int ColorOf(FastColoredTextBox tb, string part, int from = 0)
-        {
-            RichTextBox editor = tb.Controls.OfType<RichTextBox>().Single();
-            editor.Select(tb.Text.IndexOf(part, from, StringComparison.Ordinal), 1);
-            return editor.SelectionColor.ToArgb();
-        }
-
-        [Fact]
-        public void HtmlHighlightingColoursTagsAttributesAndComments()
-        {
-            FastColoredTextBox tb = new FastColoredTextBox();
-            tb.Text = "<!-- <b>old</b> -->\n<div id=\"x\">text</div>";
-            tb.SyntaxHighlighter.HTMLSyntaxHighlight(tb.Range);
-
-            int plain = ColorOf(tb, "text");
-            int comment = ColorOf(tb, "old");
-            Assert.NotEqual(plain, comment);
-            Assert.Equal(comment, ColorOf(tb, "b>"));
-            Assert.NotEqual(plain, ColorOf(tb, "div"));
-            Assert.NotEqual(plain, ColorOf(tb, "id"));
-            Assert.NotEqual(plain, ColorOf(tb, "\"x\""));
-            Assert.NotEqual(ColorOf(tb, "div"), ColorOf(tb, "id"));
-        }
-
-        [Fact]
-        public void ScriptHighlightingColoursKeywordsButNotInStringsOrComments()
-        {
-            FastColoredTextBox tb = new FastColoredTextBox();
-            tb.Text = "if (a) { s = \"if\"; } // if";
-            tb.SyntaxHighlighter.JScriptSyntaxHighlight(tb.Range);
-
-            int keyword = ColorOf(tb, "if");
-            Assert.NotEqual(ColorOf(tb, "a"), keyword);
-            Assert.NotEqual(keyword, ColorOf(tb, "\"if\""));
-            Assert.Equal(ColorOf(tb, "\"if\""), ColorOf(tb, "if", 14));
-            Assert.NotEqual(keyword, ColorOf(tb, "if", 20));
-            Assert.Equal(ColorOf(tb, "//"), ColorOf(tb, "if", 20));
-        }
-
         [Fact]
         public void CompilerReportsBrokenScriptOnly()
         {

@@ -165,7 +165,8 @@ namespace FenreVan.Designer
 
 		private void ImageWizard_FormClosed(object sender, FormClosedEventArgs e)
 		{
-			component = null;
+			// Under Mono the OK button's DialogResult closes the form before btnOK_Click runs.
+			if (DialogResult != DialogResult.OK) component = null;
 		}
 	}
 }

@@ -245,7 +245,7 @@ namespace FenreVan.Designer
         {
             // Remember the current label and language before rebinding, so DataBindingComplete can
             // put the cursor back; selectedLanguage stays null when the Item column was current.
-            if (dataGridView.CurrentCell != null)
+            if (dataGridView.CurrentCell != null && dataGridView.Columns["Item"] != null)
             {
                 selectedLabel = (string)dataGridView[dataGridView.Columns["Item"].Index, dataGridView.CurrentCell.RowIndex].Value;
                 if (dataGridView.CurrentCell.ColumnIndex != dataGridView.Columns["Item"].Index)

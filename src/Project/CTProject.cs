@@ -608,6 +608,11 @@ namespace FenreVan.Project {
       setRevisionChange(new CTChange(RevisionSender.Screen, RevisionEvent.Change, screen.Id, e.PropertyName));
       Changed = true;
       OnPropertyChanged("Screens");
+      // The screen's explorer node (text, component nodes, window title) follows it. New Html from
+      // its own Code tab (InternalEdit) is taken as handled; from elsewhere it reloads its window.
+      if (Designer.MainForm.Current != null) Designer.MainForm.Current.ReloadExplorerNode(screen.ExplorerNode);
+      if (e.PropertyName == "Html" && screen.InternalEdit) screen.InternalEdit = false;
+      else if (e.PropertyName == "Html" && screen.ScreenWindow != null) screen.ScreenWindow.LoadScreen();
     }
     #endregion
 

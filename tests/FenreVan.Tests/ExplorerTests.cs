@@ -1,0 +1,158 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using FenreVan.Designer;
+using FenreVan.Project;
+using FenreVan.Project.Components;
+using OfficeOpenXml;
+using Xunit;
+
+namespace FenreVan.Tests
+{
+    /// <summary>
+    /// The explorer's jobs in a shown designer: translations to Excel and back, a component
+    /// inserted into a screen, a screen renamed, the image wizard of an inserted image.
+    /// </summary>
+    public class ExplorerTests : IDisposable
+    {
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "ExplorerTests-" + Guid.NewGuid().ToString("N"));
+        private readonly MainForm main;
+
+        public ExplorerTests()
+        {
+            Directory.CreateDirectory(folder);
+            main = new MainForm(new string[0]);
+            main.Settings = new CTSettings();
+        }
+
+        public void Dispose()
+        {
+            foreach (CTProject p in main.Projects.ToList())
+            {
+                p.Changed = false;
+                main.CloseProject(p);
+            }
+            main.Dispose();
+            Directory.Delete(folder, true);
+        }
+
+        /// <summary>Opens a saved project with screen "Intro", named in en-US and nl-NL.</summary>
+        private CTProject OpenProject()
+        {
+            CTProject project = CTProject.Open(Program.DefaultTemplate, true);
+            project.Languages.Add(new CTLanguage() { Id = "en-US", IsDefault = true });
+            project.Languages.Add(new CTLanguage() { Id = "nl-NL" });
+            CTScreen screen = new CTScreen() { Id = "Intro" };
+            project.Screens.Add(screen);
+            screen.Html = "<html>\n<head></head>\n<body id=\"Intro\">\n<div id=\"content\">\n</div>\n</body>\n</html>";
+            project.Translations.Add(new CTTranslation() { Screen = "Intro", Selector = "ScreenName", Language = "en-US", Val = "Welcome" });
+            project.Translations.Add(new CTTranslation() { Screen = "Intro", Selector = "ScreenName", Language = "nl-NL", Val = "Welkom" });
+            string ctx = Path.Combine(folder, "Survey.ctx");
+            Assert.True(project.SaveAs(ctx));
+            project.removeLock();
+            Directory.Delete(project.TempFolder, true);
+            Assert.True(main.OpenProject(ctx));
+            return main.ActiveProject;
+        }
+
+        private static IEnumerable<Control> All(Control control)
+        {
+            return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
+        }
+
+        private static object Field(object o, string name)
+        {
+            return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        }
+
+        /// <summary>Runs open, which shows a modal dialog, and answers the dialog once it is up.</summary>
+        private static void WhileModal(Action open, Action<Form> answer)
+        {
+            Timer timer = new Timer() { Interval = 200 };
+            int ticks = 0;
+            timer.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible);
+                if (dialog != null || ++ticks > 50) timer.Stop();
+                if (dialog != null) answer(dialog);
+            };
+            timer.Start();
+            open();
+            timer.Dispose();
+        }
+
+        [Fact]
+        public void TranslationsGoToExcelAndAnEditedTextComesBack()
+        {
+            main.Show();
+            CTProject project = OpenProject();
+            ScriptExplorer explorer = (ScriptExplorer)Field(main, "scriptExplorer");
+            DateTime start = DateTime.Now.AddSeconds(-1);
+            // The workbook is then opened with the program registered for .xlsx; without one a message box tells so.
+            WhileModal(() => ((ToolStripMenuItem)Field(explorer, "exportTranslationsToolStripMenuItem")).PerformClick(), box => box.Close());
+
+            FileInfo exported = new DirectoryInfo(Path.GetTempPath()).GetFiles("*.xlsx").Where(f => f.LastWriteTime >= start).OrderBy(f => f.LastWriteTime).Last();
+            string edited = Path.Combine(folder, "edited.xlsx");
+            using (ExcelPackage package = new ExcelPackage(exported))
+            {
+                ExcelWorksheet sheet = package.Workbook.Worksheets[1];
+                Assert.Equal(new object[] { null, null, "en-US", "nl-NL" }, Enumerable.Range(1, 4).Select(c => sheet.Cells[1, c].Value));
+                Assert.Equal(new object[] { "Intro", "ScreenName", "Welcome", "Welkom" }, Enumerable.Range(1, 4).Select(c => sheet.Cells[2, c].Value));
+                sheet.Cells[2, 4].Value = "Hartelijk welkom";
+                package.SaveAs(new FileInfo(edited));
+            }
+
+            WhileModal(() => ((ToolStripMenuItem)Field(explorer, "importTranslationsToolStripMenuItem")).PerformClick(), dialog =>
+            {
+                // The file dialog goes to the workbook's folder first: the one it starts in (the desktop) may not exist.
+                ComboBox name = All(dialog).OfType<ComboBox>().Where(c => c.DropDownStyle == ComboBoxStyle.DropDown).OrderBy(c => c.Top).Last();
+                Button open = All(dialog).OfType<Button>().First(b => b.Text.Replace("&", "") == "Open");
+                name.Text = folder;
+                open.PerformClick();
+                name.Text = edited;
+                open.PerformClick();
+            });
+            Assert.Equal("Hartelijk welkom", project.GetComponentTranslation("Intro", "ScreenName", "nl-NL"));
+            Assert.Equal("Welcome", project.GetComponentTranslation("Intro", "ScreenName", "en-US"));
+        }
+
+        [Fact]
+        public void InsertedComponentAndRenamedScreenShowInTheExplorerAndTheScreenWindow()
+        {
+            main.Show();
+            OpenProject();
+            CTScreen intro = main.GetScreenById("Intro");
+            main.OpenScreen(intro);
+            CTLabel label = new CTLabel() { Parent = intro, Id = intro.GetNewComponentId(), Style = "top:0px;left:0px;position:absolute;" };
+            intro.ScreenWindow.InsertComponent(label, false);
+
+            TreeNode node = intro.ExplorerNode.Nodes.Cast<TreeNode>().Single();
+            Assert.Equal(label.Id, ((CTComponent)node.Tag).Id);
+            Assert.True(node.IsSelected);
+            Assert.Contains("id=\"" + label.Id + "\"", All(intro.ScreenWindow).OfType<FastColoredTextBoxNS.FastColoredTextBox>().Single().Text);
+
+            intro.Id = "Start";
+            Assert.Equal("Start", intro.ScreenWindow.Text.TrimEnd('*'));
+            Assert.StartsWith("Start", intro.ExplorerNode.Text);
+        }
+
+        [Fact]
+        public void ImageWizardOkLinksTheInsertedImage()
+        {
+            CTScreen intro = OpenProject().Screens.Single();
+            CTImage image = new CTImage() { Parent = intro, Id = "Component1", Style = "top:0px;left:0px;position:absolute;" };
+            bool ok = false;
+            WhileModal(() => ok = image.ShowWizard(), wizard =>
+            {
+                All(wizard).OfType<RadioButton>().Single(r => r.Name == "radioUrl").Checked = true;
+                All(wizard).OfType<TextBox>().Single(t => t.Name == "textUrl").Text = "http://example.org/a.png";
+                All(wizard).OfType<Button>().Single(b => b.Name == "btnOK").PerformClick();
+            });
+            Assert.True(ok);
+            Assert.Equal("http://example.org/a.png", image.Location);
+        }
+    }
+}

@@ -130,6 +130,9 @@ namespace FenreVan.Designer
         void dataGridView_CellEndEdit(object sender, DataGridViewCellEventArgs e)
         {
             dataGridView.CurrentRow.ErrorText = "";
+            // Ends a pending add here: Mono's grid never ends it itself and would cancel the typed
+            // row (and crash) when Enter moves on into the next new row.
+            ((BindingSource)dataGridView.DataSource).EndEdit();
         }
 
         void dataGridView_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)

@@ -12,29 +12,8 @@ namespace FenreVan.Tests
     /// <summary>
     /// The designer's jobs through MainForm's own methods and the designer windows.
     /// </summary>
-    public class DesignerTests : IDisposable
+    public class DesignerTests : DesignerTestBase
     {
-        private readonly string folder = Path.Combine(Path.GetTempPath(), "DesignerTests-" + Guid.NewGuid().ToString("N"));
-        private readonly MainForm main;
-
-        public DesignerTests()
-        {
-            Directory.CreateDirectory(folder);
-            main = new MainForm(new string[0]);
-            main.Settings = new CTSettings();
-        }
-
-        public void Dispose()
-        {
-            foreach (CTProject p in main.Projects.ToList())
-            {
-                p.Changed = false;
-                main.CloseProject(p);
-            }
-            main.Dispose();
-            Directory.Delete(folder, true);
-        }
-
         /// <summary>
         /// A saved project: screen "Intro" whose page holds "hello world" on its own line and a
         /// click handler that says hello, and screen "Outro".

@@ -16,29 +16,8 @@ namespace FenreVan.Tests
     /// The explorer's jobs in a shown designer: translations to Excel and back, a component
     /// inserted into a screen, a screen renamed, the image wizard of an inserted image.
     /// </summary>
-    public class ExplorerTests : IDisposable
+    public class ExplorerTests : DesignerTestBase
     {
-        private readonly string folder = Path.Combine(Path.GetTempPath(), "ExplorerTests-" + Guid.NewGuid().ToString("N"));
-        private readonly MainForm main;
-
-        public ExplorerTests()
-        {
-            Directory.CreateDirectory(folder);
-            main = new MainForm(new string[0]);
-            main.Settings = new CTSettings();
-        }
-
-        public void Dispose()
-        {
-            foreach (CTProject p in main.Projects.ToList())
-            {
-                p.Changed = false;
-                main.CloseProject(p);
-            }
-            main.Dispose();
-            Directory.Delete(folder, true);
-        }
-
         /// <summary>Opens a saved project with screen "Intro", named in en-US and nl-NL.</summary>
         private CTProject OpenProject()
         {

@@ -1,0 +1,37 @@
+using System;
+using System.IO;
+using System.Linq;
+using FenreVan.Designer;
+using FenreVan.Project;
+
+namespace FenreVan.Tests
+{
+    /// <summary>
+    /// A designer MainForm with default settings and a folder of the test's own; what the test
+    /// opened is closed unsaved and the folder removed afterwards.
+    /// </summary>
+    public abstract class DesignerTestBase : IDisposable
+    {
+        protected readonly string folder;
+        protected readonly MainForm main;
+
+        protected DesignerTestBase()
+        {
+            folder = Path.Combine(Path.GetTempPath(), GetType().Name + "-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            main = new MainForm(new string[0]);
+            main.Settings = new CTSettings();
+        }
+
+        public void Dispose()
+        {
+            foreach (CTProject p in main.Projects.ToList())
+            {
+                p.Changed = false;
+                main.CloseProject(p);
+            }
+            main.Dispose();
+            Directory.Delete(folder, true);
+        }
+    }
+}

@@ -194,6 +194,12 @@ namespace FenreVan.Runtime
                 // Navigating to about:blank gives an empty document to write into. The script then
                 // reaches window.external under the name FenreVan.
                 webBrowser.Navigate("about:blank");
+                if (webBrowser.Document == null)
+                {
+                    // No page engine (Mono): the interview goes on without the script.
+                    scriptingObject.ShowInOutput(2, "The script could not be run: there is no page document.", "", "");
+                    return;
+                }
                 webBrowser.Document.Write("<html><body><script>var FenreVan = window.external;\r\n " + script + "</script></body></html>");
                 do
                 {

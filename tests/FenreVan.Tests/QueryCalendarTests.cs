@@ -55,13 +55,14 @@ namespace FenreVan.Tests
         /// <summary>
         /// An interview window on a saved project (query timeout 5 s), and its page's window.external.
         /// </summary>
-        private ScriptingObject Page(bool viewMode, out Runtime.MainForm form)
+        private ScriptingObject Page(bool viewMode, out Runtime.MainForm form, string body = "", Action<string> prepare = null)
         {
             string work = Path.Combine(folder, "work" + forms.Count);
             Directory.CreateDirectory(work);
+            if (prepare != null) prepare(work);
             var project = new CTProject { Name = "Demo", TempFolder = work, StartScreen = "Intro", QueryTimeout = 5 };
             project.Languages.Add(new CTLanguage { Id = "en-US", IsDefault = true });
-            project.Screens.Add(new CTScreen("Intro", project, "<html><head></head><body></body></html>"));
+            project.Screens.Add(new CTScreen("Intro", project, "<html><head></head><body>" + body + "</body></html>"));
             string ctx = Path.Combine(folder, "Demo" + forms.Count + ".ctx");
             Assert.True(project.SaveAs(ctx));
             form = new Runtime.MainForm(null, CTProject.Open(ctx, false), new CTCaseData(), null, false, viewMode);
@@ -189,30 +190,31 @@ namespace FenreVan.Tests
         [Fact]
         public void CalendarListsTheEventsAddedAndNotThoseRemoved()
         {
-            // A service account key as Google hands it out: PKCS#12 with the password "notasecret".
-            string data = Path.Combine(folder, "Data");
-            Directory.CreateDirectory(data);
-            Openssl(data, "req -x509 -newkey rsa:2048 -nodes -keyout key.pem -out cert.pem -days 1 -subj /CN=test");
-            Openssl(data, "pkcs12 -export -in cert.pem -inkey key.pem -out key.p12 -passout pass:notasecret -certpbe PBE-SHA1-3DES -keypbe PBE-SHA1-3DES -macalg sha1");
-            var project = new CTProject { TempFolder = folder };
-            project.Resources.Add(new CTResource { Folder = "Data", Name = "key.p12", Location = Path.Combine(data, "key.p12") });
-            var screen = new CTScreen { Parent = project };
-            var calendar = new CTCalendar { Parent = screen, GoogleServiceAccount = "agent@demo.iam.gserviceaccount.com", GoogleCalendar = "callbacks@demo" };
-            calendar.GoogleCertificateLocation = "../Data/key.p12";
+            // A Google calendar component, called by its id as the page calls it; its service account
+            // key as Google hands it out: PKCS#12 with the password "notasecret".
+            Runtime.MainForm form;
+            ScriptingObject page = Page(false, out form, "<div id=\"Calendar1\" class=\"component CTCalendar\" data-role=\"CTCalendar\" type=\"Google\" "
+                + "serviceaccount=\"agent@demo.iam.gserviceaccount.com\" certificatelocation=\"../Data/key.p12\" calendar=\"callbacks@demo\"><div class=\"calendar\"></div></div>", work =>
+            {
+                string data = Path.Combine(work, "Data");
+                Directory.CreateDirectory(data);
+                Openssl(data, "req -x509 -newkey rsa:2048 -nodes -keyout key.pem -out cert.pem -days 1 -subj /CN=test");
+                Openssl(data, "pkcs12 -export -in cert.pem -inkey key.pem -out key.p12 -passout pass:notasecret -certpbe PBE-SHA1-3DES -keypbe PBE-SHA1-3DES -macalg sha1");
+            });
 
-            var extra = new Dictionary<string, string> { { "description", "Ring back" }, { "location", "Desk 4" }, { "timezone", "Europe/Brussels" } };
-            string first = calendar.AddEvent("Call \"Ann\"", new DateTime(2026, 3, 5, 10, 0, 0), 90, extra);
-            calendar.AddEvent("Call Bob", new DateTime(2026, 12, 31, 23, 30, 0), 60, new Dictionary<string, string>());
+            string first = page.AddCalendarEvent("Calendar1", "Call \"Ann\"", new DateTime(2026, 3, 5, 10, 0, 0), 90,
+                "{\"description\": \"Ring back\", \"location\": \"Desk 4\", \"timezone\": \"Europe/Brussels\"}");
+            page.AddCalendarEvent("Calendar1", "Call Bob", new DateTime(2026, 12, 31, 23, 30, 0), 60, "{}");
 
             Assert.Equal("[{ \"title\": \"Call \\\"Ann\\\"\", \"start\": \"new Date(2026,2,5,10,0)\", \"end\": \"new Date(2026,2,5,11,30)\"},"
-                + "{ \"title\": \"Call Bob\", \"start\": \"new Date(2026,11,31,23,30)\", \"end\": \"new Date(2027,0,1,0,30)\"}]", calendar.ListEvents());
+                + "{ \"title\": \"Call Bob\", \"start\": \"new Date(2026,11,31,23,30)\", \"end\": \"new Date(2027,0,1,0,30)\"}]", page.GetCalendarEvents("Calendar1"));
             string stored = File.ReadAllText(Path.Combine(folder, "calendars", "callbacks@demo.json"));
             Assert.Contains("\"Location\": \"Desk 4\"", stored);
             Assert.Contains("\"TimeZone\": \"Europe/Brussels\"", stored);
 
-            calendar.RemoveEvent(first);
+            page.RemoveCalendarEvent("Calendar1", first);
 
-            Assert.Equal("[{ \"title\": \"Call Bob\", \"start\": \"new Date(2026,11,31,23,30)\", \"end\": \"new Date(2027,0,1,0,30)\"}]", calendar.ListEvents());
+            Assert.Equal("[{ \"title\": \"Call Bob\", \"start\": \"new Date(2026,11,31,23,30)\", \"end\": \"new Date(2027,0,1,0,30)\"}]", page.GetCalendarEvents("Calendar1"));
         }
     }
 }

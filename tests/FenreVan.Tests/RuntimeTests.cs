@@ -126,11 +126,14 @@ namespace FenreVan.Tests
             CTProject project;
             CTCaseData caseData;
             CatiConnection connection = Connect(out project, out caseData);
+            // Under Mono no page document runs the start and end scripts: the interview goes on without them.
+            project.OnStartInterview = project.OnEndInterview = "FenreVan.SetVariable('Name', 'x');";
             var form = new Runtime.MainForm(connection, project, caseData, new SystemData(), false);
             forms.Add(form);
             form.Show();
             PumpUntil(() => form.CurrentScreen != null);
             Assert.Equal("Intro", form.CurrentScreen.Id);
+            Assert.Contains(form.Messages, m => m.Message.Contains("no page document"));
 
             // As a page script sets an answer: window.external.Variables.Name = "Alice".
             var variables = form.CurrentScriptingObject.Variables;

@@ -172,9 +172,17 @@ function FenreVan_bindCalendar(component) {
   if (component.getAttribute('showcalendar') == 'false') div.hide();
   var events = function () {
     var json = component.getAttribute('type') == 'Google'
-      ? FenreVan.GetCalendarEvents(FenreVan_attr(component, 'calendar'))
+      ? FenreVan.GetCalendarEvents(component.id)
       : FenreVan_getVariable(FenreVan_attr(component, 'events'));
-    return json ? JSON.parse(json) : [];
+    var list = json ? JSON.parse(json) : [];
+    // The calendar's start and end come as "new Date(y,m,d,h,min)" text, months zero-based.
+    for (var i = 0; i < list.length; i++) {
+      jQuery.each(['start', 'end'], function (k, key) {
+        var n = /^new Date\((\d+),(\d+),(\d+),(\d+),(\d+)\)$/.exec(list[i][key]);
+        if (n) list[i][key] = new Date(n[1], n[2], n[3], n[4], n[5]);
+      });
+    }
+    return list;
   };
   div.fullCalendar({ events: function (start, end, timezone, callback) { callback(events()); } });
   if (component.getAttribute('events')) {

@@ -359,8 +359,9 @@ namespace FenreVan.Designer
                 HtmlNode head = doc.DocumentNode.SelectSingleNode("/html/head");
                 HtmlElement wbHead = wb.Document.GetElementsByTagName("head")[0];
                 // Head children are rebuilt from tag name and attributes only. Their inner text
-                // and child nodes are not copied.
-                foreach (HtmlNode item in head.ChildNodes)
+                // and child nodes are not copied. Text and comment nodes (#text, #comment) are no
+                // tags: the page's CreateElement throws on their names.
+                foreach (HtmlNode item in head.ChildNodes.Where(n => n.NodeType == HtmlNodeType.Element))
                 {
                     HtmlElement newElement = wb.Document.CreateElement(item.Name);
                     foreach (HtmlAttribute attribute in item.Attributes)

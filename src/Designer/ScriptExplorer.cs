@@ -246,7 +246,7 @@ namespace FenreVan.Designer
 
         /// <summary>
         /// Removes the model object behind a node. A project is closed after the user answers Yes.
-        /// A screen has its window closed and is removed from Screens. A component is deleted
+        /// A screen has its window closed and is removed from Screens and the tree. A component is deleted
         /// through its parent screen node's screen.
         /// </summary>
         public void DeleteNode(TreeNode node)
@@ -263,6 +263,7 @@ namespace FenreVan.Designer
             {
                 if ((node.Tag as CTScreen).ScreenWindow != null) (node.Tag as CTScreen).ScreenWindow.Close();
                 ((CTProject)node.Parent.Tag).Screens.Remove((CTScreen)node.Tag);
+                node.Remove();
             }
 
             if (node.Tag is CTComponent)

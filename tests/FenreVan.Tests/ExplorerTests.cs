@@ -14,7 +14,7 @@ namespace FenreVan.Tests
 {
     /// <summary>
     /// The explorer's jobs in a shown designer: translations to Excel and back, a component
-    /// inserted into a screen, a screen renamed, the image wizard of an inserted image.
+    /// inserted into a screen, a screen renamed or deleted, the image wizard of an inserted image.
     /// </summary>
     public class ExplorerTests : DesignerTestBase
     {
@@ -116,6 +116,17 @@ namespace FenreVan.Tests
             intro.Id = "Start";
             Assert.Equal("Start", intro.ScreenWindow.Text.TrimEnd('*'));
             Assert.StartsWith("Start", intro.ExplorerNode.Text);
+        }
+
+        [Fact]
+        public void DeletedScreenLeavesTheExplorer()
+        {
+            main.Show();
+            CTProject project = OpenProject();
+            main.SelectExplorerNode(project.Screens.Single().ExplorerNode);
+            ((ToolStripMenuItem)Field(Field(main, "scriptExplorer"), "deleteScreenToolStripMenuItem")).PerformClick();
+            Assert.Empty(project.Screens);
+            Assert.Empty(project.ExplorerNode.Nodes);
         }
 
         [Fact]

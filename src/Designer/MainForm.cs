@@ -2034,7 +2034,7 @@ namespace FenreVan.Designer
         }
         /// <summary>
         /// Clears Changed and removes the "*" from the tree only when the node is still in the
-        /// script explorer.
+        /// script explorer, and from the project's open script windows.
         /// </summary>
         public void SetProjectSaved(CTProject project)
         {
@@ -2042,6 +2042,11 @@ namespace FenreVan.Designer
             if (project.ExplorerNode != null && scriptExplorer != null && scriptExplorer.HasNode(project.ExplorerNode))
             {
                 project.ExplorerNode.Text = project.Name;
+            }
+            foreach (CTResource resource in project.Resources.Where(r => r.ScriptWindow != null))
+            {
+                resource.ScriptWindow.Modified = false;
+                resource.ScriptWindow.Text = resource.Name;
             }
             ReloadPropertygrid();
         }

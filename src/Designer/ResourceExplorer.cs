@@ -661,7 +661,9 @@ namespace FenreVan.Designer
                 {
                     CTResource resource = (CTResource)node.Tag;
                     // The node is removed through the project's resource list. The preview and
-                    // property grid are cleared because they may show the deleted resource.
+                    // property grid are cleared because they may show the deleted resource, and its
+                    // open editor is closed, or its next edit would write the file again.
+                    if (resource.ScriptWindow != null) resource.ScriptWindow.Close();
                     MainForm.Current.ActiveProject.Resources.Remove((CTResource)node.Tag);
                     pictureBox1.Image = null;
                     MainForm.Current.LoadPropertygrid(null);

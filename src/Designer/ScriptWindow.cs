@@ -30,7 +30,7 @@ namespace FenreVan.Designer
             Load += (sender, e) => codeText.WordWrap = MainForm.Current.Settings.WordWrap;
         }
 
-        public bool Modified { get; private set; }
+        public bool Modified { get; set; }
 
         public CTResource Resource
         {

@@ -14,7 +14,8 @@ namespace FenreVan.Tests
 {
     /// <summary>
     /// The explorer's jobs in a shown designer: translations to Excel and back, a component
-    /// inserted into a screen, a screen renamed or deleted, the image wizard of an inserted image.
+    /// inserted into a screen, a screen renamed or deleted, a script resource saved and deleted,
+    /// the image wizard of an inserted image.
     /// </summary>
     public class ExplorerTests : DesignerTestBase
     {
@@ -127,6 +128,26 @@ namespace FenreVan.Tests
             ((ToolStripMenuItem)Field(Field(main, "scriptExplorer"), "deleteScreenToolStripMenuItem")).PerformClick();
             Assert.Empty(project.Screens);
             Assert.Empty(project.ExplorerNode.Nodes);
+        }
+
+        [Fact]
+        public void SavedScriptWindowLosesItsMarkAndClosesWithItsResource()
+        {
+            main.Show();
+            CTProject project = OpenProject();
+            CTResource util = new CTResource(project.GetResourceString("designer/blank.js", true), "Scripts", project.TempFolder, "util.js");
+            project.Resources.Add(util);
+            main.OpenScript(util);
+            ScriptWindow window = util.ScriptWindow;
+            All(window).OfType<FastColoredTextBoxNS.FastColoredTextBox>().Single().Text = "var b = 2;";
+            for (int i = 0; i < 40 && !window.Modified; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(50); }
+            Assert.True(window.Modified);
+            main.SaveProject(project);
+            Assert.False(window.Modified);
+            Assert.Equal("util.js", window.Text);
+
+            ((ResourceExplorer)Field(main, "resourceExplorer")).DeleteNode(util.ExplorerNode);
+            Assert.True(window.IsDisposed);
         }
 
         [Fact]

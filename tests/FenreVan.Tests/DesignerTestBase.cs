@@ -30,6 +30,8 @@ namespace FenreVan.Tests
                 p.Changed = false;
                 main.CloseProject(p);
             }
+            // A shown designer's windows would take later tests' calls through MainForm.Current: a new one takes its place.
+            if (main.Visible) new MainForm(new string[0]);
             main.Dispose();
             Directory.Delete(folder, true);
         }

@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
@@ -313,18 +314,20 @@ namespace FastColoredTextBoxNS
             try
             {
                 editor.Rtf = rtf.ToString();
-                // Mono's RTF reader leaves a piece of a single character (a run of one, or a character written as
-                // \u or \tab) in the colour of the piece before it, so those are coloured again through the selection.
-                for (int i = 0; i < text.Length; i++)
+                // Mono's RTF reader leaves a piece of one character in the colour of the piece before it: the colours
+                // are set again per run, with Mono's measuring of their lines held back.
+                BindingFlags inner = BindingFlags.NonPublic | BindingFlags.Instance;
+                object doc = editor.GetType().GetField("document", inner).GetValue(editor);
+                doc.GetType().GetMethod("SuspendUpdate", inner).Invoke(doc, null);
+                for (int i = 0, end = 0; i < text.Length; i = end)
                 {
-                    bool first = i == 0 || colors[i - 1] != colors[i] || IsOwnPiece(text[i]) || IsOwnPiece(text[i - 1]) || text[i - 1] == '\n';
-                    bool last = i + 1 == text.Length || colors[i + 1] != colors[i] || IsOwnPiece(text[i]) || IsOwnPiece(text[i + 1]);
-                    if (first && last && text[i] != '\n')
+                    while (++end < text.Length && colors[end] == colors[i])
                     {
-                        editor.Select(i, 1);
-                        editor.SelectionColor = colors[i].IsEmpty ? ForeColor : colors[i];
                     }
+                    editor.Select(i, end - i);
+                    editor.SelectionColor = colors[i].IsEmpty ? ForeColor : colors[i];
                 }
+                doc.GetType().GetMethod("ResumeUpdate", inner).Invoke(doc, new object[] { true });
                 if (editor.IsHandleCreated)
                 {
                     // Scrolling to the end and back up to the first visible character puts that line on top again.
@@ -339,11 +342,6 @@ namespace FastColoredTextBoxNS
             {
                 writingColors = false;
             }
-        }
-
-        private static bool IsOwnPiece(char c)
-        {
-            return c > 127 || c == '\t';
         }
 
         /// <summary>

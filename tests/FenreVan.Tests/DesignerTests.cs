@@ -187,6 +187,21 @@ namespace FenreVan.Tests
         }
 
         [Fact]
+        public void CodeTabTakesAChangeOfALongLineInAMoment()
+        {
+            main.Show();
+            main.OpenProject(SaveProject(Path.Combine(folder, "Survey.ctx")));
+            CTScreen intro = main.GetScreenById("Intro");
+            main.OpenScreen(intro);
+            intro.ScreenWindow.OpenEditor();
+            Pump(500);
+            string inputs = string.Concat(Enumerable.Range(1, 50).Select(n => "<input id=\"i" + n + "\" value=\"" + n + "\" />"));
+            DateTime start = DateTime.Now;
+            intro.Html = intro.Html.Replace("hello world", inputs);
+            Assert.InRange((DateTime.Now - start).TotalSeconds, 0, 3);
+        }
+
+        [Fact]
         public void ScriptingObjectUndoesAndRedoesScreenEdits()
         {
             main.OpenProject(SaveProject(Path.Combine(folder, "Survey.ctx")));

@@ -314,20 +314,18 @@ namespace FastColoredTextBoxNS
             try
             {
                 editor.Rtf = rtf.ToString();
-                // Mono's RTF reader leaves a piece of one character in the colour of the piece before it: the colours
-                // are set again per run, with Mono's measuring of their lines held back.
+                // Mono's RTF reader leaves a piece of one character in the colour of the piece before it: there the
+                // colours are set again per run, with Mono's line measuring held back.
                 BindingFlags inner = BindingFlags.NonPublic | BindingFlags.Instance;
-                object doc = editor.GetType().GetField("document", inner).GetValue(editor);
-                doc.GetType().GetMethod("SuspendUpdate", inner).Invoke(doc, null);
-                for (int i = 0, end = 0; i < text.Length; i = end)
+                object doc = typeof(TextBoxBase).GetField("document", inner)?.GetValue(editor);
+                doc?.GetType().GetMethod("SuspendUpdate", inner).Invoke(doc, null);
+                for (int i = 0, end = 0; doc != null && i < text.Length; i = end)
                 {
-                    while (++end < text.Length && colors[end] == colors[i])
-                    {
-                    }
+                    while (++end < text.Length && colors[end] == colors[i]) { }
                     editor.Select(i, end - i);
                     editor.SelectionColor = colors[i].IsEmpty ? ForeColor : colors[i];
                 }
-                doc.GetType().GetMethod("ResumeUpdate", inner).Invoke(doc, new object[] { true });
+                doc?.GetType().GetMethod("ResumeUpdate", inner).Invoke(doc, new object[] { true });
                 if (editor.IsHandleCreated)
                 {
                     // Scrolling to the end and back up to the first visible character puts that line on top again.

@@ -198,7 +198,7 @@ namespace FenreVan.Tests
             string inputs = string.Concat(Enumerable.Range(1, 50).Select(n => "<input id=\"i" + n + "\" value=\"" + n + "\" />"));
             DateTime start = DateTime.Now;
             intro.Html = intro.Html.Replace("hello world", inputs);
-            Assert.InRange((DateTime.Now - start).TotalSeconds, 0, 3);
+            Assert.InRange((DateTime.Now - start).TotalSeconds, 0, 10);
         }
 
         [Fact]

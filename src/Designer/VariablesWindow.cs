@@ -68,6 +68,9 @@ namespace FenreVan.Designer
             dataGridView.CellEndEdit -= new DataGridViewCellEventHandler(dataGridView_CellEndEdit);
             dataGridView.CellEndEdit += new DataGridViewCellEventHandler(dataGridView_CellEndEdit);
 
+            dataGridView.EditingControlShowing -= new DataGridViewEditingControlShowingEventHandler(dataGridView_EditingControlShowing);
+            dataGridView.EditingControlShowing += new DataGridViewEditingControlShowingEventHandler(dataGridView_EditingControlShowing);
+
             DataGridViewTextBoxColumn col1 = new DataGridViewTextBoxColumn();
             col1.Name = "Guid";
             col1.DataPropertyName = "Guid";
@@ -133,6 +136,14 @@ namespace FenreVan.Designer
             // Ends a pending add here: Mono's grid never ends it itself and would cancel the typed
             // row (and crash) when Enter moves on into the next new row.
             ((BindingSource)dataGridView.DataSource).EndEdit();
+        }
+
+        void dataGridView_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
+        {
+            // Mono's combo cell leaves the list at the choice last made in any row; it starts at
+            // this cell's type instead.
+            if (e.Control is ComboBox)
+                ((ComboBox)e.Control).SelectedValue = dataGridView.CurrentCell.Value;
         }
 
         void dataGridView_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)

@@ -98,6 +98,7 @@ namespace FenreVan.Project {
     /// Serialized as the int attribute "Type"; callers cast VarType values into it.
     /// </summary>
     [XmlAttribute("Type")]
+    [TypeConverter(typeof(VarTypeConverter))]
     public int VariableType {
       get {
         return variabletype;

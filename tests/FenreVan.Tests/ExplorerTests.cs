@@ -14,7 +14,8 @@ namespace FenreVan.Tests
 {
     /// <summary>
     /// The explorer's jobs in a shown designer: translations to Excel and back, a component
-    /// inserted into a screen, a screen renamed, the image wizard of an inserted image.
+    /// inserted into a screen, a screen renamed, the image wizard of an inserted image; variables
+    /// in the variables grid.
     /// </summary>
     public class ExplorerTests : DesignerTestBase
     {
@@ -96,6 +97,34 @@ namespace FenreVan.Tests
             });
             Assert.Equal("Hartelijk welkom", project.GetComponentTranslation("Intro", "ScreenName", "nl-NL"));
             Assert.Equal("Welcome", project.GetComponentTranslation("Intro", "ScreenName", "en-US"));
+        }
+
+        /// <summary>The variables grid of the shown designer, bound to the project's variables.</summary>
+        private DataGridView VariablesGrid(CTProject project)
+        {
+            VariablesWindow window = (VariablesWindow)Field(main, "variablesWindow");
+            window.LoadProject(project);
+            return All(window).OfType<DataGridView>().Single();
+        }
+
+        [Fact]
+        public void VariableTypeIsChosenInTheGridAndShownByItsDescription()
+        {
+            main.Show();
+            CTProject project = OpenProject();
+            project.Variables.Add(new CTVariable() { Name = "orderCount" });
+            project.Variables.Add(new CTVariable() { Name = "total", VariableType = 12 });
+            DataGridView grid = VariablesGrid(project);
+            grid.CurrentCell = grid[2, 0];
+            grid.BeginEdit(false);
+            ((ComboBox)grid.EditingControl).SelectedIndex = 4;
+            Assert.True(grid.EndEdit());
+            // Opening the next row's list and leaving it keeps that row's type.
+            grid.CurrentCell = grid[2, 1];
+            grid.BeginEdit(false);
+            Assert.True(grid.EndEdit());
+            Assert.Equal(new[] { 10, 12 }, project.Variables.Select(v => v.VariableType));
+            Assert.Equal("array(String)", grid[2, 0].FormattedValue);
         }
 
         [Fact]

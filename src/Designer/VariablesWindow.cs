@@ -39,12 +39,15 @@ namespace FenreVan.Designer
 
         /// <summary>
         /// Detaches the grid only when the project being closed is the one shown. EndEdit ends any
-        /// pending cell edit before the source is swapped.
+        /// pending cell edit before the source is swapped; the row handlers go first, so neither
+        /// the swap nor disposing the grid at exit marks the closed project.
         /// </summary>
         public void CloseProject(Project.CTProject prj)
         {
             if (project == prj)
             {
+                dataGridView.RowsAdded -= new DataGridViewRowsAddedEventHandler(dataGridView_RowsAdded);
+                dataGridView.RowsRemoved -= new DataGridViewRowsRemovedEventHandler(dataGridView_RowsRemoved);
                 dataGridView.EndEdit();
                 dataGridView.DataSource = new BindingSource();
             }
@@ -67,6 +70,9 @@ namespace FenreVan.Designer
 
             dataGridView.CellEndEdit -= new DataGridViewCellEventHandler(dataGridView_CellEndEdit);
             dataGridView.CellEndEdit += new DataGridViewCellEventHandler(dataGridView_CellEndEdit);
+
+            dataGridView.UserAddedRow -= new DataGridViewRowEventHandler(dataGridView_UserAddedRow);
+            dataGridView.UserAddedRow += new DataGridViewRowEventHandler(dataGridView_UserAddedRow);
 
             dataGridView.EditingControlShowing -= new DataGridViewEditingControlShowingEventHandler(dataGridView_EditingControlShowing);
             dataGridView.EditingControlShowing += new DataGridViewEditingControlShowingEventHandler(dataGridView_EditingControlShowing);
@@ -136,6 +142,10 @@ namespace FenreVan.Designer
             // Ends a pending add here: Mono's grid never ends it itself and would cancel the typed
             // row (and crash) when Enter moves on into the next new row.
             ((BindingSource)dataGridView.DataSource).EndEdit();
+            // The new row's variable joins the project once an edit in it ends.
+            FenreVan.Project.CTVariable variable = (FenreVan.Project.CTVariable)dataGridView.Rows[e.RowIndex].DataBoundItem;
+            if (!project.Variables.Contains(variable))
+                project.Variables.Add(variable);
         }
 
         void dataGridView_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
@@ -144,6 +154,20 @@ namespace FenreVan.Designer
             // this cell's type instead.
             if (e.Control is ComboBox)
                 ((ComboBox)e.Control).SelectedValue = dataGridView.CurrentCell.Value;
+        }
+
+        void dataGridView_UserAddedRow(object sender, DataGridViewRowEventArgs e)
+        {
+            // Mono's grid adds an item each time it enters the new row and once more for the row
+            // it has just added, leaving the earlier one behind empty. Once the grid is done, every
+            // item but the new row's that is no project variable is dropped.
+            BeginInvoke(new MethodInvoker(() =>
+            {
+                System.Collections.IList list = ((BindingSource)dataGridView.DataSource).List;
+                for (int i = list.Count - 2; i >= 0; i--)
+                    if (!project.Variables.Contains((FenreVan.Project.CTVariable)list[i]))
+                        list.RemoveAt(i);
+            }));
         }
 
         void dataGridView_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
@@ -206,8 +230,10 @@ namespace FenreVan.Designer
                 }
 
                 SortableBindingList<FenreVan.Project.CTVariable> list = new SortableBindingList<FenreVan.Project.CTVariable>(project.Variables);
-                // Grid adds and deletes are mirrored back into project.Variables.
+                // Grid deletes are mirrored back into project.Variables.
                 list.ListChanged += new ListChangedEventHandler(vars_ListChanged);
+                // A new row's variable has its Guid from the start, for the duplicate check.
+                bs.AddingNew += (sender, e) => e.NewObject = new FenreVan.Project.CTVariable() { Guid = System.Guid.NewGuid().ToString() };
                 bs.DataSource = list;
                 bs.AllowNew = true;
                 dataGridView.EndEdit();
@@ -219,18 +245,14 @@ namespace FenreVan.Designer
         }
 
         /// <summary>
-        /// Mirrors by index. Deleting grid row 2 removes project.Variables[2], so this relies on
-        /// both lists having the same order.
+        /// A delete removes the project variables that the grid's list no longer holds.
         /// </summary>
         void vars_ListChanged(object sender, ListChangedEventArgs e)
         {
-            if (e.ListChangedType == ListChangedType.ItemAdded)
-            {
-                project.Variables.Add(((SortableBindingList<FenreVan.Project.CTVariable>)sender)[e.NewIndex]);
-            }
             if (e.ListChangedType == ListChangedType.ItemDeleted)
             {
-                project.Variables.RemoveAt(e.NewIndex);
+                foreach (FenreVan.Project.CTVariable v in project.Variables.Except((SortableBindingList<FenreVan.Project.CTVariable>)sender).ToList())
+                    project.Variables.Remove(v);
             }
         }
 

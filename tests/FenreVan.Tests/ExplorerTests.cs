@@ -128,6 +128,23 @@ namespace FenreVan.Tests
         }
 
         [Fact]
+        public void ANameTypedIntoTheNewRowAddsOneVariableAndADeleteRemovesIt()
+        {
+            main.Show();
+            CTProject project = OpenProject();
+            DataGridView grid = VariablesGrid(project);
+            grid.CurrentCell = grid[1, grid.NewRowIndex];
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = "orderCount";
+            Assert.True(grid.EndEdit());
+            Application.DoEvents();
+            Assert.Equal("orderCount", project.Variables.Single().Name);
+            Assert.Equal(2, grid.Rows.Count);
+            ((BindingSource)grid.DataSource).RemoveAt(0);
+            Assert.Empty(project.Variables);
+        }
+
+        [Fact]
         public void InsertedComponentAndRenamedScreenShowInTheExplorerAndTheScreenWindow()
         {
             main.Show();

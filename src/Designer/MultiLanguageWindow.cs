@@ -47,6 +47,11 @@ namespace FenreVan.Designer
 
         public void LoadScreen(CTProject prj, CTScreen scr)
         {
+            // Committing a cell can lead back here (a label's new text reloads its screen and the
+            // explorer selects it again); the grid is not rebound under its own edit.
+            if (dataGridView.IsCurrentCellInEditMode)
+                return;
+
             // Unhook the previous project first so its events no longer reach this window and
             // handlers are never attached twice.
             if (project != null)

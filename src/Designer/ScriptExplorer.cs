@@ -625,6 +625,7 @@ namespace FenreVan.Designer
 
                 // write header
                 int column = 3;
+                List<string> languages = MainForm.Current.ActiveProject.Languages.Select(l => l.Id).ToList();
                 // Layout: column 1 holds the screen Id and column 2 the selector. From column 3
                 // there is one column per language, with its Id in row 1, and data starts at row
                 // 2. Example: languages en and de put en in C1 and de in D1.
@@ -643,13 +644,13 @@ namespace FenreVan.Designer
                         excelWorksheet.Cells[rowIndex, 1].Value = transline.Screen;
                         excelWorksheet.Cells[rowIndex, 2].Value = transline.Selector;
 
-                        int columnIndex = 3;
-                        // Values fill the columns in the order of transline.Translations, so they
-                        // sit under the right header only when that order matches Languages.
+                        // Each value goes under its own language's header; one in a language
+                        // without a column (written while the project had none) is left out.
                         foreach(CTTranslation translation in transline.Translations)
                         {
-                            excelWorksheet.Cells[rowIndex, columnIndex].Value = translation.Val;
-                            columnIndex++;
+                            int columnIndex = languages.IndexOf(translation.Language) + 3;
+                            if (columnIndex >= 3)
+                                excelWorksheet.Cells[rowIndex, columnIndex].Value = translation.Val;
                         }
                         rowIndex++;
                     }

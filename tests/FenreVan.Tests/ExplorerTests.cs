@@ -15,7 +15,7 @@ namespace FenreVan.Tests
     /// <summary>
     /// The explorer's jobs in a shown designer: translations to Excel and back, a component
     /// inserted into a screen, a screen renamed, the image wizard of an inserted image; variables
-    /// in the variables grid.
+    /// in the variables grid, a text typed into the multi-language grid.
     /// </summary>
     public class ExplorerTests : DesignerTestBase
     {
@@ -64,17 +64,22 @@ namespace FenreVan.Tests
             timer.Dispose();
         }
 
+        /// <summary>Exports the active project's translations and returns the workbook written.</summary>
+        private FileInfo Export()
+        {
+            DateTime start = DateTime.Now.AddSeconds(-1);
+            // The workbook is then opened with the program registered for .xlsx; without one a message box tells so.
+            WhileModal(() => ((ToolStripMenuItem)Field(Field(main, "scriptExplorer"), "exportTranslationsToolStripMenuItem")).PerformClick(), box => box.Close());
+            return new DirectoryInfo(Path.GetTempPath()).GetFiles("*.xlsx").Where(f => f.LastWriteTime >= start).OrderBy(f => f.LastWriteTime).Last();
+        }
+
         [Fact]
         public void TranslationsGoToExcelAndAnEditedTextComesBack()
         {
             main.Show();
             CTProject project = OpenProject();
             ScriptExplorer explorer = (ScriptExplorer)Field(main, "scriptExplorer");
-            DateTime start = DateTime.Now.AddSeconds(-1);
-            // The workbook is then opened with the program registered for .xlsx; without one a message box tells so.
-            WhileModal(() => ((ToolStripMenuItem)Field(explorer, "exportTranslationsToolStripMenuItem")).PerformClick(), box => box.Close());
-
-            FileInfo exported = new DirectoryInfo(Path.GetTempPath()).GetFiles("*.xlsx").Where(f => f.LastWriteTime >= start).OrderBy(f => f.LastWriteTime).Last();
+            FileInfo exported = Export();
             string edited = Path.Combine(folder, "edited.xlsx");
             using (ExcelPackage package = new ExcelPackage(exported))
             {
@@ -142,6 +147,42 @@ namespace FenreVan.Tests
             Assert.Equal(2, grid.Rows.Count);
             ((BindingSource)grid.DataSource).RemoveAt(0);
             Assert.Empty(project.Variables);
+        }
+
+        [Fact]
+        public void TextTypedAfterTheFirstLanguageIsAddedIsKeptAndExportedUnderIt()
+        {
+            main.Show();
+            MultiLanguageWindow window = (MultiLanguageWindow)Field(main, "multiLanguageWindow");
+            window.Show();
+            string ctx = Path.Combine(folder, "Blank.ctx");
+            File.Copy(Program.DefaultTemplate, ctx);
+            Assert.True(main.OpenProject(ctx));
+            CTProject project = main.ActiveProject;
+            ((ScriptExplorer)Field(main, "scriptExplorer")).NewScreen();
+            CTScreen screen = project.Screens.Single();
+            foreach (string text in new[] { "First", "Second" })
+            {
+                CTLabel label = new CTLabel() { Parent = screen, Id = screen.GetNewComponentId(), Style = "top:0px;left:0px;position:absolute;" };
+                screen.ScreenWindow.InsertComponent(label, false);
+                label.TranslatedLabel = text;
+            }
+            project.Languages.Add(new CTLanguage() { Id = "nl-NL" });
+            DataGridView grid = All(window).OfType<DataGridView>().Single();
+            grid.CurrentCell = grid[1, 1];
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = "Eerste";
+            // The user presses Enter; an error would come up as a message box.
+            Message enter = Message.Create(grid.EditingControl.Handle, 0x100, (IntPtr)Keys.Enter, IntPtr.Zero);
+            string error = null;
+            WhileModal(() => grid.EditingControl.PreProcessMessage(ref enter), box => { error = box.Text; box.Close(); });
+            Assert.Null(error);
+            Assert.Equal("Eerste", project.GetComponentTranslation(screen.Id, "Component1", "nl-NL"));
+            using (ExcelPackage package = new ExcelPackage(Export()))
+            {
+                ExcelWorksheet sheet = package.Workbook.Worksheets[1];
+                Assert.Equal(new object[] { screen.Id, "Component1", "Eerste", null }, Enumerable.Range(1, 4).Select(c => sheet.Cells[3, c].Value));
+            }
         }
 
         [Fact]

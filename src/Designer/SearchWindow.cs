@@ -16,6 +16,9 @@ namespace FenreVan.Designer
         public SearchWindow()
         {
             textQuery = new ToolStripTextBox() { Width = 200 };
+            // Mono lays the box out at its text box's preferred width, 0 while empty, whatever
+            // Width says; the minimum size keeps it wide.
+            textQuery.TextBox.MinimumSize = new System.Drawing.Size(200, 0);
             textQuery.KeyDown += (sender, e) => { if (e.KeyCode == Keys.Enter) Find(textQuery.Text); };
             ToolStrip toolStrip = new ToolStrip();
             toolStrip.Items.Add(textQuery);

@@ -121,12 +121,19 @@ namespace FenreVan.Tests
         }
 
         [Fact]
-        public void SearchWindowListsTheHits()
+        public void SearchWindowListsTheHitsOfTheTextTypedIntoItsBox()
         {
             main.OpenProject(SaveProject(Path.Combine(folder, "Survey.ctx")));
-            SearchWindow window = new SearchWindow();
-            window.Find("hello");
-            Assert.Equal(2, window.Controls.OfType<ListView>().Single().Items.Count);
+            using (SearchWindow window = new SearchWindow())
+            {
+                window.Show();
+                ToolStrip toolStrip = window.Controls.OfType<ToolStrip>().Single();
+                ToolStripTextBox box = toolStrip.Items.OfType<ToolStripTextBox>().Single();
+                Assert.True(box.Bounds.Width >= 200);
+                box.Text = "hello";
+                toolStrip.Items[1].PerformClick();
+                Assert.Equal(2, window.Controls.OfType<ListView>().Single().Items.Count);
+            }
         }
 
         [Fact]

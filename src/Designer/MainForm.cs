@@ -1867,10 +1867,12 @@ namespace FenreVan.Designer
         }
 
         /// <summary>
-        /// Marks the project as unsaved in the script explorer by appending "*" to its name.
+        /// Marks the project as unsaved: Changed, so closing asks to save, and "*" after its name
+        /// in the script explorer.
         /// </summary>
         public void SetProjectChanged(CTProject project)
         {
+            project.Changed = true;
             if (project.ExplorerNode != null)
             {
                 project.ExplorerNode.Text = project.Name + "*";

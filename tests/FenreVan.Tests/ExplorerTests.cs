@@ -206,6 +206,21 @@ namespace FenreVan.Tests
         }
 
         [Fact]
+        public void ClosingAfterAClickScriptIsGivenAsksToSaveAndYesKeepsIt()
+        {
+            CTProject project = OpenProject();
+            CTScreen intro = main.GetScreenById("Intro");
+            main.OpenScreen(intro);
+            CTLabel label = new CTLabel() { Parent = intro, Id = intro.GetNewComponentId(), Style = "top:0px;left:0px;position:absolute;" };
+            intro.ScreenWindow.InsertComponent(label, false);
+            main.SaveProject(project);
+            ((CTLabel)intro.GetComponentById(label.Id)).OnClick = "alert('hi');";
+            WhileModal(() => main.CloseProject(project), box => All(box).OfType<Button>().First(b => b.Text.Replace("&", "") == "Yes").PerformClick());
+            Assert.True(main.OpenProject(project.Source));
+            Assert.Equal("alert('hi');", main.GetScreenById("Intro").Events.Single().Handler);
+        }
+
+        [Fact]
         public void ImageWizardOkLinksTheInsertedImage()
         {
             CTScreen intro = OpenProject().Screens.Single();

@@ -582,7 +582,7 @@ namespace FenreVan.Project {
 
     /// <summary>
     /// A screen added without an Id gets the first free "ScreenN". Additions and removals are
-    /// recorded as revision changes.
+    /// recorded as revision changes and mark the project changed.
     /// </summary>
     void screens_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e) {
       if (e.NewItems != null)
@@ -598,6 +598,7 @@ namespace FenreVan.Project {
       if (e.OldItems != null)
         foreach (CTScreen screen in e.OldItems)
           setRevisionChange(new CTChange(RevisionSender.Screen, RevisionEvent.Delete, screen.Id, ""));
+      Changed = true;
     }
 
     /// <summary>

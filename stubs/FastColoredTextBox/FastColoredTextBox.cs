@@ -89,7 +89,7 @@ namespace FastColoredTextBoxNS
             get { return editor.Text; }
             set
             {
-                editor.Text = value == null ? "" : value.Replace("\r\n", "\n");
+                editor.Text = value == null ? "" : value.Replace("\r\n", "\n").Replace('\r', '\n');
                 writtenColors = null;
                 // Setting the same text again raises no TextChanged in the RichTextBox, but it is a change here too.
                 delayTimer.Stop();
@@ -160,7 +160,7 @@ namespace FastColoredTextBoxNS
         /// <summary>Replaces the selection by the text (inserts it at the caret when nothing is selected).</summary>
         public void InsertText(string text)
         {
-            editor.SelectedText = text.Replace("\r\n", "\n");
+            editor.SelectedText = text.Replace("\r\n", "\n").Replace('\r', '\n');
             writtenColors = null;
         }
 

@@ -1,10 +1,12 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using FenreVan.Designer;
 using FenreVan.Project;
+using FenreVan.Project.Components;
 using Xunit;
 
 namespace FenreVan.Tests
@@ -134,6 +136,30 @@ namespace FenreVan.Tests
                 toolStrip.Items[1].PerformClick();
                 Assert.Equal(2, window.Controls.OfType<ListView>().Single().Items.Count);
             }
+        }
+
+        [Fact]
+        public void FindHitInAScreenBuiltInTheDesignerSelectsItsOwnLine()
+        {
+            main.Show();
+            main.OpenProject(SaveProject(Path.Combine(folder, "Survey.ctx")));
+            CTScreen intro = main.GetScreenById("Intro");
+            main.OpenScreen(intro);
+            for (int i = 0; i < 2; i++)
+            {
+                intro.ScreenWindow.InsertComponent(new CTLabel() { Parent = intro, Id = intro.GetNewComponentId(), Style = "top:0px;left:0px;position:absolute;" }, false);
+            }
+            RichTextBox editor = intro.ScreenWindow.Controls.Find("htmlText", true).Single().Controls.OfType<RichTextBox>().Single();
+            main.SaveProject(main.ActiveProject);
+            using (SearchWindow window = new SearchWindow())
+            {
+                window.Show();
+                window.Find("Component2");
+                ListView hits = window.Controls.OfType<ListView>().Single();
+                hits.Items[0].Selected = true;
+                typeof(SearchWindow).GetMethod("listView_DoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(window, new object[] { hits, EventArgs.Empty });
+            }
+            Assert.Contains("id=\"Component2\"", editor.SelectedText);
         }
 
         [Fact]

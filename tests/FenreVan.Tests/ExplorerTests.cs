@@ -24,7 +24,6 @@ namespace FenreVan.Tests
         private CTProject OpenProject()
         {
             CTProject project = CTProject.Open(Program.DefaultTemplate, true);
-            project.Languages.Add(new CTLanguage() { Id = "en-US", IsDefault = true });
             project.Languages.Add(new CTLanguage() { Id = "nl-NL" });
             CTScreen screen = new CTScreen() { Id = "Intro" };
             project.Screens.Add(screen);
@@ -151,7 +150,7 @@ namespace FenreVan.Tests
         }
 
         [Fact]
-        public void TextTypedAfterTheFirstLanguageIsAddedIsKeptAndExportedUnderIt()
+        public void TheTemplatesTextsAreDuplicatedWithTheirScreenAndKeptWhenALanguageIsAdded()
         {
             main.Show();
             MultiLanguageWindow window = (MultiLanguageWindow)Field(main, "multiLanguageWindow");
@@ -160,17 +159,26 @@ namespace FenreVan.Tests
             File.Copy(Program.DefaultTemplate, ctx);
             Assert.True(main.OpenProject(ctx));
             CTProject project = main.ActiveProject;
-            ((ScriptExplorer)Field(main, "scriptExplorer")).NewScreen();
+            ScriptExplorer explorer = (ScriptExplorer)Field(main, "scriptExplorer");
+            explorer.NewScreen();
             CTScreen screen = project.Screens.Single();
+            List<CTLabel> labels = new List<CTLabel>();
             foreach (string text in new[] { "First", "Second" })
             {
                 CTLabel label = new CTLabel() { Parent = screen, Id = screen.GetNewComponentId(), Style = "top:0px;left:0px;position:absolute;" };
                 screen.ScreenWindow.InsertComponent(label, false);
                 label.TranslatedLabel = text;
+                labels.Add(label);
             }
+            explorer.DuplicateScreen(screen);
+            CTScreen copy = project.Screens.Last();
+            Assert.Equal(new[] { "First", "Second" }, labels.Select(l => project.GetDefaultComponentTranslation(copy.Id, l.Id)));
+
             project.Languages.Add(new CTLanguage() { Id = "nl-NL" });
+            Assert.Equal(new[] { "First", "Second" }, labels.Select(l => l.TranslatedLabel));
             DataGridView grid = All(window).OfType<DataGridView>().Single();
-            grid.CurrentCell = grid[1, 1];
+            // The grid shows the copy's texts, one line a component.
+            grid.CurrentCell = grid[2, 0];
             grid.BeginEdit(true);
             grid.EditingControl.Text = "Eerste";
             // The user presses Enter; an error would come up as a message box.
@@ -178,11 +186,11 @@ namespace FenreVan.Tests
             string error = null;
             WhileModal(() => grid.EditingControl.PreProcessMessage(ref enter), box => { error = box.Text; box.Close(); });
             Assert.Null(error);
-            Assert.Equal("Eerste", project.GetComponentTranslation(screen.Id, "Component1", "nl-NL"));
+            Assert.Equal("Eerste", project.GetComponentTranslation(copy.Id, "Component1", "nl-NL"));
             using (ExcelPackage package = new ExcelPackage(Export()))
             {
                 ExcelWorksheet sheet = package.Workbook.Worksheets[1];
-                Assert.Equal(new object[] { screen.Id, "Component1", "Eerste", null }, Enumerable.Range(1, 4).Select(c => sheet.Cells[3, c].Value));
+                Assert.Contains(new object[] { copy.Id, "Component1", "First", "Eerste" }, Enumerable.Range(2, sheet.Dimension.End.Row - 1).Select(r => Enumerable.Range(1, 4).Select(c => sheet.Cells[r, c].Value).ToArray()));
             }
         }
 
@@ -207,7 +215,7 @@ namespace FenreVan.Tests
         }
 
         [Fact]
-        public void DeletedScreenLeavesTheExplorer()
+        public void DeletedScreenLeavesTheExplorerAndClosingAsksToSaveIt()
         {
             main.Show();
             CTProject project = OpenProject();
@@ -215,6 +223,9 @@ namespace FenreVan.Tests
             ((ToolStripMenuItem)Field(Field(main, "scriptExplorer"), "deleteScreenToolStripMenuItem")).PerformClick();
             Assert.Empty(project.Screens);
             Assert.Empty(project.ExplorerNode.Nodes);
+            WhileModal(() => main.CloseProject(project), box => All(box).OfType<Button>().First(b => b.Text.Replace("&", "") == "Yes").PerformClick());
+            Assert.True(main.OpenProject(project.Source));
+            Assert.Empty(main.ActiveProject.Screens);
         }
 
         [Fact]

@@ -48,8 +48,9 @@ namespace FenreVan.Designer
         public void LoadScreen(CTProject prj, CTScreen scr)
         {
             // Committing a cell can lead back here (a label's new text reloads its screen and the
-            // explorer selects it again); the grid is not rebound under its own edit.
-            if (dataGridView.IsCurrentCellInEditMode)
+            // explorer selects it again); the grid is not rebound under its own edit. Another screen
+            // is loaded even so: under Mono a key such as Ctrl+S leaves a cell in edit mode.
+            if (dataGridView.IsCurrentCellInEditMode && prj == project && scr == screen)
                 return;
 
             // Unhook the previous project first so its events no longer reach this window and

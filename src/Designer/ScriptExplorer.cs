@@ -264,6 +264,8 @@ namespace FenreVan.Designer
                 if ((node.Tag as CTScreen).ScreenWindow != null) (node.Tag as CTScreen).ScreenWindow.Close();
                 ((CTProject)node.Parent.Tag).Screens.Remove((CTScreen)node.Tag);
                 node.Remove();
+                // Mono raises no AfterSelect when the selected node goes.
+                MainForm.Current.LoadPropertygrid(treeView.SelectedNode == node ? null : treeView.SelectedNode?.Tag);
             }
 
             if (node.Tag is CTComponent)

@@ -209,7 +209,12 @@ namespace FenreVan.Tests
             Assert.True(node.IsSelected);
             Assert.Contains("id=\"" + label.Id + "\"", All(intro.ScreenWindow).OfType<FastColoredTextBoxNS.FastColoredTextBox>().Single().Text);
 
+            MultiLanguageWindow window = (MultiLanguageWindow)Field(main, "multiLanguageWindow");
+            window.Show();
+            main.SelectExplorerNode(intro.ExplorerNode);
             intro.Id = "Start";
+            // The grid's lines give new texts their screen id.
+            Assert.All((IEnumerable<CTTranslationLine>)Field(window, "translationLines"), l => Assert.Equal("Start", l.Screen));
             Assert.Equal("Start", intro.ScreenWindow.Text.TrimEnd('*'));
             Assert.StartsWith("Start", intro.ExplorerNode.Text);
         }
@@ -219,13 +224,50 @@ namespace FenreVan.Tests
         {
             main.Show();
             CTProject project = OpenProject();
-            main.SelectExplorerNode(project.Screens.Single().ExplorerNode);
+            CTScreen intro = project.Screens.Single();
+            main.SelectExplorerNode(intro.ExplorerNode);
+            PropertyGrid properties = All((Control)Field(main, "propertyWindow")).OfType<PropertyGrid>().Single();
+            Assert.Same(intro, properties.SelectedObject);
             ((ToolStripMenuItem)Field(Field(main, "scriptExplorer"), "deleteScreenToolStripMenuItem")).PerformClick();
             Assert.Empty(project.Screens);
             Assert.Empty(project.ExplorerNode.Nodes);
+            Assert.NotSame(intro, properties.SelectedObject);
+            Assert.EndsWith("*", project.ExplorerNode.Text);
             WhileModal(() => main.CloseProject(project), box => All(box).OfType<Button>().First(b => b.Text.Replace("&", "") == "Yes").PerformClick());
             Assert.True(main.OpenProject(project.Source));
             Assert.Empty(main.ActiveProject.Screens);
+        }
+
+        [Fact]
+        public void ADeletedScreensTextsGoWithItSoTheScreenAddedUnderItsIdStartsWithoutThem()
+        {
+            main.Show();
+            MultiLanguageWindow window = (MultiLanguageWindow)Field(main, "multiLanguageWindow");
+            window.Show();
+            CTProject project = OpenProject();
+            ScriptExplorer explorer = (ScriptExplorer)Field(main, "scriptExplorer");
+            explorer.NewScreen();
+            CTScreen old = project.Screens.Last();
+            project.SetComponentTranslation(old.Id, "Component1", "Old", "en-US");
+            project.SetComponentTranslation(old.Id, "Component1", "Oud", "nl-NL");
+            main.SelectExplorerNode(old.ExplorerNode);
+            DataGridView grid = All(window).OfType<DataGridView>().Single();
+            // Under Mono a key such as Ctrl+S leaves a cell in edit mode.
+            grid.CurrentCell = grid[2, 0];
+            grid.BeginEdit(true);
+            ((ToolStripMenuItem)Field(explorer, "deleteScreenToolStripMenuItem")).PerformClick();
+            Assert.DoesNotContain(project.Translations, t => t.Screen == old.Id);
+
+            explorer.NewScreen();
+            CTScreen screen = project.Screens.Last();
+            Assert.Equal(old.Id, screen.Id);
+            CTLabel label = new CTLabel() { Parent = screen, Id = screen.GetNewComponentId(), Style = "top:0px;left:0px;position:absolute;" };
+            screen.ScreenWindow.InsertComponent(label, false);
+            label.TranslatedLabel = "New";
+            Assert.Equal("", project.GetComponentTranslation(screen.Id, label.Id, "nl-NL"));
+            // The grid formats each line's text in each language, which needs one translation a language.
+            main.SelectExplorerNode(screen.ExplorerNode);
+            Assert.Contains("New", grid.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).Select(c => c.FormattedValue));
         }
 
         [Fact]

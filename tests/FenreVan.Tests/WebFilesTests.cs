@@ -85,5 +85,31 @@ namespace FenreVan.Tests
             Assert.Contains("jQuery(function () {\r\nFenreVan.SetVariable('loaded', 'yes');", page);
             Assert.DoesNotContain("FenreVan_bindEvent", opened.Screens[0].Html);
         }
+
+        /// <summary>
+        /// A renamed screen's Html keeps the old body id; its runtime page carries the new one, under
+        /// which the page's labels find their texts (components.js translates with document.body.id).
+        /// </summary>
+        [Fact]
+        public void RenamedScreensRuntimePageCarriesItsOwnIdSoItsLabelsFindTheirTexts()
+        {
+            CTProject project = CTProject.Open(Program.DefaultTemplate, true);
+            projects.Add(project);
+            CTScreen screen = new CTScreen() { Parent = project };
+            project.Screens.Add(screen);
+            screen.Html = "<html><head></head><body id=\"" + screen.Id + "\"><div id=\"content\"></div></body></html>";
+            project.SetComponentTranslation(screen.Id, "Component1", "Gamma");
+            screen.Id = "Outro";
+            Directory.CreateDirectory(folder);
+            string ctx = Path.Combine(folder, "saved.ctx");
+            Assert.True(project.SaveAs(ctx));
+
+            CTProject opened = CTProject.Open(ctx, false);
+            projects.Add(opened);
+            HtmlAgilityPack.HtmlDocument page = new HtmlAgilityPack.HtmlDocument();
+            page.Load(Path.Combine(opened.TempFolder, "Screens", "Outro.html"));
+            string bodyId = page.DocumentNode.SelectSingleNode("//body").GetAttributeValue("id", "");
+            Assert.Equal("Gamma", opened.GetComponentTranslation(bodyId, "Component1"));
+        }
     }
 }

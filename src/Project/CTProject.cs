@@ -582,7 +582,8 @@ namespace FenreVan.Project {
 
     /// <summary>
     /// A screen added without an Id gets the first free "ScreenN". Additions and removals are
-    /// recorded as revision changes and mark the project changed; a removed screen's translations go with it.
+    /// recorded as revision changes and mark the project changed; a removed screen's translations
+    /// go with it.
     /// </summary>
     void screens_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e) {
       if (e.NewItems != null)
@@ -616,7 +617,8 @@ namespace FenreVan.Project {
       // The screen's explorer node (text, component nodes, window title) follows it. New Html from
       // its own Code tab (InternalEdit) is taken as handled; from elsewhere it reloads its window.
       if (Designer.MainForm.Current != null) Designer.MainForm.Current.ReloadExplorerNode(screen.ExplorerNode);
-      // The multi-language grid's lines hold the screen id, so a renamed screen's texts are loaded again.
+      // The multi-language grid's lines hold the screen id, so a renamed screen's texts are loaded
+      // again.
       if (Designer.MainForm.Current != null && e.PropertyName == "Id") Designer.MainForm.Current.LoadLanguages(screen);
       if (e.PropertyName == "Html" && screen.InternalEdit) screen.InternalEdit = false;
       else if (e.PropertyName == "Html" && screen.ScreenWindow != null) screen.ScreenWindow.LoadScreen();

@@ -1190,7 +1190,8 @@ namespace FenreVan.Project
         {
             HtmlDocument doc = new HtmlDocument();
             doc.LoadHtml(Html);
-            // The body carries the screen id, as in the designer's preview (a duplicated or renamed screen's Html keeps the old one).
+            // The body carries the screen id, as in the designer's preview (a duplicated or renamed
+            // screen's Html keeps the old one).
             doc.DocumentNode.SelectSingleNode("//body").SetAttributeValue("id", Id);
             HtmlNode head = doc.DocumentNode.SelectSingleNode("/html/head");
             HtmlNode first = head.FirstChild;

@@ -770,13 +770,16 @@ namespace FenreVan.Designer
 
         /// <summary>
         /// The toggle text follows the screen's kind. Setting the default is offered only for call
-        /// information screens.
+        /// information screens. The menu is for the screen under the mouse, else the selected one;
+        /// under Mono it opens before a right-click selects the node, and with none selected.
         /// </summary>
         private void contextMenuStripScreen_Opening(object sender, CancelEventArgs e)
         {
-            TreeNode treeNode = treeView.SelectedNode;
-            if (treeNode.Level == 1)
+            TreeNode treeNode = treeView.GetNodeAt(treeView.PointToClient(Control.MousePosition));
+            if (treeNode?.Level != 1) treeNode = treeView.SelectedNode;
+            if (treeNode?.Level == 1)
             {
+                treeView.SelectedNode = treeNode;
                 CTScreen scr = (CTScreen)treeNode.Tag;
                 changeToCallInformationScreenToolStripMenuItem.Text = scr.IsCallInfoScreen ? "Convert to normal screen" : "Convert to Call Information screen";
                 setAsCallInfoDefaultToolStripMenuItem.Enabled = scr.IsCallInfoScreen;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -268,6 +269,28 @@ namespace FenreVan.Tests
             // The grid formats each line's text in each language, which needs one translation a language.
             main.SelectExplorerNode(screen.ExplorerNode);
             Assert.Contains("New", grid.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).Select(c => c.FormattedValue));
+        }
+
+        [Fact]
+        public void TheScreenMenuIsForTheScreenUnderTheMouseAlsoWhenTheSelectedOneWasDeleted()
+        {
+            main.Show();
+            CTProject project = OpenProject();
+            ScriptExplorer explorer = (ScriptExplorer)Field(main, "scriptExplorer");
+            explorer.NewScreen();
+            CTScreen intro = project.Screens.First();
+            intro.IsCallInfoScreen = true;
+            main.SelectExplorerNode(project.Screens.Last().ExplorerNode);
+            ((ToolStripMenuItem)Field(explorer, "deleteScreenToolStripMenuItem")).PerformClick();
+            TreeView tree = intro.ExplorerNode.TreeView;
+            Rectangle bounds = intro.ExplorerNode.Bounds;
+            Cursor.Position = tree.PointToScreen(new Point(bounds.Left + bounds.Width / 2, bounds.Top + bounds.Height / 2));
+            ContextMenuStrip menu = (ContextMenuStrip)Field(explorer, "contextMenuStripScreen");
+            menu.Show(tree, bounds.Location);
+            menu.Close();
+            Assert.True(intro.ExplorerNode.IsSelected);
+            Assert.Equal("Convert to normal screen", ((ToolStripMenuItem)Field(explorer, "changeToCallInformationScreenToolStripMenuItem")).Text);
+            Assert.True(((ToolStripMenuItem)Field(explorer, "setAsCallInfoDefaultToolStripMenuItem")).Enabled);
         }
 
         [Fact]

@@ -5,6 +5,7 @@ using System.Globalization;
 using System.IO;
 using System.Reflection;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Xml;
 using System.Xml.Serialization;
 
@@ -343,6 +344,10 @@ namespace FenreVan.Data
 
         private Dictionary<string, string> dctImports = new Dictionary<string, string>(new CaseInsensitiveComparer());
 
+        // One serializer for all case data: each serializer built with overrides emits an assembly
+        // that is never unloaded.
+        private static readonly XmlSerializer caseDataSerializer = new XmlSerializer(typeof(CTCaseData), new XmlAttributeOverrides());
+
         public static CTCaseData ReadCaseData(String fileName,
             out List<String> fieldNames, 
             out List<String> fieldValues)
@@ -373,9 +378,11 @@ namespace FenreVan.Data
                         if (!string.IsNullOrEmpty(line))
                         {
                             int pos1 = line.IndexOf('"', 1);
-                            int pos2 = line.IndexOf('"', pos1 + 1);
+                            int pos2 = line.LastIndexOf('"');
                             string fieldName = line.Substring(0, pos1 - 1).Replace('=', ' ').Trim();
-                            string fieldValue = line.Substring(pos1 + 1, pos2 - pos1 - 1);
+                            // Undoes SaveCaseData's escapes: \\, \", \n and \r.
+                            string fieldValue = Regex.Replace(line.Substring(pos1 + 1, pos2 - pos1 - 1), @"\\(.)",
+                                m => m.Groups[1].Value == "n" ? "\n" : m.Groups[1].Value == "r" ? "\r" : m.Groups[1].Value);
                             fieldNames.Add(fieldName);
                             fieldValues.Add(fieldValue);
                         }
@@ -389,8 +396,7 @@ namespace FenreVan.Data
                 using (System.IO.StringReader caseDataReader =
                     new System.IO.StringReader(caseDataSection))
                 {
-                    XmlAttributeOverrides aor = new XmlAttributeOverrides();
-                    XmlSerializer serializer = new XmlSerializer(typeof(CTCaseData), aor);
+                    XmlSerializer serializer = caseDataSerializer;
                     result = serializer.Deserialize(caseDataReader) as CTCaseData;
                 }
             }
@@ -409,8 +415,7 @@ namespace FenreVan.Data
                 using (MemoryStream caseDataStream = 
                     new MemoryStream(data))
                 {
-                    XmlAttributeOverrides aor = new XmlAttributeOverrides();
-                    XmlSerializer serializer = new XmlSerializer(typeof(CTCaseData), aor);
+                    XmlSerializer serializer = caseDataSerializer;
                     result = serializer.Deserialize(new StreamReader(caseDataStream)) as CTCaseData;
                 }
             }
@@ -464,8 +469,7 @@ namespace FenreVan.Data
         {
             string result = string.Empty;
 
-            XmlAttributeOverrides aor = new XmlAttributeOverrides();
-            XmlSerializer serializer = new XmlSerializer(this.GetType(), aor);
+            XmlSerializer serializer = caseDataSerializer;
             using (StringWriter sw = new StringWriter())
             {
                 XmlWriterSettings settings = new XmlWriterSettings();
@@ -537,7 +541,7 @@ namespace FenreVan.Data
                 {
                     if (res.SubVariableID == (subId.HasValue ? subId.Value : 0))
                     {
-                        res.Value = value.ToString();
+                        res.Value = value != null ? value.ToString() : null;
                         res.Type = type;
                         return;
                     }
@@ -869,11 +873,11 @@ namespace FenreVan.Data
             }
             else
             {
-                TimeSpan offset = DateTime.Now - DateTime.UtcNow;
+                TimeSpan offset = DateTimeOffset.Now.Offset;
                 lstFieldValues.Add(offset.TotalSeconds.ToString());
             }
             lstFieldNames.Add("AskUTCOffsetAgent");
-            TimeSpan agentOffset = DateTime.Now - DateTime.UtcNow;
+            TimeSpan agentOffset = DateTimeOffset.Now.Offset;
             lstFieldValues.Add(agentOffset.TotalSeconds.ToString());
 
             lstFieldNames.Add("lstType");

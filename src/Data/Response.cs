@@ -68,8 +68,8 @@ namespace FenreVan.Data
             set {
                 if (this.Type == 3 && !string.IsNullOrEmpty(value)) {
                     DateTime date;
-                    DateTime.TryParse(value, out date);
-                    value = date.ToString("yyyy-MM-ddTHH:mm:ssZ");
+                    if (DateTime.TryParse(value, out date))
+                        value = date.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ");
                 }
 
                 this.valueField = value;

@@ -167,6 +167,40 @@ namespace FenreVan.Tests
         }
 
         [Fact]
+        public void ABackupReadsBackAsSaved()
+        {
+            var caseData = new CTCaseData();
+            caseData.InterviewData.interviewID = Guid.NewGuid().ToString("B");
+            caseData.ContactData.appMessage = "Call \"Bob\" back\nat C:\\temp";
+            caseData.SetResponseByID("{1}", null, 0, "Bob");
+            caseData.SetResponseByID("{1}", null, 0, null);
+            Assert.Null(caseData.GetResponseByID("{1}", null, 0));
+            caseData.SetResponseByID("{3}", null, 3, "2026-12-14 12:00:00");
+            caseData.SetResponseByID("{4}", null, 3, "next week");
+            CTCaseData.SaveCaseData(caseData, null);
+            try
+            {
+                List<string> keys, values;
+                CTCaseData back = CTCaseData.ReadCaseData(caseData.TempFile, out keys, out values);
+                Assert.Equal(caseData.ContactData.appMessage, values[keys.IndexOf("AskMsgRDV")]);
+                // The stored instant stays put however often the case is read (in any time zone).
+                byte[] bytes;
+                CTCaseData.CaseDataToBytes(back, out bytes);
+                Assert.Equal(new DateTime(2026, 12, 14, 12, 0, 0), CTCaseData.ReadCaseData(bytes).GetResponseByID("{3}", null, 3));
+                Assert.Equal("next week", back.Responses.Single(r => r.VariableID == "{4}").Value);
+
+                // Reading and writing case data again and again adds no assemblies.
+                int assemblies = AppDomain.CurrentDomain.GetAssemblies().Length;
+                for (int i = 0; i < 5; i++) CTCaseData.ReadCaseData(Encoding.UTF8.GetBytes(back.ToString()));
+                Assert.Equal(assemblies, AppDomain.CurrentDomain.GetAssemblies().Length);
+            }
+            finally
+            {
+                File.Delete(caseData.TempFile);
+            }
+        }
+
+        [Fact]
         public void AnInterviewWithoutCatiClosesWithoutABackup()
         {
             CTProject project = CTProject.Open(SaveProject(), false);

@@ -45,6 +45,8 @@ namespace FenreVan.Data
             this.duration =  interviewData.duration;
             this.language = interviewData.language;
             this.revisionID = interviewData.revisionID;
+            this.hiddenScreens = new List<string>(interviewData.hiddenScreens);
+            this.lockedScreens = new List<string>(interviewData.lockedScreens);
         }
 
         [XmlElement("TaskID", Form=System.Xml.Schema.XmlSchemaForm.None)]

@@ -685,7 +685,7 @@ namespace FenreVan
         {
             if (runtimeForm != null && !runtimeForm.ViewMode)
             {
-                Process.Start(new ProcessStartInfo() { FileName = program, Arguments = arguments, CreateNoWindow = !show });
+                Process.Start(new ProcessStartInfo() { FileName = program, Arguments = arguments, CreateNoWindow = !show, WindowStyle = show ? ProcessWindowStyle.Normal : ProcessWindowStyle.Hidden });
             }
         }
 
@@ -858,7 +858,7 @@ namespace FenreVan
 
             Guid GUID = Guid.NewGuid();
             DBQuery query2 = new DBQuery() { Thread = new Thread(doRunQuery), GUID = GUID, ConnectionString = connectionString, Query = query, IsStoredProcedure = sp, ParameterNames = pNames, ParameterValues = pValues, Callback = callback };
-            queries.Add(query2);
+            lock (queries) queries.Add(query2);
             query2.Thread.Start(GUID);
             return GUID.ToString();
         }
@@ -906,6 +906,7 @@ namespace FenreVan
                     else
                     {
                         System.Data.OleDb.OleDbDataReader reader = cmd.ExecuteReader();
+                        rc = 0;
                         if (reader != null && reader.HasRows)
                         {
                             result = new List<object[]>();
@@ -959,7 +960,8 @@ namespace FenreVan
         {
             Guid GUID = (Guid)data;
             int queryTimeout = getQueryTimeoutOverwrite();
-            DBQuery current = queries.Where(q => q.GUID == GUID).SingleOrDefault();
+            DBQuery current;
+            lock (queries) current = queries.Where(q => q.GUID == GUID).SingleOrDefault();
             if (current != null)
             {
                 if (!runtimeForm.ViewMode || current.Query.ToLower().StartsWith("select "))

@@ -119,6 +119,8 @@ namespace FenreVan.Tests
             Assert.Equal(2, rows);
             Assert.Equal(new object[] { "Ann", "Bob" }, columns[0]);
             Assert.Equal(new object[] { 31L, 45L }, columns[1].Select(Convert.ToInt64).Cast<object>().ToArray());
+            // No row found is no error.
+            Assert.Equal(0, new PageScripting(page).Columns(connectionString, "SELECT [Name] FROM [People] WHERE [Age] > 99", null, null, out columns));
         }
 
         [Fact]

@@ -20,7 +20,7 @@ namespace FenreVan.Interop
         public short tdPortNameOffset;
         [MarshalAs(UnmanagedType.U2)]
         public short tdExtDevmodeOffset;
-        [MarshalAs(UnmanagedType.LPArray, SizeConst=1)]
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst=1)]
         public byte[] tdData;
     }
 }

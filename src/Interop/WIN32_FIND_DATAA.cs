@@ -5,9 +5,9 @@ namespace FenreVan.Interop
     using System.Text;
 
     /// <summary>
-    /// The explicit LPStr overrides CharSet.Auto, so both names marshal as ANSI string pointers.
+    /// The names are inline ANSI character buffers (MAX_PATH and 14 characters).
     /// </summary>
-    [StructLayout(LayoutKind.Sequential, CharSet=CharSet.Auto)]
+    [StructLayout(LayoutKind.Sequential, CharSet=CharSet.Ansi)]
     public struct WIN32_FIND_DATAA
     {
         [MarshalAs(UnmanagedType.U4)]
@@ -22,9 +22,9 @@ namespace FenreVan.Interop
         public uint nFileSizeLow;
         public uint dwReserved0;
         public uint dwReserved1;
-        [MarshalAs(UnmanagedType.LPStr)]
-        public StringBuilder cFileName;
-        [MarshalAs(UnmanagedType.LPStr)]
-        public StringBuilder cAlternateFileName;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst=260)]
+        public string cFileName;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst=14)]
+        public string cAlternateFileName;
     }
 }

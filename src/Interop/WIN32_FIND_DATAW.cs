@@ -5,9 +5,9 @@ namespace FenreVan.Interop
     using System.Text;
 
     /// <summary>
-    /// The explicit LPWStr overrides CharSet.Auto, so both names marshal as UTF-16 string pointers.
+    /// The names are inline UTF-16 character buffers (MAX_PATH and 14 characters).
     /// </summary>
-    [StructLayout(LayoutKind.Sequential, CharSet=CharSet.Auto)]
+    [StructLayout(LayoutKind.Sequential, CharSet=CharSet.Unicode)]
     public struct WIN32_FIND_DATAW
     {
         public uint dwFileAttributes;
@@ -21,9 +21,9 @@ namespace FenreVan.Interop
         public uint nFileSizeLow;
         public uint dwReserved0;
         public uint dwReserved1;
-        [MarshalAs(UnmanagedType.LPWStr)]
-        public StringBuilder cFileName;
-        [MarshalAs(UnmanagedType.LPWStr)]
-        public StringBuilder cAlternateFileName;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst=260)]
+        public string cFileName;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst=14)]
+        public string cAlternateFileName;
     }
 }

@@ -12,7 +12,7 @@ namespace FenreVan.Interop
         public short palVersion;
         [MarshalAs(UnmanagedType.U2)]
         public short palNumEntries;
-        [MarshalAs(UnmanagedType.LPArray, SizeConst=1)]
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst=1)]
         public tagPALETTEENTRY[] palPalEntry;
     }
 }

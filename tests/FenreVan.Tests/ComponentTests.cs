@@ -99,5 +99,85 @@ namespace FenreVan.Tests
             Assert.Equal("NameLabel", label.Id);
             Assert.Equal("Name", label.DefaultLabel);
         }
+
+        /// <summary>The component is written out as the screen holds it and read back from there.</summary>
+        private static T Reparsed<T>(T comp) where T : CTComponent
+        {
+            comp.Html = comp.GenerateHTML().OuterHtml;
+            comp.ParseHTML();
+            return comp;
+        }
+
+        [Fact]
+        public void QuotesInTextsValuesAndStylesComeBackFromTheMarkup()
+        {
+            const string style = "font-family:\"Times New Roman\";";
+            CTScreen screen = NewScreen(Button);
+            ((CTButton)screen.Components[0]).DefaultLabel = "Say \"hi\" & go";
+            ((CTButton)screen.Components[0]).MainElementStyle = style;
+            Assert.Equal("Say \"hi\" & go", screen.Parent.GetDefaultComponentTranslation("s1", "Component1"));
+            Assert.Equal(style, screen.Components[0].MainElementStyle);
+
+            CTTextfield field = Reparsed(new CTTextfield() { Parent = screen, Id = "Field", DefaultLabel = "6\" pipe", MainElementStyle = style });
+            Assert.Equal("6\" pipe", field.DefaultLabel);
+            Assert.Equal(style, field.MainElementStyle);
+            CTDateTime date = Reparsed(new CTDateTime() { Parent = screen, Id = "Date", DefaultLabel = "\"today\"", MainElementStyle = style });
+            Assert.Equal("\"today\"", date.DefaultLabel);
+            Assert.Equal(style, date.MainElementStyle);
+
+            CTRadioGroup radios = new CTRadioGroup() { Parent = screen, Id = "Radios", MainElementStyle = style };
+            radios.Items.Add(new CTRadioButton() { Parent = screen });
+            radios.Items[0].Val = "a\"b";
+            radios.Items[0].MainElementStyle = style;
+            CTCheckboxGroup checks = new CTCheckboxGroup() { Parent = screen, Id = "Checks", MainElementStyle = style };
+            checks.Items.Add(new CTCheckBox() { Parent = screen });
+            checks.Items[0].Val = "a\"b";
+            checks.Items[0].MainElementStyle = style;
+            CTListbox list = new CTListbox() { Parent = screen, Id = "List" };
+            list.Items.Add(new CTOption() { Parent = screen });
+            list.Items[0].Val = "a\"b";
+            list.Items[0].MainElementStyle = style;
+            CTDatagrid grid = new CTDatagrid() { Parent = screen, Id = "Grid" };
+            grid.Columns.Add(new CTDatagridColumn() { Parent = screen });
+            grid.Columns[0].MainElementStyle = style;
+            // read back twice, as a parse of a component that holds its items already
+            for (int i = 0; i < 2; i++)
+            {
+                Reparsed(radios);
+                Reparsed(checks);
+                Reparsed(list);
+                Reparsed(grid);
+            }
+            Assert.Equal(style, radios.MainElementStyle);
+            Assert.Equal("a\"b", Assert.Single(radios.Items).Val);
+            Assert.Equal(style, radios.Items[0].MainElementStyle);
+            Assert.Equal(style, checks.MainElementStyle);
+            Assert.Equal("a\"b", Assert.Single(checks.Items).Val);
+            Assert.Equal(style, checks.Items[0].MainElementStyle);
+            Assert.Equal("a\"b", Assert.Single(list.Items).Val);
+            Assert.Equal(style, list.Items[0].MainElementStyle);
+            Assert.Equal(style, Assert.Single(grid.Columns).MainElementStyle);
+        }
+
+        [Fact]
+        public void NewItemsOfAGroupWhoseIdHoldsAnUnderscoreGetIdsOfTheirOwn()
+        {
+            CTScreen screen = NewScreen("");
+            CTRadioGroup radios = new CTRadioGroup() { Parent = screen, Id = "q_radios" };
+            CTCheckboxGroup checks = new CTCheckboxGroup() { Parent = screen, Id = "q_checks" };
+            CTListbox list = new CTListbox() { Parent = screen, Id = "q_list" };
+            CTDatagrid grid = new CTDatagrid() { Parent = screen, Id = "q_grid" };
+            for (int i = 0; i < 2; i++)
+            {
+                radios.Items.Add(new CTRadioButton() { Parent = screen });
+                checks.Items.Add(new CTCheckBox() { Parent = screen });
+                list.Items.Add(new CTOption() { Parent = screen });
+                grid.Columns.Add(new CTDatagridColumn() { Parent = screen });
+            }
+            Assert.Equal(new[] { "q_radios_1", "q_radios_2" }, radios.Items.Select(i => i.Id));
+            Assert.Equal(new[] { "q_checks_1", "q_checks_2" }, checks.Items.Select(i => i.Id));
+            Assert.Equal(new[] { "q_list_1", "q_list_2" }, list.Items.Select(i => i.Id));
+            Assert.Equal(new[] { "q_grid_1", "q_grid_2" }, grid.Columns.Select(i => i.Id));
+        }
     }
 }

@@ -143,8 +143,8 @@ namespace FenreVan.Project.Components
             doc.LoadHtml(this.Html);
 
             HtmlNode button = doc.DocumentNode.SelectSingleNode("/div/input");
-            this.DefaultLabel = button.GetAttributeValue("value", "");
-            this.MainElementStyle = button.GetAttributeValue("style", "");
+            this.DefaultLabel = System.Web.HttpUtility.HtmlDecode(button.GetAttributeValue("value", ""));
+            this.MainElementStyle = System.Web.HttpUtility.HtmlDecode(button.GetAttributeValue("style", ""));
             // A non-numeric tabindex makes Convert.ToInt32 throw, and an absent attribute leaves
             // TabIndex unchanged.
             string ti = button.GetAttributeValue("tabindex", "");
@@ -182,9 +182,8 @@ namespace FenreVan.Project.Components
         {
             HtmlAgilityPack.HtmlNode node = HtmlNode.CreateNode("<div>");
             // The tabindex is written only when above zero, so 0 and negatives round-trip as "not
-            // set"; label and style are inserted unescaped, so a quote in either breaks the
-            // attribute.
-            node.AppendChild(HtmlNode.CreateNode("<input "+(Disable ? "disabled=\"disabled\"" : "")  +(TabIndex > 0 ? " tabindex=\"" + TabIndex + "\"" : "")+ " type=\"button\" style=\"" + this.MainElementStyle + "\" value=\"" + DefaultLabel + "\" />"));
+            // set"; label and style are encoded, so a quote in either stays inside the attribute.
+            node.AppendChild(HtmlNode.CreateNode("<input "+(Disable ? "disabled=\"disabled\"" : "")  +(TabIndex > 0 ? " tabindex=\"" + TabIndex + "\"" : "")+ " type=\"button\" style=\"" + System.Web.HttpUtility.HtmlAttributeEncode(this.MainElementStyle) + "\" value=\"" + System.Web.HttpUtility.HtmlAttributeEncode(DefaultLabel) + "\" />"));
             return node;
         }
         public override bool ShowWizard()

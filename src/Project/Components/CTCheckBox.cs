@@ -205,12 +205,12 @@ namespace FenreVan.Project.Components
             doc.LoadHtml(this.Html);
 
             HtmlNode input = doc.DocumentNode.SelectSingleNode("/div/input");
-            this.Val = input.GetAttributeValue("value", "");
+            this.Val = System.Web.HttpUtility.HtmlDecode(input.GetAttributeValue("value", ""));
             // Id is assigned before DefaultLabel below, because the label is stored under the id
             // and would otherwise be filed under a stale key.
             this.Id = input.GetAttributeValue("id", "");
             this.ParentName = input.GetAttributeValue("name", "");
-            this.MainElementStyle = input.GetAttributeValue("style", "");
+            this.MainElementStyle = System.Web.HttpUtility.HtmlDecode(input.GetAttributeValue("style", ""));
             // Only an explicit "false", in any case, hides the item; a missing attribute leaves it
             // visible.
             this.Visible = !(input.GetAttributeValue("isvisible", "").ToLower()=="false");
@@ -256,7 +256,7 @@ namespace FenreVan.Project.Components
             // The name attribute carries ParentName, so every item in one group shares a name and
             // radio items are mutually exclusive in the browser. Visible is written as "True" or
             // "False", matching the case-insensitive check in ParseHTML.
-            node.AppendChild(HtmlNode.CreateNode("<input isvisible=\""+Visible.ToString()+"\" " + (Disable ? "disabled=\"disabled\"" : "") + (TabIndex > 0 ? " tabindex=\"" + TabIndex + "\"" : "") + "  type=\"" + (Exclusive ? "radio" : "checkbox") + "\" value=\"" + Val + "\" id=\"" + Id + "\" name=\"" + ParentName + "\" data-role=\"CTCheckBox\" style=\"" + MainElementStyle + "\" />"));
+            node.AppendChild(HtmlNode.CreateNode("<input isvisible=\""+Visible.ToString()+"\" " + (Disable ? "disabled=\"disabled\"" : "") + (TabIndex > 0 ? " tabindex=\"" + TabIndex + "\"" : "") + "  type=\"" + (Exclusive ? "radio" : "checkbox") + "\" value=\"" + System.Web.HttpUtility.HtmlAttributeEncode(Val) + "\" id=\"" + Id + "\" name=\"" + ParentName + "\" data-role=\"CTCheckBox\" style=\"" + System.Web.HttpUtility.HtmlAttributeEncode(MainElementStyle) + "\" />"));
             // The for attribute ties the label to the input id, so clicking the text toggles the
             // box.
             node.AppendChild(HtmlNode.CreateNode("<label for=\"" + Id + "\">" + DefaultLabel + "</label>"));

@@ -316,9 +316,8 @@ namespace FenreVan.Project.Components
             return max + 1;
         }
         /// <summary>
-        /// Only ids prefixed with this group's id count. The number is read from the second '_'
-        /// segment, so a group id that itself contains '_' yields the wrong segment and the id is
-        /// treated as 0.
+        /// Only ids prefixed with this group's id count. The number is read from the rest of the id
+        /// after that prefix, so a group id that itself contains '_' is read right too.
         /// </summary>
         private int getNewItemId()
         {
@@ -332,7 +331,7 @@ namespace FenreVan.Project.Components
                     {
                         int id = 0;
                         // Example: items "grp_2" and "grp_5" in group "grp" give a next id of 6.
-                        Int32.TryParse(cb.Id.Split('_')[1], out id);
+                        Int32.TryParse(cb.Id.Substring(this.Id.Length + 1), out id);
                         if (id > max)
                             max = id;
                     }
@@ -352,12 +351,13 @@ namespace FenreVan.Project.Components
 
             // The loop walks only direct children; an item is any child whose class contains
             // "item", a substring match.
+            Items.Clear();
             foreach (HtmlNode checkboxItem_div in doc.DocumentNode.SelectSingleNode("/div").ChildNodes)
             {
                 if (checkboxItem_div.GetAttributeValue("class","").Contains("item"))
                 {
                     // Every item shares one style, so the last item's style is the one kept.
-                    this.MainElementStyle = checkboxItem_div.GetAttributeValue("style", "");
+                    this.MainElementStyle = System.Web.HttpUtility.HtmlDecode(checkboxItem_div.GetAttributeValue("style", ""));
                     CTCheckBox cb = new CTCheckBox();
 
                     // The parent is set before parsing because the item's label is stored under
@@ -394,7 +394,7 @@ namespace FenreVan.Project.Components
             {
                 // Each item's input and label are moved out of the wrapper the item generates and
                 // into a "item" div, which is the shape ParseHTML reads back.
-                HtmlAgilityPack.HtmlNode div = HtmlNode.CreateNode("<div class=\"item\" style=\""+this.MainElementStyle+"\"></div>");
+                HtmlAgilityPack.HtmlNode div = HtmlNode.CreateNode("<div class=\"item\" style=\""+System.Web.HttpUtility.HtmlAttributeEncode(this.MainElementStyle)+"\"></div>");
                 node.AppendChild(div);
                 
                 foreach (HtmlAgilityPack.HtmlNode chNode in itm.GenerateHTML().ChildNodes)

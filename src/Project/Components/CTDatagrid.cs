@@ -248,9 +248,10 @@ namespace FenreVan.Project.Components
             // attribute before it is added, so Columns_CollectionChanged only assigns a fresh id
             // to cells that have none. Each cell also overwrites MainElementStyle, so the last
             // cell's style is kept.
+            Columns.Clear();
             foreach (HtmlNode hn in datagridheader.ChildNodes)
             {
-                MainElementStyle = hn.GetAttributeValue("style", "");
+                MainElementStyle = System.Web.HttpUtility.HtmlDecode(hn.GetAttributeValue("style", ""));
 
                 //add column
                 CTDatagridColumn item = new CTDatagridColumn();
@@ -367,7 +368,7 @@ namespace FenreVan.Project.Components
                 if (!string.IsNullOrEmpty(c.Id) && c.Id.StartsWith(Id + "_"))
                 {
                     int idonly = 0;
-                    int.TryParse(c.Id.Split('_')[1], out idonly);
+                    int.TryParse(c.Id.Substring(Id.Length + 1), out idonly);
                     if (idonly > id)
                     {
                         id = idonly;

@@ -199,7 +199,7 @@ namespace FenreVan.Project.Components
 
             // Id is set before DefaultLabel because the label is stored under this id.
             Id = thNode.GetAttributeValue("id", "");
-            MainElementStyle = thNode.GetAttributeValue("style", "");
+            MainElementStyle = System.Web.HttpUtility.HtmlDecode(thNode.GetAttributeValue("style", ""));
 
             VariableValue = thNode.GetAttributeValue("variablevalue", "");
 
@@ -234,7 +234,7 @@ namespace FenreVan.Project.Components
             HtmlNode diweb = HtmlNode.CreateNode("<div>");
             // Attribute values are concatenated without escaping, so a quote in any of them
             // changes the markup.
-            HtmlNode thnode = HtmlNode.CreateNode("<th variablevalue=\"" + this.VariableValue + "\" data-order=\"" + this.Order + "\" width=\"" + Width + "\" id=\"" + Id + "\" data-role=\"CTDatagridColumn\" style=\"" + MainElementStyle + "\"></th>");
+            HtmlNode thnode = HtmlNode.CreateNode("<th variablevalue=\"" + this.VariableValue + "\" data-order=\"" + this.Order + "\" width=\"" + Width + "\" id=\"" + Id + "\" data-role=\"CTDatagridColumn\" style=\"" + System.Web.HttpUtility.HtmlAttributeEncode(MainElementStyle) + "\"></th>");
             thnode.InnerHtml = DefaultLabel == null ? "" : DefaultLabel;
             diweb.AppendChild(thnode);
             return diweb;

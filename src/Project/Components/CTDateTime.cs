@@ -222,9 +222,9 @@ namespace FenreVan.Project.Components {
 
       HtmlNode divnode = htmldoc.DocumentNode.SelectSingleNode("/div/input");
 
-      this.DefaultLabel = divnode.GetAttributeValue("value", "");
+      this.DefaultLabel = System.Web.HttpUtility.HtmlDecode(divnode.GetAttributeValue("value", ""));
 
-      this.MainElementStyle = divnode.GetAttributeValue("style", "");
+      this.MainElementStyle = System.Web.HttpUtility.HtmlDecode(divnode.GetAttributeValue("style", ""));
 
       string ct = divnode.GetAttributeValue("tabindex", "");
       if (ct != "") {
@@ -253,8 +253,8 @@ namespace FenreVan.Project.Components {
       // The tabindex attribute is written only when above 0, so 0 and negative values are dropped.
       divnode.AppendChild(HtmlNode.CreateNode("<input " + (this.Disable ? "disabled=\"disabled\"" : "")
           + " type=\"text\" " + (this.TabIndex > 0 ? " tabindex=\"" + this.TabIndex + "\"" : "")
-          + " style=\"" + MainElementStyle
-          + "\" value=\"" + this.DefaultLabel
+          + " style=\"" + System.Web.HttpUtility.HtmlAttributeEncode(MainElementStyle)
+          + "\" value=\"" + System.Web.HttpUtility.HtmlAttributeEncode(this.DefaultLabel)
           + "\" />"));
 
 

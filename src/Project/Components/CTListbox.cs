@@ -299,8 +299,8 @@ namespace FenreVan.Project.Components
             return max + 1;
         }
         /// <summary>
-        /// Returns one more than the largest number after the first underscore in ids that start
-        /// with this id plus "_". An empty list gives 1.
+        /// Returns one more than the largest number after this id plus "_" in ids that start with
+        /// it. An empty list gives 1.
         /// </summary>
         private int getNewItemId ()
         {
@@ -312,10 +312,9 @@ namespace FenreVan.Project.Components
                     if (option.Id.StartsWith(this.Id + "_"))
                     {
                         int id = 0;
-                        // Split takes the segment after the first underscore. If this list box's
-                        // own id holds an underscore, that segment is part of the id, it fails to
-                        // parse, and it counts as 0.
-                        int.TryParse(option.Id.Split('_')[1], out id);
+                        // The number is the rest of the id after this list box's id and "_", so
+                        // an id that itself holds an underscore is read right too.
+                        int.TryParse(option.Id.Substring(Id.Length + 1), out id);
                         if (id > max)
                             max = id;
                     }
@@ -355,6 +354,7 @@ namespace FenreVan.Project.Components
             MainElementStyle = node2.GetAttributeValue("style", "");
             // Each element child becomes a CTOption. Items.Add then runs the CollectionChanged
             // handler, which keeps the parsed id because it is not empty.
+            Items.Clear();
             foreach (HtmlAgilityPack.HtmlNode item in node2.ChildNodes)
             {
                 if (item.NodeType == HtmlAgilityPack.HtmlNodeType.Element)

@@ -130,10 +130,10 @@ namespace FenreVan.Project.Components
             // The markup must have <option> at the root, as in one child from the list box's
             // select. Any other markup makes node null.
             HtmlAgilityPack.HtmlNode node = doc.DocumentNode.SelectSingleNode("/option");
-            Val = node.GetAttributeValue("value", "");
+            Val = System.Web.HttpUtility.HtmlDecode(node.GetAttributeValue("value", ""));
             Id = node.GetAttributeValue("id", "");
             ParentName = node.GetAttributeValue("name", "");
-            MainElementStyle = node.GetAttributeValue("style", "");
+            MainElementStyle = System.Web.HttpUtility.HtmlDecode(node.GetAttributeValue("style", ""));
             DefaultLabel = node.InnerHtml;
 
             string attr = node.GetAttributeValue("isvisible", "");
@@ -171,7 +171,7 @@ namespace FenreVan.Project.Components
         {
             HtmlAgilityPack.HtmlNode.ElementsFlags.Remove("option");
             HtmlAgilityPack.HtmlNode div = HtmlAgilityPack.HtmlNode.CreateNode("<div>");
-            HtmlAgilityPack.HtmlNode option = HtmlAgilityPack.HtmlNode.CreateNode("<option isvisible=\"" + Visible + "\" " + (Disable ? "disabled=\"disabled\"" : "" ) +" value=\"" + Val + "\" id=\"" + Id + "\" name=\"" + ParentName + "\" data-role=\"CTOption\" style=\"" + MainElementStyle + "\">");
+            HtmlAgilityPack.HtmlNode option = HtmlAgilityPack.HtmlNode.CreateNode("<option isvisible=\"" + Visible + "\" " + (Disable ? "disabled=\"disabled\"" : "" ) +" value=\"" + System.Web.HttpUtility.HtmlAttributeEncode(Val) + "\" id=\"" + Id + "\" name=\"" + ParentName + "\" data-role=\"CTOption\" style=\"" + System.Web.HttpUtility.HtmlAttributeEncode(MainElementStyle) + "\">");
                 // A null label is written as empty inner text.
                 option.InnerHtml = DefaultLabel == null ? "" : DefaultLabel;
                 div.AppendChild(option);

@@ -133,10 +133,10 @@ namespace FenreVan.Project.Components
             // Expects the layout that GenerateHTML writes. A missing input or label gives a null
             // node.
             HtmlAgilityPack.HtmlNode node = doc.DocumentNode.SelectSingleNode("/div/input");
-            Val = node.GetAttributeValue("value", "");
+            Val = System.Web.HttpUtility.HtmlDecode(node.GetAttributeValue("value", ""));
             Id = node.GetAttributeValue("id", "");
             ParentName = node.GetAttributeValue("name", "");
-            MainElementStyle = node.GetAttributeValue("style", "");
+            MainElementStyle = System.Web.HttpUtility.HtmlDecode(node.GetAttributeValue("style", ""));
             string attr = node.GetAttributeValue("isvisible", "");
             // Any value other than "false" (ignoring case) makes the button visible. This matches
             // the True/False text that GenerateHTML writes from Visible.
@@ -181,7 +181,7 @@ namespace FenreVan.Project.Components
             HtmlAgilityPack.HtmlNode div2 = HtmlAgilityPack.HtmlNode.CreateNode("<div>");
             // Tabindex is written only when it is above 0. The name comes from ParentName, and
             // buttons that share it form one group.
-            div2.AppendChild(HtmlAgilityPack.HtmlNode.CreateNode("<input isvisible=\"" + Visible + "\" " + (Disable ? "disabled=\"disabled\"" : "") + (TabIndex > 0 ? " tabindex=\"" + TabIndex + "\"" : "") + " type=\"radio\" value=\"" + Val + "\" id=\"" + Id + "\" name=\"" + ParentName + "\" data-role=\"CTRadioButton\" style=\"" + MainElementStyle + "\" />"));
+            div2.AppendChild(HtmlAgilityPack.HtmlNode.CreateNode("<input isvisible=\"" + Visible + "\" " + (Disable ? "disabled=\"disabled\"" : "") + (TabIndex > 0 ? " tabindex=\"" + TabIndex + "\"" : "") + " type=\"radio\" value=\"" + System.Web.HttpUtility.HtmlAttributeEncode(Val) + "\" id=\"" + Id + "\" name=\"" + ParentName + "\" data-role=\"CTRadioButton\" style=\"" + System.Web.HttpUtility.HtmlAttributeEncode(MainElementStyle) + "\" />"));
             // The label's for attribute points to the input id, so clicking the label selects the
             // button.
             div2.AppendChild(HtmlAgilityPack.HtmlNode.CreateNode("<label for=\"" + Id + "\">" + DefaultLabel + "</label>"));

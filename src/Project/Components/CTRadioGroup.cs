@@ -119,9 +119,9 @@ namespace FenreVan.Project.Components
 
                 int cbId = 0;
 
-                // The suffix is taken as the second "_"-separated part of the Id. A part that does
-                // not parse counts as 0.
-                Int32.TryParse(cb.Id.Split('_')[1], out cbId);
+                // The suffix is the part of the Id after the group's Id and "_". A suffix that
+                // does not parse counts as 0.
+                Int32.TryParse(cb.Id.Substring(Id.Length + 1), out cbId);
 
                 if(cbId > id)
                 {
@@ -377,6 +377,7 @@ namespace FenreVan.Project.Components
             HtmlNode body = doc.DocumentNode.SelectSingleNode("/div/div[1]");
             DefaultLabel = body.InnerHtml;
 
+            Items.Clear();
             foreach(HtmlNode node in doc.DocumentNode.SelectSingleNode("/div").ChildNodes)
             {
                 // Contains matches substrings, so any class text containing "item" counts as an
@@ -385,7 +386,7 @@ namespace FenreVan.Project.Components
                 {
                     // Every item div shares one style. The style of the last item read becomes
                     // MainElementStyle, which GenerateHTML then writes onto all items.
-                    MainElementStyle = node.GetAttributeValue("style", "");
+                    MainElementStyle = System.Web.HttpUtility.HtmlDecode(node.GetAttributeValue("style", ""));
                     CTRadioButton it = new CTRadioButton();
                     // The button receives the screen parent, not the group, so its translation
                     // lookups resolve against the same screen.
@@ -425,7 +426,7 @@ namespace FenreVan.Project.Components
             foreach (CTRadioButton cbutton in Items)
             {
                 HtmlNode itemNode = 
-                    HtmlNode.CreateNode("<div class=\"item\" style=\"" + MainElementStyle + "\"></div>");
+                    HtmlNode.CreateNode("<div class=\"item\" style=\"" + System.Web.HttpUtility.HtmlAttributeEncode(MainElementStyle) + "\"></div>");
                 div.AppendChild(itemNode);
 
                 // Only the button's child nodes are moved into the item div. The button's own

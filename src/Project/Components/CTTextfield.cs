@@ -250,8 +250,8 @@ namespace FenreVan.Project.Components
 
             //input
             HtmlNode input = doc.DocumentNode.SelectSingleNode("/div/input");
-            DefaultLabel = input.GetAttributeValue("value", "");
-            MainElementStyle = input.GetAttributeValue("style", "");
+            DefaultLabel = System.Web.HttpUtility.HtmlDecode(input.GetAttributeValue("value", ""));
+            MainElementStyle = System.Web.HttpUtility.HtmlDecode(input.GetAttributeValue("style", ""));
             string v = input.GetAttributeValue("tabindex", "");
             // A missing attribute leaves the property as it is. A present one must be an integer,
             // otherwise Convert.ToInt32 throws.
@@ -294,7 +294,7 @@ namespace FenreVan.Project.Components
             // Optional attributes are written only when set, mirroring what ParseHTML reads. For
             // example, MaxLength 10 with TabIndex 0 gives `<input type="text" maxlength="10"
             // style="..." value="..." />`.
-            div.AppendChild(HtmlNode.CreateNode("<input "+(Disable?"disabled=\"disabled\"":"")+" type=\"text\" "+(MaxLength>0?"maxlength=\""+MaxLength+"\"":"")+(TabIndex > 0 ? " tabindex=\"" + TabIndex + "\"" : "") + " style=\"" + MainElementStyle + "\" value=\"" + DefaultLabel + "\" />"));
+            div.AppendChild(HtmlNode.CreateNode("<input "+(Disable?"disabled=\"disabled\"":"")+" type=\"text\" "+(MaxLength>0?"maxlength=\""+MaxLength+"\"":"")+(TabIndex > 0 ? " tabindex=\"" + TabIndex + "\"" : "") + " style=\"" + System.Web.HttpUtility.HtmlAttributeEncode(MainElementStyle) + "\" value=\"" + System.Web.HttpUtility.HtmlAttributeEncode(DefaultLabel) + "\" />"));
             return div;
         }
 

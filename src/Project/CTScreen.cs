@@ -561,7 +561,6 @@ namespace FenreVan.Project
             Components.Clear();
             Scripts.Clear();
             Styles.Clear();
-            Components.CollectionChanged += new System.Collections.Specialized.NotifyCollectionChangedEventHandler(Components_CollectionChanged);
 
             HtmlAgilityPack.HtmlDocument document = new HtmlAgilityPack.HtmlDocument();
             document.LoadHtml(Html);
@@ -590,9 +589,9 @@ namespace FenreVan.Project
                             // data-role must hold the bare name of a class in
                             // FenreVan.Project.Components. That class is what the element is
                             // deserialised into.
-                            XmlSerializer ser = new XmlSerializer(Type.GetType("FenreVan.Project.Components." + attr.Value));
                             try
                             {
+                                XmlSerializer ser = new XmlSerializer(Type.GetType("FenreVan.Project.Components." + attr.Value));
                                 // The full markup is kept in oh before the inner HTML is emptied.
                                 // Only the element's own tag and attributes are given to the
                                 // XmlSerializer, while comp.Html still receives the original
@@ -758,9 +757,9 @@ namespace FenreVan.Project
             // finally delete the html, which changes the screenwindow
             HtmlDocument document = new HtmlDocument();
             document.LoadHtml(Html);
-            // Only divs that are direct children of div#content are matched here. The
-            // property-change path searches any depth below it.
-            HtmlNode node = document.DocumentNode.SelectSingleNode("/html/body/div[@id=\"content\"]/div[@id=\"" + component.Id + "\"]");
+            // The div is searched at any depth below div#content, as on the property-change path,
+            // so a component inside a container is found too.
+            HtmlNode node = document.DocumentNode.SelectSingleNode("/html/body/div[@id=\"content\"]//div[@id=\"" + component.Id + "\"]");
             if (node != null)
             {
                 node.Remove();
@@ -879,6 +878,11 @@ namespace FenreVan.Project
                         {
                             ce.Control = newVal;
                         }
+                        // and its renderer
+                        foreach (CTEvent cr in s.Renderers.Where(r => r.Control == oldVal).ToList())
+                        {
+                            cr.Control = newVal;
+                        }
                         Designer.MainForm.Current.ReloadEvents();
                     }
 
@@ -960,9 +964,10 @@ namespace FenreVan.Project
         #region History and Undo/Redo support
         private void addToHistory(string item)
         {
-            // New snapshots are only recorded while the pointer is at the newest entry (0). Html
-            // assignments made while stepped back in the history add nothing.
-            if (historypointer == 0)
+            // New snapshots are only recorded while the pointer is at the newest entry (0), and not
+            // again when a redo returns to it. Html assignments made while stepped back in the
+            // history add nothing.
+            if (historypointer == 0 && (history.Count == 0 || history[0] != item))
             {
                 history.Insert(0, item);
                 // Newest snapshot sits at index 0 and the list is trimmed to 10 entries. For

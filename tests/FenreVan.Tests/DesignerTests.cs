@@ -249,6 +249,23 @@ namespace FenreVan.Tests
         }
 
         [Fact]
+        public void ComponentInAContainerIsReadRenamedWithItsRendererAndDeleted()
+        {
+            main.OpenProject(SaveProject(Path.Combine(folder, "Survey.ctx")));
+            CTScreen intro = main.GetScreenById("Intro");
+            // the container's role names no component class
+            intro.Html = intro.Html.Replace("hello world\n", "<div id=\"Box\" class=\"component Panel\" data-role=\"Panel\"><div id=\"Component1\" class=\"component CTButton\" "
+                + "data-role=\"CTButton\" style=\"\"><input type=\"button\" style=\"\" value=\"OK\" /></div></div>\n");
+            intro.Renderers.Add(new CTEvent() { Control = "Component1", Handler = "return 1;" });
+
+            Assert.Single(intro.Components).Id = "OkButton";
+            Assert.Equal("OkButton", intro.Renderers.Single().Control);
+            intro.DeleteComponent(Assert.Single(intro.Components));
+            Assert.DoesNotContain("OkButton", intro.Html);
+            Assert.Empty(intro.Components);
+        }
+
+        [Fact]
         public void HelpDocumentsAreExtractedAsPdf()
         {
             foreach (string doc in new[] { "FenreVan_javascript_API.pdf", "FenreVan_Designer_Tutorial.pdf" })

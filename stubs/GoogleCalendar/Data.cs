@@ -17,6 +17,7 @@ namespace Google.Apis.Calendar.v3.Data
     public class EventDateTime
     {
         public System.DateTime? DateTime { get; set; }
+        public string Date { get; set; }
         public string TimeZone { get; set; }
     }
 

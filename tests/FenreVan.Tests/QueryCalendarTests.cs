@@ -215,6 +215,11 @@ namespace FenreVan.Tests
             page.RemoveCalendarEvent("Calendar1", first);
 
             Assert.Equal("[{ \"title\": \"Call Bob\", \"start\": \"new Date(2026,11,31,23,30)\", \"end\": \"new Date(2027,0,1,0,30)\"}]", page.GetCalendarEvents("Calendar1"));
+
+            // an all-day event, as Google keeps it: dates and no times
+            string store = Path.Combine(folder, "calendars", "callbacks@demo.json");
+            File.WriteAllText(store, File.ReadAllText(store).TrimEnd().TrimEnd(']') + ",{\"Id\": \"day\", \"Summary\": \"Holiday\", \"Start\": {\"Date\": \"2026-04-01\"}, \"End\": {\"Date\": \"2026-04-02\"}}]");
+            Assert.EndsWith(",{ \"title\": \"Holiday\", \"start\": \"new Date(2026,3,1,0,0)\", \"end\": \"new Date(2026,3,2,0,0)\"}]", page.GetCalendarEvents("Calendar1"));
         }
     }
 }

@@ -258,15 +258,16 @@ namespace FenreVan.Project.Components {
     /// <summary>
     /// Returns a JSON array whose start and end strings hold "new Date(y,m,d,h,min)" text. The
     /// month is reduced by one for the zero-based JavaScript months, so March (3) is written as 2.
-    /// No events give "[]". Only the single page returned by Execute is read.
+    /// An all-day event, which has a date and no time, starts and ends at midnight. No events give
+    /// "[]". Only the single page returned by Execute is read.
     /// </summary>
     public string ListEvents() {
       string result = "[";
       Events calendarevents = getService().Events.List(google_calendar).Execute();
       for (int i = 0; i < calendarevents.Items.Count; i++) {
         var e = calendarevents.Items[i];
-        var estart = e.Start.DateTime.Value;
-        var eend = e.End.DateTime.Value;
+        var estart = e.Start.DateTime ?? DateTime.Parse(e.Start.Date, System.Globalization.CultureInfo.InvariantCulture);
+        var eend = e.End.DateTime ?? DateTime.Parse(e.End.Date, System.Globalization.CultureInfo.InvariantCulture);
         result += (i > 0 ? "," : "") + "{ \"title\": \"" + JsonStringEncode(e.Summary) + "\", \"start\": \"new Date("
               + estart.Year + "," + (estart.Month - 1) + "," + estart.Day + "," + estart.Hour + "," + estart.Minute + 
               ")\", \"end\": \"new Date(" + eend.Year + "," + (eend.Month - 1) + "," + eend.Day + "," + eend.Hour + "," + eend.Minute + ")\"}";

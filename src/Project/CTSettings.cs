@@ -209,9 +209,10 @@ namespace FenreVan.Project {
       // A null value becomes "", so cancelling the dialog returns an empty string rather than
       // null.
       if (value == null) value = "";
-      FolderBrowserDialog dlg = new FolderBrowserDialog();
-      if (dlg.ShowDialog() == DialogResult.OK) {
-        value = dlg.SelectedPath;
+      using (FolderBrowserDialog dlg = new FolderBrowserDialog()) {
+        if (dlg.ShowDialog() == DialogResult.OK) {
+          value = dlg.SelectedPath;
+        }
       }
       return value;
     }
@@ -249,10 +250,9 @@ namespace FenreVan.Project {
       dialog.Filter = Statics.FileFilter["Project"];
       dialog.CheckFileExists = true;
       string file = (string)value;
-      // A path that no longer exists is cleared before the dialog opens. If the user then cancels,
-      // null is returned in place of the old value.
-      if (!System.IO.File.Exists(file)) file = null;
-      dialog.FileName = file;
+      // A path that no longer exists is not given to the dialog. If the user then cancels, the old
+      // value is returned.
+      dialog.FileName = System.IO.File.Exists(file) ? file : null;
       // The using block disposes the dialog after it closes, whether it was confirmed or
       // cancelled.
       using (dialog) {

@@ -266,6 +266,31 @@ namespace FenreVan.Tests
         }
 
         [Fact]
+        public void CancelledTemplateDialogKeepsTheTemplateSettingOfAMissingFile()
+        {
+            main.Settings.DefaultTemplate = Path.Combine(folder, "moved.ctx");
+            using (SettingsWindow window = new SettingsWindow())
+            {
+                window.Show();
+                PropertyGrid grid = window.Controls.OfType<PropertyGrid>().Single();
+                GridItem item = grid.SelectedGridItem;
+                while (item.Parent != null) item = item.Parent;
+                item = item.GridItems.Cast<GridItem>().SelectMany(c => new[] { c }.Concat(c.GridItems.Cast<GridItem>())).First(i => i.Label == "DefaultTemplate");
+                System.ComponentModel.ITypeDescriptorContext context = (System.ComponentModel.ITypeDescriptorContext)item;
+                System.Drawing.Design.UITypeEditor editor = (System.Drawing.Design.UITypeEditor)item.PropertyDescriptor.GetEditor(typeof(System.Drawing.Design.UITypeEditor));
+                System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer() { Interval = 200 };
+                timer.Tick += (s, e) =>
+                {
+                    Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible);
+                    if (dialog != null) { timer.Stop(); dialog.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(c.Controls.Cast<Control>())).OfType<Button>().First(b => b.Text.Replace("&", "") == "Cancel").PerformClick(); }
+                };
+                timer.Start();
+                Assert.Equal(main.Settings.DefaultTemplate, editor.EditValue(context, context, main.Settings.DefaultTemplate));
+                timer.Dispose();
+            }
+        }
+
+        [Fact]
         public void HelpDocumentsAreExtractedAsPdf()
         {
             foreach (string doc in new[] { "FenreVan_javascript_API.pdf", "FenreVan_Designer_Tutorial.pdf" })

@@ -125,6 +125,14 @@ namespace FenreVan.Tests
             Assert.Equal("\"today\"", date.DefaultLabel);
             Assert.Equal(style, date.MainElementStyle);
 
+            foreach (CTComponent other in new CTComponent[] { new CTLabel(), new CTTextarea(), new CTLink(), new CTIframe(), new CTImage() })
+            {
+                other.Parent = screen;
+                other.Id = other.GetType().Name;
+                other.MainElementStyle = style;
+                Assert.Equal(style, Reparsed(other).MainElementStyle);
+            }
+
             CTRadioGroup radios = new CTRadioGroup() { Parent = screen, Id = "Radios", MainElementStyle = style };
             radios.Items.Add(new CTRadioButton() { Parent = screen });
             radios.Items[0].Val = "a\"b";
@@ -133,7 +141,7 @@ namespace FenreVan.Tests
             checks.Items.Add(new CTCheckBox() { Parent = screen });
             checks.Items[0].Val = "a\"b";
             checks.Items[0].MainElementStyle = style;
-            CTListbox list = new CTListbox() { Parent = screen, Id = "List" };
+            CTListbox list = new CTListbox() { Parent = screen, Id = "List", MainElementStyle = style };
             list.Items.Add(new CTOption() { Parent = screen });
             list.Items[0].Val = "a\"b";
             list.Items[0].MainElementStyle = style;
@@ -154,6 +162,7 @@ namespace FenreVan.Tests
             Assert.Equal(style, checks.MainElementStyle);
             Assert.Equal("a\"b", Assert.Single(checks.Items).Val);
             Assert.Equal(style, checks.Items[0].MainElementStyle);
+            Assert.Equal(style, list.MainElementStyle);
             Assert.Equal("a\"b", Assert.Single(list.Items).Val);
             Assert.Equal(style, list.Items[0].MainElementStyle);
             Assert.Equal(style, Assert.Single(grid.Columns).MainElementStyle);

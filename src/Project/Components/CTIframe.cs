@@ -61,7 +61,7 @@ namespace FenreVan.Project.Components
 
             // The parser expects a div containing an iframe and reads its style and src.
             HtmlNode divNode = htmlDocument.DocumentNode.SelectSingleNode("/div/iframe");
-            MainElementStyle = divNode.GetAttributeValue("style", "");
+            MainElementStyle = System.Web.HttpUtility.HtmlDecode(divNode.GetAttributeValue("style", ""));
             // The field is written directly, so parsing raises no "Link" change notification.
             link = divNode.GetAttributeValue("src", "");
         }
@@ -74,7 +74,7 @@ namespace FenreVan.Project.Components
         {
             HtmlNode diweb = HtmlNode.CreateNode("<div>");
             // The component Id becomes the iframe's name attribute.
-            diweb.AppendChild(HtmlNode.CreateNode("<iframe name=\"" + Id + "\" src=\"" + this.Link + "\" frameborder=\"0\" style=\"" + MainElementStyle + "\"></iframe>"));
+            diweb.AppendChild(HtmlNode.CreateNode("<iframe name=\"" + Id + "\" src=\"" + this.Link + "\" frameborder=\"0\" style=\"" + System.Web.HttpUtility.HtmlAttributeEncode(MainElementStyle) + "\"></iframe>"));
             return diweb;
         }
 

@@ -130,7 +130,7 @@ namespace FenreVan.Project.Components
             {
                 resource = Parent.Parent.Resources.Where(r => r.Reference == location).SingleOrDefault();
             }
-            string style = imgNode.GetAttributeValue("style", "");
+            string style = System.Web.HttpUtility.HtmlDecode(imgNode.GetAttributeValue("style", ""));
             //The resize attribute determines if the style is automatically added.
             MainElementStyle = (resize == ImageResize.None || resize == ImageResize.Stretch) ? style.Substring(23) : style;
         }
@@ -206,7 +206,7 @@ namespace FenreVan.Project.Components
             }
 
             HtmlNode diweb = HtmlNode.CreateNode("<div>");
-            diweb.AppendChild(HtmlNode.CreateNode("<img style=\"" + sizestyle + MainElementStyle + "\" src=\"" + this.Location + "\" />"));
+            diweb.AppendChild(HtmlNode.CreateNode("<img style=\"" + sizestyle + System.Web.HttpUtility.HtmlAttributeEncode(MainElementStyle) + "\" src=\"" + this.Location + "\" />"));
             return diweb;
         }
 

@@ -102,7 +102,7 @@ namespace FenreVan.Project.Components
             //Set the label
             DefaultLabel = labelNode.InnerHtml;
 
-            MainElementStyle = labelNode.GetAttributeValue("style", "");
+            MainElementStyle = System.Web.HttpUtility.HtmlDecode(labelNode.GetAttributeValue("style", ""));
 
             //Refresh label on translation change
             Project.TranslationChanged -= Project_TranslationChanged;
@@ -132,7 +132,7 @@ namespace FenreVan.Project.Components
         {
             HtmlNode diweb = HtmlNode.CreateNode("<div>");
             // DefaultLabel is inserted as raw markup inside the label.
-            diweb.AppendChild(HtmlNode.CreateNode("<label style=\"" + MainElementStyle + "\">" + DefaultLabel + "</label>"));
+            diweb.AppendChild(HtmlNode.CreateNode("<label style=\"" + System.Web.HttpUtility.HtmlAttributeEncode(MainElementStyle) + "\">" + DefaultLabel + "</label>"));
             return diweb;
         }
 

@@ -129,7 +129,7 @@ namespace FenreVan.Project.Components
 
             DefaultLabel = aNode.InnerHtml;
             link = aNode.GetAttributeValue("href", "");
-            MainElementStyle = aNode.GetAttributeValue("style", "");
+            MainElementStyle = System.Web.HttpUtility.HtmlDecode(aNode.GetAttributeValue("style", ""));
             string tabindex = aNode.GetAttributeValue("tabindex", "");
 
             // A missing tabindex leaves TabIndex at its current value, which is 0 for a new link.
@@ -165,7 +165,7 @@ namespace FenreVan.Project.Components
             HtmlNode diweb = HtmlNode.CreateNode("<div>");
             // tabindex is written only when TabIndex is greater than 0. A value of 0 or less is
             // omitted, so it does not survive a round trip.
-            diweb.AppendChild(HtmlNode.CreateNode("<a href=\"" + this.Link + "\" " + (this.TabIndex > 0 ? " tabindex=\"" + TabIndex + "\"" : "") + " style=\"" + MainElementStyle + "\">" + DefaultLabel + "</a>"));
+            diweb.AppendChild(HtmlNode.CreateNode("<a href=\"" + this.Link + "\" " + (this.TabIndex > 0 ? " tabindex=\"" + TabIndex + "\"" : "") + " style=\"" + System.Web.HttpUtility.HtmlAttributeEncode(MainElementStyle) + "\">" + DefaultLabel + "</a>"));
             return diweb;
         }
 

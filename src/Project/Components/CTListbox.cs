@@ -351,7 +351,7 @@ namespace FenreVan.Project.Components
             if (disabled != "")
                 Disable = true;
 
-            MainElementStyle = node2.GetAttributeValue("style", "");
+            MainElementStyle = System.Web.HttpUtility.HtmlDecode(node2.GetAttributeValue("style", ""));
             // Each element child becomes a CTOption. Items.Add then runs the CollectionChanged
             // handler, which keeps the parsed id because it is not empty.
             Items.Clear();
@@ -406,7 +406,7 @@ namespace FenreVan.Project.Components
 
             // Tabindex is written only when it is positive, so 0 (the default) leaves it out of
             // the markup. Size is always written.
-            HtmlAgilityPack.HtmlNode select = HtmlAgilityPack.HtmlNode.CreateNode("<select " + (Disable ? "disabled=\"disabled\"" : "") + (TabIndex > 0 ? " tabindex=\"" + TabIndex + "\"" : "") + " size=\"" + Size + "\" style=\"" + MainElementStyle + "\"></select>");
+            HtmlAgilityPack.HtmlNode select = HtmlAgilityPack.HtmlNode.CreateNode("<select " + (Disable ? "disabled=\"disabled\"" : "") + (TabIndex > 0 ? " tabindex=\"" + TabIndex + "\"" : "") + " size=\"" + Size + "\" style=\"" + System.Web.HttpUtility.HtmlAttributeEncode(MainElementStyle) + "\"></select>");
             div2.AppendChild( select);
 
             foreach (var item in Items)

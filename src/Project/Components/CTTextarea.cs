@@ -178,7 +178,7 @@ namespace FenreVan.Project.Components
 
 
 
-            MainElementStyle = input.GetAttributeValue("style", "");
+            MainElementStyle = System.Web.HttpUtility.HtmlDecode(input.GetAttributeValue("style", ""));
             string v = input.GetAttributeValue("tabindex", "");
             // A missing tabindex leaves TabIndex unchanged. A present value must be an integer,
             // otherwise Convert.ToInt32 throws.
@@ -213,7 +213,7 @@ namespace FenreVan.Project.Components
             // disabled and tabindex are written only when they apply, so ParseHTML reads them back
             // to the same values. For example, TabIndex 2 with Disable false gives `<textarea
             // tabindex="2" style="...">`.
-            div.AppendChild(HtmlNode.CreateNode("<textarea "+(Disable?"disabled=\"disabled\"":"")+(TabIndex > 0 ? " tabindex=\""+TabIndex+"\"" : "")+" style=\"" + MainElementStyle + "\">" + DefaultLabel + "</textarea>"));
+            div.AppendChild(HtmlNode.CreateNode("<textarea "+(Disable?"disabled=\"disabled\"":"")+(TabIndex > 0 ? " tabindex=\""+TabIndex+"\"" : "")+" style=\"" + System.Web.HttpUtility.HtmlAttributeEncode(MainElementStyle) + "\">" + DefaultLabel + "</textarea>"));
             return div;
         }
 

@@ -106,6 +106,8 @@ namespace FenreVan.Designer
 			if (component != null)
 			{
 				Project.Components.CTImage image = (Project.Components.CTImage)component;
+				// The link OK writes back when no option gives a new one.
+				imagelink = image.Location;
 				// This runs after the resource list is filled, so a stored link without a resource
 				// switches the dialog to the URL option.
 				if (image.Resource == null & !string.IsNullOrEmpty(image.Location))
@@ -134,8 +136,9 @@ namespace FenreVan.Designer
 
 		private void btnOK_Click(object sender, EventArgs e)
 		{
-			// Only the branch for the checked option sets imagelink; if the local path is empty,
-			// it keeps its earlier value, which is still written to the component.
+			// Only the branch for the checked option sets imagelink; if the local path is empty or
+			// no resource is selected, it keeps its earlier value, the component's own link, which
+			// is written back unchanged.
 			if (radioUrl.Checked)
 			{
 				imagelink = textUrl.Text;

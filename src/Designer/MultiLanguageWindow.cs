@@ -27,8 +27,9 @@ namespace FenreVan.Designer
         string selectedLanguage = null;
 
         /// <summary>
-        /// True from CellBeginEdit until the value-changed handler finishes; while set, project
-        /// change events do not reload or refresh the grid under the user's edit.
+        /// True from CellBeginEdit until the value-changed handler finishes; while set and the cell
+        /// is still in edit mode, project change events do not reload or refresh the grid under the
+        /// user's edit. An edit cancelled with Escape or left unchanged raises no value change.
         /// </summary>
         bool isEdit = false;
 
@@ -109,13 +110,13 @@ namespace FenreVan.Designer
 
         void project_TranslationChanged(object sender, CTTranslation translation)
         {
-            if (!isEdit)
+            if (!isEdit || !dataGridView.IsCurrentCellInEditMode)
                 Refresh();
         }
 
         void Languages_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
-            if (!isEdit)
+            if (!isEdit || !dataGridView.IsCurrentCellInEditMode)
                 loadLanguages();
         }
 
@@ -126,7 +127,7 @@ namespace FenreVan.Designer
                 ignoreAddTranslation = false;
                 return;
             }
-            if (!isEdit) loadTranslationsDelayed();
+            if (!isEdit || !dataGridView.IsCurrentCellInEditMode) loadTranslationsDelayed();
         }
 
         public void CloseProject(CTProject prj)
@@ -253,7 +254,7 @@ namespace FenreVan.Designer
             // put the cursor back; selectedLanguage stays null when the Item column was current.
             if (dataGridView.CurrentCell != null && dataGridView.Columns["Item"] != null)
             {
-                selectedLabel = (string)dataGridView[dataGridView.Columns["Item"].Index, dataGridView.CurrentCell.RowIndex].Value;
+                selectedLabel = (string)dataGridView[dataGridView.Columns["Item"].Index, dataGridView.CurrentCell.RowIndex].FormattedValue;
                 if (dataGridView.CurrentCell.ColumnIndex != dataGridView.Columns["Item"].Index)
                     selectedLanguage = dataGridView.Columns[dataGridView.CurrentCell.ColumnIndex].Name;
             }
@@ -495,7 +496,7 @@ namespace FenreVan.Designer
                             scr = MainForm.Current.LastSelectedScreen;
                             comp = MainForm.Current.LastSelectedScreen.GetComponentById(translationLine.Selector);
                         }
-                        else
+                        else if (scr != null)
                             comp = scr.GetComponentById(translationLine.Selector);
 
                         string prop = "Items";
@@ -503,7 +504,7 @@ namespace FenreVan.Designer
                         // Item, radio, checkbox and listbox entries and datagrid columns have
                         // their own ids; the owning component is notified so the designer redraws
                         // the text. If several components hold the id, the last one found wins.
-                        if (comp == null) //label not directly associated with any component, need to get by items, columns, etc
+                        if (comp == null && scr != null) //label not directly associated with any component, need to get by items, columns, etc
                         {
                             foreach (CTComponent c in scr.Components)
                             {
@@ -565,9 +566,10 @@ namespace FenreVan.Designer
                 return;
             }
 
-            // The row is not cancelled, so the grid removes it after the line is dropped from the
-            // list.
+            // The line is dropped from the list here, which reloads the grid; the grid's own removal
+            // is cancelled, as it would remove the line at the row's index again.
             translationLines.Remove(line);
+            e.Cancel = true;
         }
 
         private void MultiLanguageWindow_FormClosing(object sender, FormClosingEventArgs e)
@@ -609,6 +611,12 @@ namespace FenreVan.Designer
                             // Values beyond the last column are dropped cell by cell.
                             if (((dataGridView.ColumnCount - 1) >= (selColumnCount + j)))
                             {
+                                // A label is pasted only where it could be typed: on a custom
+                                // line, valid and not another line's label.
+                                var line = dataGridView.Rows[selRowCount + i].DataBoundItem as CTTranslationLine;
+                                var foundLabel = GetExistingLabel(clipBoardRowValue[j]);
+                                if (selColumnCount + j == dataGridView.Columns["Item"].Index && (line == null || line.Screen != "*" || !IsValidLabel(clipBoardRowValue[j]) || (foundLabel != null && foundLabel != line)))
+                                    continue;
                                 (dataGridView.Rows[selRowCount + i].Cells
                                      [selColumnCount + j]).Value = clipBoardRowValue[j];
                             }

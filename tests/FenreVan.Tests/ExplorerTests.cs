@@ -342,6 +342,64 @@ namespace FenreVan.Tests
             });
             Assert.True(ok);
             Assert.Equal("http://example.org/a.png", image.Location);
+            // The local-file option with no file chosen keeps the link.
+            WhileModal(() => ok = image.ShowWizard(), wizard =>
+            {
+                All(wizard).OfType<RadioButton>().Single(r => r.Name == "radioLocal").Checked = true;
+                All(wizard).OfType<Button>().Single(b => b.Name == "btnOK").PerformClick();
+            });
+            Assert.Equal("http://example.org/a.png", image.Location);
+        }
+
+        [Fact]
+        public void CustomLabelsAreTranslatedPastedAndDeletedInTheProjectView()
+        {
+            main.Show();
+            MultiLanguageWindow window = (MultiLanguageWindow)Field(main, "multiLanguageWindow");
+            window.Show();
+            CTProject project = OpenProject();
+            foreach (string label in new[] { "lblA", "lblB", "lblC" })
+                project.Translations.Add(new CTTranslation() { Screen = "*", Selector = label, Language = "en-US", Val = label });
+            // No screen is selected once its window is closed.
+            CTScreen intro = project.Screens.Single();
+            if (intro.ScreenWindow != null) intro.ScreenWindow.Close();
+            main.SelectExplorerNode(project.ExplorerNode);
+            Application.DoEvents();
+            DataGridView grid = All(window).OfType<DataGridView>().Single();
+            Func<string, int> row = label => grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[0].FormattedValue == label).Index;
+
+            // A translation typed with no screen selected is stored without an error.
+            Exception error = null;
+            grid.DataError += (s, e) => error = e.Exception;
+            grid.CurrentCell = grid[2, row("lblA")];
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = "Aa";
+            grid.EndEdit();
+            Assert.Null(error);
+            Assert.Equal("Aa", project.GetComponentTranslation("*", "lblA", "nl-NL"));
+
+            // An edit left with Escape still lets the grid follow the project.
+            grid.CurrentCell = grid[1, row("lblA")];
+            grid.BeginEdit(true);
+            Message escape = Message.Create(grid.EditingControl.Handle, 0x100, (IntPtr)Keys.Escape, IntPtr.Zero);
+            grid.EditingControl.PreProcessMessage(ref escape);
+            project.Translations.Add(new CTTranslation() { Screen = "*", Selector = "lblD", Language = "en-US", Val = "D" });
+            Application.DoEvents();
+            Assert.Contains(grid.Rows.Cast<DataGridViewRow>(), r => (string)r.Cells[0].FormattedValue == "lblD");
+
+            // A pasted label renames a custom line only; a screen's line keeps its label.
+            Clipboard.SetText("Renamed\tWelcome back");
+            grid.CurrentCell = grid[0, row("Intro.ScreenName")];
+            typeof(MultiLanguageWindow).GetMethod("dataGridView_KeyUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(window, new object[] { grid, new KeyEventArgs(Keys.Control | Keys.V) });
+            Assert.Equal("Welcome back", project.GetComponentTranslation("Intro", "ScreenName", "en-US"));
+            Assert.DoesNotContain(project.Translations, t => t.Selector == "Renamed");
+
+            // Deleting a line takes that line only.
+            grid.ClearSelection();
+            grid.Rows[row("lblB")].Selected = true;
+            typeof(DataGridView).GetMethod("ProcessDeleteKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { Keys.Delete });
+            Application.DoEvents();
+            Assert.Equal(new[] { "lblA", "lblC", "lblD" }, project.Translations.Where(t => t.Screen == "*" && t.Language == "en-US").Select(t => t.Selector));
         }
     }
 }

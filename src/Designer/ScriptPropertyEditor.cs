@@ -542,8 +542,14 @@ namespace FenreVan.Designer
                         foreach (string s in myparams)
                         {
                             // A string argument must be a quoted literal and an int argument must
-                            // parse. Otherwise the form is still built, but false is returned and
-                            // the caller falls back to advanced mode.
+                            // parse, and there may be no more arguments than parameters. Otherwise
+                            // the form is still built, but false is returned and the caller falls
+                            // back to advanced mode.
+                            if (j >= si.Parameters.Length)
+                            {
+                                retval = false;
+                                break;
+                            }
                             if (si.Parameters[j].ParameterType == typeof (string) && !s.StartsWith("\\\"") && !s.StartsWith("\""))
                             {
                                 retval = false;
@@ -560,6 +566,8 @@ namespace FenreVan.Designer
 
                             j++;
                         }
+                        // Missing arguments show as empty fields.
+                        while (myparams.Count < si.Parameters.Length) myparams.Add("");
 
                         if (!string.IsNullOrEmpty(si.Insert))
                         {
@@ -627,10 +635,12 @@ namespace FenreVan.Designer
                                     {
                                         ComboBox cmbComponents = new ComboBox();
                                         List<string> lstComponents = new List<string>();
-                                        foreach (var v in MainForm.Current.LastSelectedScreen.Components)
-                                        {
-                                            lstComponents.Add(v.Id);
-                                        }
+                                        // With no selected screen the list stays empty.
+                                        if (MainForm.Current.LastSelectedScreen != null)
+                                            foreach (var v in MainForm.Current.LastSelectedScreen.Components)
+                                            {
+                                                lstComponents.Add(v.Id);
+                                            }
                                         cmbComponents.Items.AddRange(lstComponents.OrderBy(x => x).ToArray());
                                         cmbComponents.Text = removeQuotes(myparams[k]);
                                         cmbComponents.Name = p.Name;

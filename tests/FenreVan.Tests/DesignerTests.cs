@@ -249,6 +249,30 @@ namespace FenreVan.Tests
         }
 
         [Fact]
+        public void ScriptEditorOpensACallWithTooFewOrTooManyArgumentsWithNoScreenSelected()
+        {
+            Assert.True(main.OpenProject(SaveProject(Path.Combine(folder, "Survey.ctx"))));
+            // Too few arguments open the simple form with an empty field, too many the advanced
+            // editor; a component field is offered without a selected screen.
+            foreach (var call in new[] { Tuple.Create("FenreVan.SetVariable(\"v\");", "Advanced", "FenreVan.SetVariable(\"v\", \"\");"),
+                Tuple.Create("FenreVan.ShowComponent(\"a\", \"b\");", "Simple", "FenreVan.ShowComponent(\"a\", \"b\");"),
+                Tuple.Create("FenreVan.ShowComponent(\"Component1\");", "Advanced", "FenreVan.ShowComponent(\"Component1\");") })
+            {
+                using (Form form = new Form())
+                using (ScriptPropertyEditor editor = new ScriptPropertyEditor())
+                {
+                    editor.SetValue(call.Item1);
+                    form.Controls.Add(editor);
+                    form.Show();
+                    Button mode = (Button)editor.Controls.Find("btnAdvanced", true).Single();
+                    Assert.Equal(call.Item2, mode.Text);
+                    if (mode.Text == "Advanced") mode.PerformClick();
+                    Assert.Equal(call.Item3, editor.GetValue());
+                }
+            }
+        }
+
+        [Fact]
         public void HelpDocumentsAreExtractedAsPdf()
         {
             foreach (string doc in new[] { "FenreVan_javascript_API.pdf", "FenreVan_Designer_Tutorial.pdf" })

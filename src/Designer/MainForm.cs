@@ -2238,9 +2238,8 @@ namespace FenreVan.Designer
             try
             {
                 XmlSerializer mySerializer = new XmlSerializer(typeof(CTSettings));
-                StreamReader myStreamReader = new StreamReader(defaultSettings);
-                settings = (CTSettings)mySerializer.Deserialize(myStreamReader);
-                myStreamReader.Close();
+                using (StreamReader myStreamReader = new StreamReader(defaultSettings))
+                    settings = (CTSettings)mySerializer.Deserialize(myStreamReader);
             }
             catch (Exception)
             {

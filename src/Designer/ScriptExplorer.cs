@@ -314,7 +314,7 @@ namespace FenreVan.Designer
                     node.Nodes.Clear();
                     CTProject project = (CTProject)node.Tag;
                     node.Text = project.Name + (project.Changed ? "*" : "");
-                    foreach (CTScreen s in project.Screens)
+                    foreach (CTScreen s in project.Screens.OrderBy(s => s.DisplayOrder))
                     {
                         AddScreen(node, s);
                     }
@@ -872,9 +872,12 @@ namespace FenreVan.Designer
                 // imageList at x 0 and the node text starting at x Indent.
                 imageListDrag.ImageSize = new Size(dragNode.Bounds.Size.Width + treeView.Indent, dragNode.Bounds.Height);
                 Bitmap bitmap = new Bitmap(dragNode.Bounds.Width + treeView.Indent, dragNode.Bounds.Height);
-                Graphics gfx = Graphics.FromImage(bitmap);
-                gfx.DrawImage(imageList.Images[0], 0, 0);
-                gfx.DrawString(dragNode.Text, treeView.Font, new SolidBrush(treeView.ForeColor), (float)treeView.Indent, 1.0f);
+                using (Graphics gfx = Graphics.FromImage(bitmap))
+                using (SolidBrush brush = new SolidBrush(treeView.ForeColor))
+                {
+                    gfx.DrawImage(imageList.Images[0], 0, 0);
+                    gfx.DrawString(dragNode.Text, treeView.Font, brush, (float)treeView.Indent, 1.0f);
+                }
                 imageListDrag.Images.Add(bitmap);
 
                 // Get the mouse position relative to dragNode bounds and set the image list drag hotspot. 
@@ -893,12 +896,17 @@ namespace FenreVan.Designer
                     treeView.DoDragDrop(bitmap, DragDropEffects.Copy | DragDropEffects.Move);
                     DragHelper.ImageList_EndDrag();
                 }
+                // The drag has ended, dropped, ignored or cancelled: a later drag from outside the
+                // tree must not act on this node.
+                dragNode = null;
+                bitmap.Dispose();
             }
         }
 
         private void treeView_DragEnter(object sender, DragEventArgs e)
         {
-            DragHelper.ImageList_DragEnter(treeView.Handle, e.X - treeView.Left, e.Y - treeView.Top);
+            Point formP = this.PointToClient(new Point(e.X, e.Y));
+            DragHelper.ImageList_DragEnter(treeView.Handle, formP.X - treeView.Left, formP.Y - treeView.Top);
         }
 
         /// <summary>
@@ -1002,9 +1010,9 @@ namespace FenreVan.Designer
                     {
                         foreach (CTTranslation translation in translations)
                         {
-                            // Single needs exactly one language with this Id in the target
-                            // project; otherwise it throws.
-                            CTLanguage language = p.Languages.Single(l => l.Id == translation.Language);
+                            // A language the target project lacks gives null, and that text is
+                            // not copied.
+                            CTLanguage language = p.Languages.SingleOrDefault(l => l.Id == translation.Language);
                             if (language != null) p.SetComponentTranslation(sNew.Id, translation.Selector, translation.Val, translation.Language);
                         }
                     }
@@ -1124,9 +1132,9 @@ namespace FenreVan.Designer
         private long LastDoubleClick = 0;
         private void treeView_BeforeLabelEdit(object sender, NodeLabelEditEventArgs e)
         {
-            // Cancels a rename that starts within 200 ticks of a double-click, so the double-click
-            // opens the item instead. A DateTime tick is 100 ns, so the window is 20 microseconds.
-            if ((DateTime.Now.Ticks - LastDoubleClick) < 200)
+            // Cancels a rename that starts within 200 ms of a double-click, so the double-click
+            // opens the item instead.
+            if ((DateTime.Now.Ticks - LastDoubleClick) < 200 * TimeSpan.TicksPerMillisecond)
             {
                 e.CancelEdit = true;
                 return;

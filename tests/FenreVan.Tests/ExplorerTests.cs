@@ -294,6 +294,26 @@ namespace FenreVan.Tests
         }
 
         [Fact]
+        public void AScreenDroppedOnAProjectWithoutOneOfItsLanguagesMovesWithItsOtherTexts()
+        {
+            main.Show();
+            CTProject source = OpenProject();
+            string ctx = Path.Combine(folder, "Blank.ctx");
+            File.Copy(Program.DefaultTemplate, ctx);
+            Assert.True(main.OpenProject(ctx));
+            CTProject target = main.ActiveProject;
+            ScriptExplorer explorer = (ScriptExplorer)Field(main, "scriptExplorer");
+            TreeView tree = target.ExplorerNode.TreeView;
+            // The Intro screen, named in en-US and nl-NL, is dropped on the project holding en-US only.
+            typeof(ScriptExplorer).GetField("dragNode", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(explorer, source.Screens.Single().ExplorerNode);
+            Rectangle bounds = target.ExplorerNode.Bounds;
+            Point drop = tree.PointToScreen(new Point(bounds.Left + bounds.Width / 2, bounds.Top + bounds.Height / 2));
+            typeof(ScriptExplorer).GetMethod("treeView_DragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(explorer, new object[] { tree, new DragEventArgs(null, 0, drop.X, drop.Y, DragDropEffects.Move, DragDropEffects.Move) });
+            Assert.Empty(source.Screens);
+            Assert.Equal("Welcome", target.GetComponentTranslation(target.Screens.Single().Id, "ScreenName", "en-US"));
+        }
+
+        [Fact]
         public void SavedScriptWindowLosesItsMarkAndClosesWithItsResource()
         {
             main.Show();

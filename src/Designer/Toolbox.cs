@@ -74,16 +74,17 @@ namespace FenreVan.Designer
         }
 
         /// <summary>
-        /// Set on a left press and cleared on release, so a move with the left button held starts a
-        /// drag.
+        /// Set on a left press and cleared on release, so a move with the left button held out of
+        /// the drag box around the press point starts a drag; a smaller move is still a click.
         /// </summary>
         bool bMouseDown = false;
+        Rectangle dragBox = Rectangle.Empty;
 
         void button_MouseMove(object sender, MouseEventArgs e)
         {
             if (bMouseDown)
             {
-                if (e.Button == System.Windows.Forms.MouseButtons.Left)
+                if (e.Button == System.Windows.Forms.MouseButtons.Left && !dragBox.Contains(e.Location))
                 {
                     Button button = (Button)sender;
                     // A new instance is made for each drag. The drag data carries only the button,
@@ -109,6 +110,7 @@ namespace FenreVan.Designer
             if (e.Button == System.Windows.Forms.MouseButtons.Left)
             {
                 bMouseDown = true;
+                dragBox = new Rectangle(e.X - SystemInformation.DragSize.Width / 2, e.Y - SystemInformation.DragSize.Height / 2, SystemInformation.DragSize.Width, SystemInformation.DragSize.Height);
             }
         }
 

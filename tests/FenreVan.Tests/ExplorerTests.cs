@@ -294,6 +294,26 @@ namespace FenreVan.Tests
         }
 
         [Fact]
+        public void AScreenDroppedOnAProjectWithoutOneOfItsLanguagesMovesWithItsOtherTexts()
+        {
+            main.Show();
+            CTProject source = OpenProject();
+            string ctx = Path.Combine(folder, "Blank.ctx");
+            File.Copy(Program.DefaultTemplate, ctx);
+            Assert.True(main.OpenProject(ctx));
+            CTProject target = main.ActiveProject;
+            ScriptExplorer explorer = (ScriptExplorer)Field(main, "scriptExplorer");
+            TreeView tree = target.ExplorerNode.TreeView;
+            // The Intro screen, named in en-US and nl-NL, is dropped on the project holding en-US only.
+            typeof(ScriptExplorer).GetField("dragNode", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(explorer, source.Screens.Single().ExplorerNode);
+            Rectangle bounds = target.ExplorerNode.Bounds;
+            Point drop = tree.PointToScreen(new Point(bounds.Left + bounds.Width / 2, bounds.Top + bounds.Height / 2));
+            typeof(ScriptExplorer).GetMethod("treeView_DragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(explorer, new object[] { tree, new DragEventArgs(null, 0, drop.X, drop.Y, DragDropEffects.Move, DragDropEffects.Move) });
+            Assert.Empty(source.Screens);
+            Assert.Equal("Welcome", target.GetComponentTranslation(target.Screens.Single().Id, "ScreenName", "en-US"));
+        }
+
+        [Fact]
         public void SavedScriptWindowLosesItsMarkAndClosesWithItsResource()
         {
             main.Show();
@@ -342,6 +362,64 @@ namespace FenreVan.Tests
             });
             Assert.True(ok);
             Assert.Equal("http://example.org/a.png", image.Location);
+            // The local-file option with no file chosen keeps the link.
+            WhileModal(() => ok = image.ShowWizard(), wizard =>
+            {
+                All(wizard).OfType<RadioButton>().Single(r => r.Name == "radioLocal").Checked = true;
+                All(wizard).OfType<Button>().Single(b => b.Name == "btnOK").PerformClick();
+            });
+            Assert.Equal("http://example.org/a.png", image.Location);
+        }
+
+        [Fact]
+        public void CustomLabelsAreTranslatedPastedAndDeletedInTheProjectView()
+        {
+            main.Show();
+            MultiLanguageWindow window = (MultiLanguageWindow)Field(main, "multiLanguageWindow");
+            window.Show();
+            CTProject project = OpenProject();
+            foreach (string label in new[] { "lblA", "lblB", "lblC" })
+                project.Translations.Add(new CTTranslation() { Screen = "*", Selector = label, Language = "en-US", Val = label });
+            // No screen is selected once its window is closed.
+            CTScreen intro = project.Screens.Single();
+            if (intro.ScreenWindow != null) intro.ScreenWindow.Close();
+            main.SelectExplorerNode(project.ExplorerNode);
+            Application.DoEvents();
+            DataGridView grid = All(window).OfType<DataGridView>().Single();
+            Func<string, int> row = label => grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[0].FormattedValue == label).Index;
+
+            // A translation typed with no screen selected is stored without an error.
+            Exception error = null;
+            grid.DataError += (s, e) => error = e.Exception;
+            grid.CurrentCell = grid[2, row("lblA")];
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = "Aa";
+            grid.EndEdit();
+            Assert.Null(error);
+            Assert.Equal("Aa", project.GetComponentTranslation("*", "lblA", "nl-NL"));
+
+            // An edit left with Escape still lets the grid follow the project.
+            grid.CurrentCell = grid[1, row("lblA")];
+            grid.BeginEdit(true);
+            Message escape = Message.Create(grid.EditingControl.Handle, 0x100, (IntPtr)Keys.Escape, IntPtr.Zero);
+            grid.EditingControl.PreProcessMessage(ref escape);
+            project.Translations.Add(new CTTranslation() { Screen = "*", Selector = "lblD", Language = "en-US", Val = "D" });
+            Application.DoEvents();
+            Assert.Contains(grid.Rows.Cast<DataGridViewRow>(), r => (string)r.Cells[0].FormattedValue == "lblD");
+
+            // A pasted label renames a custom line only; a screen's line keeps its label.
+            Clipboard.SetText("Renamed\tWelcome back");
+            grid.CurrentCell = grid[0, row("Intro.ScreenName")];
+            typeof(MultiLanguageWindow).GetMethod("dataGridView_KeyUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(window, new object[] { grid, new KeyEventArgs(Keys.Control | Keys.V) });
+            Assert.Equal("Welcome back", project.GetComponentTranslation("Intro", "ScreenName", "en-US"));
+            Assert.DoesNotContain(project.Translations, t => t.Selector == "Renamed");
+
+            // Deleting a line takes that line only.
+            grid.ClearSelection();
+            grid.Rows[row("lblB")].Selected = true;
+            typeof(DataGridView).GetMethod("ProcessDeleteKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { Keys.Delete });
+            Application.DoEvents();
+            Assert.Equal(new[] { "lblA", "lblC", "lblD" }, project.Translations.Where(t => t.Screen == "*" && t.Language == "en-US").Select(t => t.Selector));
         }
     }
 }

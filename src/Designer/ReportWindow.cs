@@ -96,7 +96,8 @@ namespace FenreVan.Designer
                 if (!Directory.Exists(tempReportDir))
                     Directory.CreateDirectory(tempReportDir);
 
-                string tempReportFile = Path.Combine(project.TempFolder + "\\Reports", Path.GetFileName((string)objResult));
+                // The copy is named as the project names its reports' files, "<name>.rdl".
+                string tempReportFile = Path.Combine(project.TempFolder + "\\Reports", Path.GetFileNameWithoutExtension((string)objResult) + ".rdl");
                 if (File.Exists(tempReportFile))
                 {
                     if (MessageBox.Show("A report file with the same name already exists. Would you like to delete this file?",
@@ -125,13 +126,17 @@ namespace FenreVan.Designer
                 CTReport report = new CTReport() { Name = Path.GetFileNameWithoutExtension(tempReportFile) };
                 project.Reports.Add(report);
                 // If the copy or SetFileInfo throws, the report is taken out again so the project
-                // keeps no entry without its file.
+                // keeps no entry without its file, and a message says why.
                 try
                 {
                     File.Copy((string)objResult, tempReportFile);
                     report.SetFileInfo();
                 }
-                catch (Exception) { project.Reports.Remove(report); }
+                catch (Exception ex)
+                {
+                    project.Reports.Remove(report);
+                    MessageBox.Show("The report could not be imported: " + ex.Message, "Import report", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
             }
 
             LoadReports();
@@ -289,6 +294,7 @@ namespace FenreVan.Designer
                     File.Copy(reportLocation, copyReportLocation, true);
                 }
             }
+            saveFileDialog.Dispose();
         }
 
         /// <summary>

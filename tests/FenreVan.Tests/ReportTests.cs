@@ -123,6 +123,20 @@ namespace FenreVan.Tests
             Assert.Equal(steps.Length, step);
         }
 
+        /// <summary>Answers each message box with this title with the button, until disposed.</summary>
+        private static Timer Answer(string title, string button)
+        {
+            Timer timer = new Timer() { Interval = 20 };
+            timer.Tick += (s, e) =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Text == title);
+                if (box != null)
+                    AllControls(box).OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick();
+            };
+            timer.Start();
+            return timer;
+        }
+
         private static void CheckField(UserControl fields, string name, bool group, string aggregate)
         {
             DataGridView grid = Find<DataGridView>(fields, "gridFields");
@@ -276,6 +290,42 @@ namespace FenreVan.Tests
             Assert.True(stayed);
             Assert.True(errorShown);
             Assert.Empty(project.Reports);
+        }
+
+        /// <summary>
+        /// A report file uploaded under a name the project has already gets the next free number,
+        /// whatever the case of its extension.
+        /// </summary>
+        [Fact]
+        public void UploadedReportOfAKnownNameIsNumbered()
+        {
+            string upload = Path.Combine(folder, "Sales.RDL");
+            File.WriteAllText(upload, "<Report xmlns=\"" + Rdl.NamespaceName + "\"><Author>Ann</Author></Report>");
+            CTProject active = MainForm.Current.ActiveProject;
+            MainForm.Current.ActiveProject = project;
+            try
+            {
+                ReportWindow window = new ReportWindow();
+                window.LoadReports(project);
+                ToolStripButton add = (ToolStripButton)typeof(ReportWindow).GetField("toolStripButtonAdd", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(window);
+                for (int i = 0; i < 2; i++)
+                {
+                    // The second upload asks whether to delete the file of that name: No.
+                    Timer answer = Answer("File already exists", "No");
+                    Drive(() => add.PerformClick(),
+                        (w, c) => { Find<RadioButton>(c, "radioUpload").Checked = true; Find<TextBox>(c, "textFile").Text = upload; Next(w); },
+                        (w, c) => Next(w));
+                    answer.Dispose();
+                }
+                window.Dispose();
+            }
+            finally
+            {
+                MainForm.Current.ActiveProject = active;
+            }
+
+            Assert.Equal(new[] { "Sales", "Sales (2)" }, project.Reports.Select(r => r.Name));
+            Assert.All(project.Reports, r => Assert.Equal("Ann", (string)XDocument.Load(r.Location).Root.Element(Rdl + "Author")));
         }
     }
 }

@@ -193,7 +193,7 @@ namespace FenreVan.Reports
             get
             {
                 // Each chart item maps to the first variable with the same name, and items
-                // matching none are left out.
+                // matching none are left out. A variable listed again keeps its first chart.
                 Dictionary<CTVariable, int> charts = new Dictionary<CTVariable, int>();
                 foreach (ListViewItem item in listCharts.Items)
                 {
@@ -201,7 +201,8 @@ namespace FenreVan.Reports
                     {
                         if (v.Name.Equals(item.Text))
                         {
-                            charts.Add(v, (item.Tag != null && item.Tag is int) ? Convert.ToInt32(item.Tag) : 1);
+                            if (!charts.ContainsKey(v))
+                                charts.Add(v, (item.Tag != null && item.Tag is int) ? Convert.ToInt32(item.Tag) : 1);
                             break;
                         }
                     }

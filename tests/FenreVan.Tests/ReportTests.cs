@@ -150,7 +150,7 @@ namespace FenreVan.Tests
         /// Creates a report through every step: query, type and title, fields, widths, a chart on
         /// Gender, a filter on Age and a parameter on Region.
         /// </summary>
-        private CTReport CreateReport(string title, bool summary, int[] columnWidths)
+        private CTReport CreateReport(string title, bool summary, int[] columnWidths, int chartClicks = 1)
         {
             Drive(() => new ReportWizardController().StartNewReportWizard(project, false),
                 (w, c) => { Assert.IsType<UploadOrCreateWizardControl>(c); Next(w); },
@@ -177,7 +177,8 @@ namespace FenreVan.Tests
                 (w, c) =>
                 {
                     Find<ListView>(c, "listProject").Items.Cast<ListViewItem>().Single(i => i.Text == "Gender").Selected = true;
-                    Find<Button>(c, "btnRight").PerformClick();
+                    for (int i = 0; i < chartClicks; i++)
+                        Find<Button>(c, "btnRight").PerformClick();
                     Next(w);
                 },
                 (w, c) =>
@@ -290,6 +291,13 @@ namespace FenreVan.Tests
             Assert.True(stayed);
             Assert.True(errorShown);
             Assert.Empty(project.Reports);
+        }
+
+        [Fact]
+        public void AChartAddedTwiceIsBuiltOnce()
+        {
+            CTReport report = CreateReport("Ages", false, new[] { 103, 412 }, 2);
+            Assert.Equal("Chart1_Gender", (string)XDocument.Load(report.Location).Descendants(Rdl + "Chart").Single().Attribute("Name"));
         }
 
         /// <summary>

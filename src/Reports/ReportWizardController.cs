@@ -545,7 +545,10 @@ namespace FenreVan.Reports
                     if (obj is ChartThreeDPropertiesType)
                         if (Convert.ToBoolean((obj as ChartThreeDPropertiesType).Items[0] as string))
                             chartType *= -1;
-                    reportCharts.Add(varial,chartType);
+                    // A chart on a variable no longer in the project is left out, as are such
+                    // fields above.
+                    if (varial != null)
+                        reportCharts.Add(varial,chartType);
 
                 }
             }

@@ -301,6 +301,29 @@ namespace FenreVan.Tests
         }
 
         /// <summary>
+        /// Variables removed from the project since the report was written are left out of the
+        /// edit: its fields and its chart.
+        /// </summary>
+        [Fact]
+        public void EditLeavesOutRemovedVariables()
+        {
+            CTReport report = CreateReport("Ages", false, new[] { 103, 412 });
+            project.Variables.Remove(project.Variables.Single(v => v.Name == "Gender"));
+            ReportWizardController controller = new ReportWizardController();
+            Assert.True(controller.IsReportEditableByWizard(report.Location));
+            List<string> fields = null, charts = null;
+            Drive(() => controller.StartEditReportWizard(project, report.Location),
+                (w, c) => Next(w),
+                (w, c) => Next(w),
+                (w, c) => { fields = (c as FieldSelectWizardControl).SelectedVariables.Keys.Select(v => v.Name).ToList(); Next(w); },
+                (w, c) => Next(w),
+                (w, c) => { charts = (c as ChartsWizardControl).Charts.Keys.Select(v => v.Name).ToList(); Press(w, "Cancel"); });
+
+            Assert.Equal(new[] { "Age" }, fields);
+            Assert.Empty(charts);
+        }
+
+        /// <summary>
         /// A report file uploaded under a name the project has already gets the next free number,
         /// whatever the case of its extension.
         /// </summary>

@@ -1681,6 +1681,8 @@ namespace FenreVan.Reports
                         }
                     }
                     List<object> newReportItems = new List<object>(editReport.Items);
+                    // The element names run beside the items, so an item taken out takes its name.
+                    List<ItemsChoiceType80> newReportItemNames = new List<ItemsChoiceType80>(editReport.ItemsElementName);
                     for (int i = 0; i < newReportItems.Count; i++)
                     {
                         object p = newReportItems[i];
@@ -1694,11 +1696,13 @@ namespace FenreVan.Reports
                             else
                             {
                                 newReportItems.RemoveAt(i);
+                                newReportItemNames.RemoveAt(i);
                                 break;
                             }
                         }
                     }
                     editReport.Items = newReportItems.ToArray();
+                    editReport.ItemsElementName = newReportItemNames.ToArray();
                 }
                 XmlSerializer serializer2 = new XmlSerializer(editReport.GetType());
                 using (FileStream writer = new FileStream(destPath, FileMode.OpenOrCreate, FileAccess.Write, FileShare.ReadWrite | FileShare.Write | FileShare.Delete))

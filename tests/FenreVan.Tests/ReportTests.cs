@@ -324,6 +324,26 @@ namespace FenreVan.Tests
         }
 
         /// <summary>
+        /// Choosing the default editor takes the wizard's mark out of the report, wherever its
+        /// custom properties stand, and keeps the rest.
+        /// </summary>
+        [Fact]
+        public void DefaultEditorGetsTheReportWithoutTheWizardMark()
+        {
+            string path = Path.Combine(folder, "Sales.rdl");
+            File.WriteAllText(path, "<Report xmlns=\"" + Rdl.NamespaceName + "\"><CustomProperties><CustomProperty><Name>RDLEditor</Name>"
+                + "<Value>FenreVan</Value></CustomProperty></CustomProperties><Description>Sales by region</Description><Author>Ann</Author></Report>");
+            ReportWizardController controller = new ReportWizardController();
+            Assert.True(controller.IsReportEditableByWizard(path));
+            controller.RemoveCustomPropertyEditor(path);
+
+            XDocument rdl = XDocument.Load(path);
+            Assert.Equal(new[] { "Description", "Author" }, rdl.Root.Elements().Select(e => e.Name.LocalName));
+            Assert.Equal("Sales by region", (string)rdl.Root.Element(Rdl + "Description"));
+            Assert.False(new ReportWizardController().IsReportEditableByWizard(path));
+        }
+
+        /// <summary>
         /// A report file uploaded under a name the project has already gets the next free number,
         /// whatever the case of its extension.
         /// </summary>

@@ -670,11 +670,11 @@ namespace FenreVan.Reports
                     CTReport newReport = null;
                     bool isNew = true;
 
-                    // When editing, the old file is deleted and its project entry, found by file
-                    // name, is reused, so the report keeps its place in the project.
+                    // When editing, the old file's project entry, found by file name, is reused, so
+                    // the report keeps its place in the project. The old file is replaced only once
+                    // the new report is written whole.
                     if (!string.IsNullOrEmpty(oldFileName) && File.Exists(oldFileName))
                     {
-                        File.Delete(oldFileName);
                         isNew = false;
                         newReport = ctxProject.Reports.Where(r => r.Name==Path.GetFileNameWithoutExtension(oldFileName)).SingleOrDefault();
                     }
@@ -689,10 +689,9 @@ namespace FenreVan.Reports
                     string fileName = newReport.Location;
                     try
                     {
-                        // OpenOrCreate does not shorten an existing file, so the length is cut to
-                        // the written position afterward; otherwise bytes from a longer old file
-                        // would remain.
-                        using (FileStream writer = new FileStream(fileName, FileMode.OpenOrCreate, FileAccess.Write, FileShare.ReadWrite | FileShare.Write | FileShare.Delete))
+                        // The report is serialized in memory and then written over the file, so a
+                        // failing serialization leaves the old file as it was.
+                        using (MemoryStream writer = new MemoryStream())
                         {
                             XmlWriterSettings settiungs = new XmlWriterSettings();
                             settiungs.Indent = true;
@@ -700,9 +699,12 @@ namespace FenreVan.Reports
                             {
                                 serializer2.Serialize(xmlWriter, report);
                             }
-                            //Truncate file length
-                            writer.SetLength(writer.Position);
+                            File.WriteAllBytes(fileName, writer.ToArray());
                         }
+                        // An old file of another name than the report's goes once the report is
+                        // written.
+                        if (!isNew && fileName != oldFileName)
+                            File.Delete(oldFileName);
 
                         newReport.SetFileInfo();
                     }

@@ -324,6 +324,32 @@ namespace FenreVan.Tests
         }
 
         /// <summary>
+        /// An edit that cannot be written, here a description pasted from a word processor with
+        /// its line break (a vertical tab, which XML cannot hold), leaves the report as it was.
+        /// </summary>
+        [Fact]
+        public void FailedEditKeepsTheReport()
+        {
+            CTReport report = CreateReport("Ages", false, new[] { 103, 412 });
+            string written = File.ReadAllText(report.Location);
+            ReportWizardController controller = new ReportWizardController();
+            Assert.True(controller.IsReportEditableByWizard(report.Location));
+            Timer answer = Answer("Report Creation error", "OK");
+            Drive(() => controller.StartEditReportWizard(project, report.Location),
+                (w, c) => Next(w),
+                (w, c) => { Find<TextBox>(c, "textDescription").Text = "Ages of the\vrespondents"; Next(w); },
+                (w, c) => Next(w),
+                (w, c) => Next(w),
+                (w, c) => Next(w),
+                (w, c) => Next(w),
+                (w, c) => { Assert.IsType<FinishReportWizardControl>(c); Next(w); });
+            answer.Dispose();
+
+            Assert.Equal(written, File.ReadAllText(report.Location));
+            Assert.Equal(new[] { "Ages" }, project.Reports.Select(r => r.Name));
+        }
+
+        /// <summary>
         /// Choosing the default editor takes the wizard's mark out of the report, wherever its
         /// custom properties stand, and keeps the rest.
         /// </summary>

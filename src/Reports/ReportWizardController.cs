@@ -728,6 +728,10 @@ namespace FenreVan.Reports
                 {
                     MessageBox.Show("An error occurred while creating your new report.", "Report Creation error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
+                finally
+                {
+                    fileStream.Close();
+                }
             }
         }
 
@@ -1632,12 +1636,15 @@ namespace FenreVan.Reports
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(Report));
                     editReport = (Report)serializer.Deserialize(fileStream);
-                    fileStream.Close();
                 }
             }
             catch (Exception)
             {
                 MessageBox.Show("FenreVan was not able to open this report.", "Error opening report", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+            }
+            finally
+            {
+                fileStream.Close();
             }
             if (editReport != null)
             {

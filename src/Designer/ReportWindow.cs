@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using FenreVan.Project;
 using FenreVan.Reports;
@@ -104,7 +105,12 @@ namespace FenreVan.Designer
                         "File already exists",
                         MessageBoxButtons.YesNo,
                         MessageBoxIcon.Question) == DialogResult.Yes)
+                    {
+                        // The report of that file goes with it, so the project keeps one report of
+                        // that name.
+                        project.Reports.Remove(project.Reports.FirstOrDefault(r => r.Name == Path.GetFileNameWithoutExtension(tempReportFile)));
                         File.Delete(tempReportFile);
+                    }
                     else
                     {
                         string tempReportFileOriginal = tempReportFile;

@@ -371,10 +371,10 @@ namespace FenreVan.Tests
 
         /// <summary>
         /// A report file uploaded under a name the project has already gets the next free number,
-        /// whatever the case of its extension.
+        /// whatever the case of its extension, or replaces that report.
         /// </summary>
         [Fact]
-        public void UploadedReportOfAKnownNameIsNumbered()
+        public void UploadOfAKnownReportNameIsNumberedOrReplacesIt()
         {
             string upload = Path.Combine(folder, "Sales.RDL");
             File.WriteAllText(upload, "<Report xmlns=\"" + Rdl.NamespaceName + "\"><Author>Ann</Author></Report>");
@@ -385,10 +385,12 @@ namespace FenreVan.Tests
                 ReportWindow window = new ReportWindow();
                 window.LoadReports(project);
                 ToolStripButton add = (ToolStripButton)typeof(ReportWindow).GetField("toolStripButtonAdd", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(window);
-                for (int i = 0; i < 2; i++)
+                foreach (string reply in new[] { "No", "No", "Yes" })
                 {
-                    // The second upload asks whether to delete the file of that name: No.
-                    Timer answer = Answer("File already exists", "No");
+                    // Later uploads ask whether to delete the file of that name.
+                    if (reply == "Yes")
+                        File.WriteAllText(upload, "<Report xmlns=\"" + Rdl.NamespaceName + "\"><Author>Bob</Author></Report>");
+                    Timer answer = Answer("File already exists", reply);
                     Drive(() => add.PerformClick(),
                         (w, c) => { Find<RadioButton>(c, "radioUpload").Checked = true; Find<TextBox>(c, "textFile").Text = upload; Next(w); },
                         (w, c) => Next(w));
@@ -401,8 +403,8 @@ namespace FenreVan.Tests
                 MainForm.Current.ActiveProject = active;
             }
 
-            Assert.Equal(new[] { "Sales", "Sales (2)" }, project.Reports.Select(r => r.Name));
-            Assert.All(project.Reports, r => Assert.Equal("Ann", (string)XDocument.Load(r.Location).Root.Element(Rdl + "Author")));
+            Assert.Equal(new[] { "Sales (2)", "Sales" }, project.Reports.Select(r => r.Name));
+            Assert.Equal(new[] { "Ann", "Bob" }, project.Reports.Select(r => (string)XDocument.Load(r.Location).Root.Element(Rdl + "Author")));
         }
     }
 }

@@ -682,7 +682,12 @@ namespace FenreVan.Reports
                     if (newReport == null)
                     {
                         newReport = new CTReport();
-                        newReport.Name = reportTitle;
+                        // A title another report has is numbered, e.g. "Ages (2)", so that report
+                        // keeps its file.
+                        string name = reportTitle;
+                        for (int count = 2; ctxProject.Reports.Any(r => r.Name == name); count++)
+                            name = reportTitle + " (" + count + ")";
+                        newReport.Name = name;
                         ctxProject.Reports.Add(newReport);
                     }
 

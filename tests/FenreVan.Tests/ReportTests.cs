@@ -294,6 +294,16 @@ namespace FenreVan.Tests
         }
 
         [Fact]
+        public void ANewReportOfAKnownTitleIsNumbered()
+        {
+            CTReport first = CreateReport("Ages", false, new[] { 103, 412 });
+            string written = File.ReadAllText(first.Location);
+            CreateReport("Ages", true, new[] { 200, 315 });
+            Assert.Equal(new[] { "Ages", "Ages (2)" }, project.Reports.Select(r => r.Name));
+            Assert.Equal(written, File.ReadAllText(first.Location));
+        }
+
+        [Fact]
         public void AChartAddedTwiceIsBuiltOnce()
         {
             CTReport report = CreateReport("Ages", false, new[] { 103, 412 }, 2);

@@ -545,7 +545,10 @@ namespace FenreVan.Reports
                     if (obj is ChartThreeDPropertiesType)
                         if (Convert.ToBoolean((obj as ChartThreeDPropertiesType).Items[0] as string))
                             chartType *= -1;
-                    reportCharts.Add(varial,chartType);
+                    // A chart on a variable no longer in the project is left out, as are such
+                    // fields above.
+                    if (varial != null)
+                        reportCharts.Add(varial,chartType);
 
                 }
             }
@@ -667,11 +670,11 @@ namespace FenreVan.Reports
                     CTReport newReport = null;
                     bool isNew = true;
 
-                    // When editing, the old file is deleted and its project entry, found by file
-                    // name, is reused, so the report keeps its place in the project.
+                    // When editing, the old file's project entry, found by file name, is reused, so
+                    // the report keeps its place in the project. The old file is replaced only once
+                    // the new report is written whole.
                     if (!string.IsNullOrEmpty(oldFileName) && File.Exists(oldFileName))
                     {
-                        File.Delete(oldFileName);
                         isNew = false;
                         newReport = ctxProject.Reports.Where(r => r.Name==Path.GetFileNameWithoutExtension(oldFileName)).SingleOrDefault();
                     }
@@ -679,17 +682,21 @@ namespace FenreVan.Reports
                     if (newReport == null)
                     {
                         newReport = new CTReport();
-                        newReport.Name = reportTitle;
+                        // A title another report has is numbered, e.g. "Ages (2)", so that report
+                        // keeps its file.
+                        string name = reportTitle;
+                        for (int count = 2; ctxProject.Reports.Any(r => r.Name == name); count++)
+                            name = reportTitle + " (" + count + ")";
+                        newReport.Name = name;
                         ctxProject.Reports.Add(newReport);
                     }
 
                     string fileName = newReport.Location;
                     try
                     {
-                        // OpenOrCreate does not shorten an existing file, so the length is cut to
-                        // the written position afterward; otherwise bytes from a longer old file
-                        // would remain.
-                        using (FileStream writer = new FileStream(fileName, FileMode.OpenOrCreate, FileAccess.Write, FileShare.ReadWrite | FileShare.Write | FileShare.Delete))
+                        // The report is serialized in memory and then written over the file, so a
+                        // failing serialization leaves the old file as it was.
+                        using (MemoryStream writer = new MemoryStream())
                         {
                             XmlWriterSettings settiungs = new XmlWriterSettings();
                             settiungs.Indent = true;
@@ -697,9 +704,12 @@ namespace FenreVan.Reports
                             {
                                 serializer2.Serialize(xmlWriter, report);
                             }
-                            //Truncate file length
-                            writer.SetLength(writer.Position);
+                            File.WriteAllBytes(fileName, writer.ToArray());
                         }
+                        // An old file of another name than the report's goes once the report is
+                        // written.
+                        if (!isNew && fileName != oldFileName)
+                            File.Delete(oldFileName);
 
                         newReport.SetFileInfo();
                     }
@@ -722,6 +732,10 @@ namespace FenreVan.Reports
                 catch (Exception)
                 {
                     MessageBox.Show("An error occurred while creating your new report.", "Report Creation error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
+                finally
+                {
+                    fileStream.Close();
                 }
             }
         }
@@ -1627,12 +1641,15 @@ namespace FenreVan.Reports
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(Report));
                     editReport = (Report)serializer.Deserialize(fileStream);
-                    fileStream.Close();
                 }
             }
             catch (Exception)
             {
                 MessageBox.Show("FenreVan was not able to open this report.", "Error opening report", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+            }
+            finally
+            {
+                fileStream.Close();
             }
             if (editReport != null)
             {
@@ -1678,6 +1695,8 @@ namespace FenreVan.Reports
                         }
                     }
                     List<object> newReportItems = new List<object>(editReport.Items);
+                    // The element names run beside the items, so an item taken out takes its name.
+                    List<ItemsChoiceType80> newReportItemNames = new List<ItemsChoiceType80>(editReport.ItemsElementName);
                     for (int i = 0; i < newReportItems.Count; i++)
                     {
                         object p = newReportItems[i];
@@ -1691,11 +1710,13 @@ namespace FenreVan.Reports
                             else
                             {
                                 newReportItems.RemoveAt(i);
+                                newReportItemNames.RemoveAt(i);
                                 break;
                             }
                         }
                     }
                     editReport.Items = newReportItems.ToArray();
+                    editReport.ItemsElementName = newReportItemNames.ToArray();
                 }
                 XmlSerializer serializer2 = new XmlSerializer(editReport.GetType());
                 using (FileStream writer = new FileStream(destPath, FileMode.OpenOrCreate, FileAccess.Write, FileShare.ReadWrite | FileShare.Write | FileShare.Delete))

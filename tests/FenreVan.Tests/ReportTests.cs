@@ -123,6 +123,20 @@ namespace FenreVan.Tests
             Assert.Equal(steps.Length, step);
         }
 
+        /// <summary>Answers each message box with this title with the button, until disposed.</summary>
+        private static Timer Answer(string title, string button)
+        {
+            Timer timer = new Timer() { Interval = 20 };
+            timer.Tick += (s, e) =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Text == title);
+                if (box != null)
+                    AllControls(box).OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick();
+            };
+            timer.Start();
+            return timer;
+        }
+
         private static void CheckField(UserControl fields, string name, bool group, string aggregate)
         {
             DataGridView grid = Find<DataGridView>(fields, "gridFields");
@@ -136,7 +150,7 @@ namespace FenreVan.Tests
         /// Creates a report through every step: query, type and title, fields, widths, a chart on
         /// Gender, a filter on Age and a parameter on Region.
         /// </summary>
-        private CTReport CreateReport(string title, bool summary, int[] columnWidths)
+        private CTReport CreateReport(string title, bool summary, int[] columnWidths, int chartClicks = 1)
         {
             Drive(() => new ReportWizardController().StartNewReportWizard(project, false),
                 (w, c) => { Assert.IsType<UploadOrCreateWizardControl>(c); Next(w); },
@@ -163,7 +177,8 @@ namespace FenreVan.Tests
                 (w, c) =>
                 {
                     Find<ListView>(c, "listProject").Items.Cast<ListViewItem>().Single(i => i.Text == "Gender").Selected = true;
-                    Find<Button>(c, "btnRight").PerformClick();
+                    for (int i = 0; i < chartClicks; i++)
+                        Find<Button>(c, "btnRight").PerformClick();
                     Next(w);
                 },
                 (w, c) =>
@@ -276,6 +291,130 @@ namespace FenreVan.Tests
             Assert.True(stayed);
             Assert.True(errorShown);
             Assert.Empty(project.Reports);
+        }
+
+        [Fact]
+        public void ANewReportOfAKnownTitleIsNumbered()
+        {
+            CTReport first = CreateReport("Ages", false, new[] { 103, 412 });
+            string written = File.ReadAllText(first.Location);
+            CreateReport("Ages", true, new[] { 200, 315 });
+            Assert.Equal(new[] { "Ages", "Ages (2)" }, project.Reports.Select(r => r.Name));
+            Assert.Equal(written, File.ReadAllText(first.Location));
+        }
+
+        [Fact]
+        public void AChartAddedTwiceIsBuiltOnce()
+        {
+            CTReport report = CreateReport("Ages", false, new[] { 103, 412 }, 2);
+            Assert.Equal("Chart1_Gender", (string)XDocument.Load(report.Location).Descendants(Rdl + "Chart").Single().Attribute("Name"));
+        }
+
+        /// <summary>
+        /// Variables removed from the project since the report was written are left out of the
+        /// edit: its fields and its chart.
+        /// </summary>
+        [Fact]
+        public void EditLeavesOutRemovedVariables()
+        {
+            CTReport report = CreateReport("Ages", false, new[] { 103, 412 });
+            project.Variables.Remove(project.Variables.Single(v => v.Name == "Gender"));
+            ReportWizardController controller = new ReportWizardController();
+            Assert.True(controller.IsReportEditableByWizard(report.Location));
+            List<string> fields = null, charts = null;
+            Drive(() => controller.StartEditReportWizard(project, report.Location),
+                (w, c) => Next(w),
+                (w, c) => Next(w),
+                (w, c) => { fields = (c as FieldSelectWizardControl).SelectedVariables.Keys.Select(v => v.Name).ToList(); Next(w); },
+                (w, c) => Next(w),
+                (w, c) => { charts = (c as ChartsWizardControl).Charts.Keys.Select(v => v.Name).ToList(); Press(w, "Cancel"); });
+
+            Assert.Equal(new[] { "Age" }, fields);
+            Assert.Empty(charts);
+        }
+
+        /// <summary>
+        /// An edit that cannot be written, here a description pasted from a word processor with
+        /// its line break (a vertical tab, which XML cannot hold), leaves the report as it was.
+        /// </summary>
+        [Fact]
+        public void FailedEditKeepsTheReport()
+        {
+            CTReport report = CreateReport("Ages", false, new[] { 103, 412 });
+            string written = File.ReadAllText(report.Location);
+            ReportWizardController controller = new ReportWizardController();
+            Assert.True(controller.IsReportEditableByWizard(report.Location));
+            Timer answer = Answer("Report Creation error", "OK");
+            Drive(() => controller.StartEditReportWizard(project, report.Location),
+                (w, c) => Next(w),
+                (w, c) => { Find<TextBox>(c, "textDescription").Text = "Ages of the\vrespondents"; Next(w); },
+                (w, c) => Next(w),
+                (w, c) => Next(w),
+                (w, c) => Next(w),
+                (w, c) => Next(w),
+                (w, c) => { Assert.IsType<FinishReportWizardControl>(c); Next(w); });
+            answer.Dispose();
+
+            Assert.Equal(written, File.ReadAllText(report.Location));
+            Assert.Equal(new[] { "Ages" }, project.Reports.Select(r => r.Name));
+        }
+
+        /// <summary>
+        /// Choosing the default editor takes the wizard's mark out of the report, wherever its
+        /// custom properties stand, and keeps the rest.
+        /// </summary>
+        [Fact]
+        public void DefaultEditorGetsTheReportWithoutTheWizardMark()
+        {
+            string path = Path.Combine(folder, "Sales.rdl");
+            File.WriteAllText(path, "<Report xmlns=\"" + Rdl.NamespaceName + "\"><CustomProperties><CustomProperty><Name>RDLEditor</Name>"
+                + "<Value>FenreVan</Value></CustomProperty></CustomProperties><Description>Sales by region</Description><Author>Ann</Author></Report>");
+            ReportWizardController controller = new ReportWizardController();
+            Assert.True(controller.IsReportEditableByWizard(path));
+            controller.RemoveCustomPropertyEditor(path);
+
+            XDocument rdl = XDocument.Load(path);
+            Assert.Equal(new[] { "Description", "Author" }, rdl.Root.Elements().Select(e => e.Name.LocalName));
+            Assert.Equal("Sales by region", (string)rdl.Root.Element(Rdl + "Description"));
+            Assert.False(new ReportWizardController().IsReportEditableByWizard(path));
+        }
+
+        /// <summary>
+        /// A report file uploaded under a name the project has already gets the next free number,
+        /// whatever the case of its extension, or replaces that report.
+        /// </summary>
+        [Fact]
+        public void UploadOfAKnownReportNameIsNumberedOrReplacesIt()
+        {
+            string upload = Path.Combine(folder, "Sales.RDL");
+            File.WriteAllText(upload, "<Report xmlns=\"" + Rdl.NamespaceName + "\"><Author>Ann</Author></Report>");
+            CTProject active = MainForm.Current.ActiveProject;
+            MainForm.Current.ActiveProject = project;
+            try
+            {
+                ReportWindow window = new ReportWindow();
+                window.LoadReports(project);
+                ToolStripButton add = (ToolStripButton)typeof(ReportWindow).GetField("toolStripButtonAdd", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(window);
+                foreach (string reply in new[] { "No", "No", "Yes" })
+                {
+                    // Later uploads ask whether to delete the file of that name.
+                    if (reply == "Yes")
+                        File.WriteAllText(upload, "<Report xmlns=\"" + Rdl.NamespaceName + "\"><Author>Bob</Author></Report>");
+                    Timer answer = Answer("File already exists", reply);
+                    Drive(() => add.PerformClick(),
+                        (w, c) => { Find<RadioButton>(c, "radioUpload").Checked = true; Find<TextBox>(c, "textFile").Text = upload; Next(w); },
+                        (w, c) => Next(w));
+                    answer.Dispose();
+                }
+                window.Dispose();
+            }
+            finally
+            {
+                MainForm.Current.ActiveProject = active;
+            }
+
+            Assert.Equal(new[] { "Sales (2)", "Sales" }, project.Reports.Select(r => r.Name));
+            Assert.Equal(new[] { "Ann", "Bob" }, project.Reports.Select(r => (string)XDocument.Load(r.Location).Root.Element(Rdl + "Author")));
         }
     }
 }

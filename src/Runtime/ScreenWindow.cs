@@ -91,6 +91,10 @@ namespace FenreVan.Runtime
         protected virtual void OnFormClosed(object sender, FormClosedEventArgs e)
         {
             this.mainForm.ScreenWindow = null;
+            if (this.scriptingObject != null)
+            {
+                this.scriptingObject.Variables.OnUpdateProperty -= OnVariableChanged;
+            }
         }
 
 
@@ -192,8 +196,14 @@ namespace FenreVan.Runtime
             if (webBrowser != null && !webBrowser.IsDisposed)
             {
                 // Navigating to about:blank gives an empty document to write into. The script then
-                // reaches window.external under the name FenreVan.
+                // reaches window.external under the name FenreVan. Messages are pumped until the
+                // blank page has loaded, so the script is not written into the page before it;
+                // without a page engine (Mono) the state stays Uninitialized.
                 webBrowser.Navigate("about:blank");
+                while (webBrowser.ReadyState != WebBrowserReadyState.Complete && webBrowser.ReadyState != WebBrowserReadyState.Uninitialized)
+                {
+                    Application.DoEvents();
+                }
                 if (webBrowser.Document == null)
                 {
                     // No page engine (Mono): the interview goes on without the script.
@@ -201,10 +211,6 @@ namespace FenreVan.Runtime
                     return;
                 }
                 webBrowser.Document.Write("<html><body><script>var FenreVan = window.external;\r\n " + script + "</script></body></html>");
-                do
-                {
-                }
-                while (webBrowser.IsBusy);
             }
         }
 
@@ -225,12 +231,11 @@ namespace FenreVan.Runtime
         /// </summary>
         private void ExecuteFunctions()
         {
-            // Walks from the end so that RemoveAt does not shift the entries not yet visited; as a
-            // result the newest call runs first.
-            for (int i = fncts.Count - 1; i >= 0; i--)
+            // Runs the calls in the order they were added, oldest first.
+            while (fncts.Count > 0)
             {
-                doFunction(fncts[i]);
-                fncts.RemoveAt(i);
+                doFunction(fncts[0]);
+                fncts.RemoveAt(0);
             }
         }
 
@@ -263,6 +268,8 @@ namespace FenreVan.Runtime
             if (webBrowser != null && !webBrowser.Disposing)
             {
                 this.screen = screen;
+                // Calls added from here on wait for the new page's DocumentCompleted.
+                this.pageLoaded = false;
                 // A null screen shows a blank page.
                 if (screen == null)
                 {
@@ -318,11 +325,12 @@ namespace FenreVan.Runtime
 
         public bool ValidateScreen()
         {
-            // Without a document the screen counts as valid.
+            // Without a document, or without the validation function on the page, the screen
+            // counts as valid.
             bool isValid = true;
             if (webBrowser != null && webBrowser.Document != null)
             {
-                isValid = (bool)webBrowser.Document.InvokeScript("FenreVan_ValidateScreen", new object[0]);
+                isValid = webBrowser.Document.InvokeScript("FenreVan_ValidateScreen", new object[0]) as bool? ?? true;
             }
             return isValid;
         }

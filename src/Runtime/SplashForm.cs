@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 using System.Threading;
 
@@ -23,8 +24,12 @@ namespace FenreVan.Runtime
 
         static void ShowForm()
         {
-            splashForm = new ViewModeSplashWindow();
-            splashForm.StartPosition = FormStartPosition.CenterParent;
+            ViewModeSplashWindow form = new ViewModeSplashWindow();
+            form.StartPosition = FormStartPosition.CenterParent;
+            // The window handle is made before the form is shared, so SetMessage and CloseForm
+            // never Invoke on a form that has none yet.
+            IntPtr handle = form.Handle;
+            splashForm = form;
             Application.Run(splashForm);
         }
 

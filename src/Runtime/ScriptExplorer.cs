@@ -24,6 +24,8 @@ namespace FenreVan.Runtime
 
         private void ScriptExplorer_FormClosed(object sender, FormClosedEventArgs e)
         {
+            this.mainForm.ProjectChangedEvent -= mainForm_ProjectChangedEvent;
+            this.mainForm.ScreenChangedEvent -= mainForm_ScreenChangedEvent;
             this.mainForm.ScriptExplorer = null;
         }
 

@@ -50,6 +50,7 @@ namespace FenreVan.Runtime
             this.Name = "VariablesWindow";
             this.Text = "Variables";
             this.Load += new System.EventHandler(this.VariablesWindow_Load);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.VariablesWindow_FormClosed);
             ((System.ComponentModel.ISupportInitialize)(this.dataGridView)).EndInit();
             this.ResumeLayout(false);
 

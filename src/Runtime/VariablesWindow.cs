@@ -31,6 +31,14 @@ namespace FenreVan.Runtime
             loadVariables();
         }
 
+        private void VariablesWindow_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            if (mainForm.Variables != null)
+            {
+                mainForm.Variables.OnUpdateProperty -= OnVariableChanged;
+            }
+        }
+
         public void UpdateData()
         {
             if (mainForm.CaseData == null)
@@ -155,6 +163,8 @@ namespace FenreVan.Runtime
             dataGridView.DataSource = source;
             if (mainForm.Variables != null)
             {
+                // Removing first keeps a single handler however often the data is loaded.
+                mainForm.Variables.OnUpdateProperty -= OnVariableChanged;
                 mainForm.Variables.OnUpdateProperty += OnVariableChanged;
             }
         }

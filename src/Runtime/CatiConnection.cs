@@ -357,6 +357,8 @@ namespace FenreVan.Runtime
 
         private void catiClient_PauseListReceived(CatiClientLib.CatiClientMap mapPauses)
         {
+            if (ReceivedPauses == null) return;
+
             // An empty map is passed on as two null arrays, not as empty arrays.
             if(mapPauses.Count > 0)
             {
@@ -503,18 +505,15 @@ namespace FenreVan.Runtime
                 //er is een agent lijst aangekomen
                 if (ReceivedAgentList != null)
                 {
+                    // Every received list replaces the one kept before.
+                    AgentIds = new List<int>();
+                    AgentNames = new List<string>();
+
                     foreach (string s in mapUserNames.GetKeys())
                     {                        
                         string firstName = mapFirstNames[s];
                         string lastName = mapLastNames[s];
                         string userName = mapUserNames[s];
-
-                        // The lists are created on first use and then only appended to. Every
-                        // received list is added to what was kept before.
-                        if (AgentIds == null)
-                            AgentIds = new List<int>();
-                        if (AgentNames == null)
-                            AgentNames = new List<string>();
 
                         //maak gebruik van de gebruikersnaam als het leeg is
                         if(string.IsNullOrWhiteSpace(userName))

@@ -230,11 +230,11 @@ namespace FenreVan.Runtime
             {
                 this.FormBorderStyle = FormBorderStyle.FixedSingle;
             }
-            if (_textcolor != null)
+            if (!_textcolor.IsEmpty)
             {
                 this.lblMessage.ForeColor = _textcolor;
             }
-            if (_color != null)
+            if (!_color.IsEmpty)
             {
                 this.BackColor = _color;
                 lblMessage.BackColor = _color;

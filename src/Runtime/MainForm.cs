@@ -603,9 +603,10 @@ namespace FenreVan.Runtime
             try
             {
                 System.Xml.Serialization.XmlSerializer reader = new System.Xml.Serialization.XmlSerializer(typeof(CTWindowSettings));
-                StreamReader file = new StreamReader(defaultWindowSettings);
-                windowsettings = (CTWindowSettings)reader.Deserialize(file);
-                file.Close();
+                using (StreamReader file = new StreamReader(defaultWindowSettings))
+                {
+                    windowsettings = (CTWindowSettings)reader.Deserialize(file);
+                }
             }
             catch (Exception) { }
 
@@ -647,14 +648,6 @@ namespace FenreVan.Runtime
             windowsettings.WindowState = this.WindowState;
             saveWindowSettings();
 
-            // Script queries and forms opened by scripts are stopped before the close is decided.
-            if (scriptingObject != null)
-            {
-                scriptingObject.StopQueries();
-                scriptingObject.CloseOpenForms();
-                scriptingObject = null;
-            }
-
             // The designer releases the project lock and deletes its temporary folder together
             // with its contents.
             if (this.Designer)
@@ -693,11 +686,11 @@ namespace FenreVan.Runtime
 
 
                     // When a case is open and not in view mode, the close ends in one of three
-                    // ways. If the CATI connection is present, the case is saved with fixed
-                    // last-result values and the source "Cati gone". If it is absent, the close
+                    // ways. If the CATI connection is gone, the case is saved with fixed
+                    // last-result values and the source "Cati gone". If it is present, the close
                     // goes ahead only when an end task was requested and the CCA connection is
                     // down. Otherwise the close is refused.
-                    if (cati.CatiConnectionState != ConnectionState.NotConnected)
+                    if (cati.CatiConnectionState == ConnectionState.NotConnected)
                     {
                         caseData.CallData.lastAgentID = caseData.CallData.agentID;
                         caseData.CallData.lastCallID = caseData.CallData.callID;
@@ -724,6 +717,15 @@ namespace FenreVan.Runtime
                 }
             }
 
+            // Script queries and forms opened by scripts are stopped once the close is decided,
+            // so a refused close leaves the interview its scripting object.
+            if (scriptingObject != null)
+            {
+                scriptingObject.StopQueries();
+                scriptingObject.CloseOpenForms();
+                scriptingObject = null;
+            }
+
             if (cati != null)
             {
                 cati.ReceivedMessage -= cati_ReceivedMessage;
@@ -731,6 +733,18 @@ namespace FenreVan.Runtime
                 cati.ReceivedStartRecordingResult -= cati_ReceivedStartRecordingResult;
                 cati.ReceivedStopRecordingResult -= cati_ReceivedStopRecordingResult;
                 cati.ReceivedEndTaskConfirmation -= cati_ReceivedEndTaskConfirmation;
+
+                cati.MasterVolumeChanged -= cati_MasterVolumeChanged;
+                cati.MasterMuteChanged -= cati_MasterMuteChanged;
+                cati.MicrophoneVolumeChanged -= cati_MicrophoneVolumeChanged;
+                cati.MicrophoneMuteChanged -= cati_MicrophoneMuteChanged;
+
+                cati.CallStateChanged -= cati_CallStateChanged;
+                cati.VoipStateChanged -= cati_VoipStateChanged;
+
+                cati.CcaConnectionStatusChanged -= cati_CcaConnectionStatusChanged;
+
+                cati.ReceivedCallHistory -= cati_ReceivedCallHistory;
             }
         }
 
@@ -967,12 +981,13 @@ namespace FenreVan.Runtime
         {
             toolbarButtonPause.DropDownItems.Clear();
             // Opening the drop-down while a pause is pending cancels it instead of listing
-            // reasons. Otherwise a placeholder is shown until cati_ReceivedPauses replaces it.
+            // reasons. Otherwise a placeholder is shown until cati_ReceivedPauses replaces it;
+            // without cati the drop-down stays empty.
             if (CaseData.PauseRequested != null)
             {
                 this.CancelPause();
             }
-            else
+            else if (cati != null)
             {
                 toolbarButtonPause.DropDownItems.Add("Loading ...");
                 cati.SendRequestPauseList();
@@ -2172,7 +2187,7 @@ namespace FenreVan.Runtime
             {
                 thiscallid = CaseData.CallData.CallID;
                 var calldata = cati.GetCallData(thiscallid);
-                if (calldata.OnHold)
+                if (calldata != null && calldata.OnHold)
                 {
                     transfercallid = cati.GetTransferCallID(thiscallid);
                     calltotransferid = transfercallid;
@@ -2259,6 +2274,18 @@ namespace FenreVan.Runtime
                         Int32.TryParse(val, out valueInt);
                         value = valueInt;
                     }
+                    if (variable.VariableType == 2)
+                    {
+                        decimal valueDec;
+                        Decimal.TryParse(val, out valueDec);
+                        value = valueDec;
+                    }
+                    if (variable.VariableType == 3)
+                    {
+                        DateTime valueDate;
+                        DateTime.TryParse(val, out valueDate);
+                        value = valueDate;
+                    }
 
                     Variables.SetPropertyValue(variable.Name, value, false);
                 }
@@ -2287,6 +2314,7 @@ namespace FenreVan.Runtime
                 var external = new ExternalWindow(url, config, fields, oncomplete);
                 external.StartPosition = FormStartPosition.CenterParent;
                 external.SetScriptingObject(scriptingObject);
+                external.FormClosed += (s, e) => externalWindows.Remove(external);
                 external.Show();
                 externalWindows.Add(external);
             }
@@ -2497,6 +2525,8 @@ namespace FenreVan.Runtime
             }
             else
             {
+                // The start failed, so a later StartRecording may request it again.
+                requestedRecording = false;
                 MessageBox.Show(String.Format("Could not start recording for Call ID {0}.\n{1}", callID, error), "FenreVan", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
@@ -2553,19 +2583,19 @@ namespace FenreVan.Runtime
 
         void cati_CallStateChanged(CallData calldata)
         {
-            // The buttons follow only this form's call.
+            // The buttons and the case's call flags follow only this form's call.
             if (CaseData != null)
             {
                 if (calldata.CallID == CaseData.CallData.callID)
                 {
                     setCallControls(calldata);
-                }
 
-                CaseData.CallData.inProgress = calldata.inProgress;
-                CaseData.CallData.onHold = calldata.onHold;
-                CaseData.CallData.incoming = calldata.incoming;
-                CaseData.CallData.activetask = calldata.activetask;
-                CaseData.CallData.activespeech = calldata.activespeech;
+                    CaseData.CallData.inProgress = calldata.inProgress;
+                    CaseData.CallData.onHold = calldata.onHold;
+                    CaseData.CallData.incoming = calldata.incoming;
+                    CaseData.CallData.activetask = calldata.activetask;
+                    CaseData.CallData.activespeech = calldata.activespeech;
+                }
             }
 
             // A LastCallState of 21 for this call, or with no case loaded, closes the form the
@@ -2652,8 +2682,8 @@ namespace FenreVan.Runtime
         protected void setCallControls(CallData calldata)
         {
             // The call buttons are touched only after MainForm_Load has created volumeControl and
-            // blinker and set CatiControlsReady. A call-state event that arrives earlier updates
-            // only the status text.
+            // blinker and set CatiControlsReady, and the status text only once it has created
+            // callInfo. A call-state event that arrives earlier changes nothing.
             if (CatiControlsReady)
             {
                 // Every call control is hidden first and then switched back on from the settings.
@@ -2767,11 +2797,14 @@ namespace FenreVan.Runtime
                 callstatusmessage = cati.GetCallState(calldata.LastCallState);
             }
             
-            callInfo.SetCallID(calldata.CallID);
-            callInfo.SetCallStatus(callstatusmessage, callstatuscolor);
+            if (callInfo != null)
+            {
+                callInfo.SetCallID(calldata.CallID);
+                callInfo.SetCallStatus(callstatusmessage, callstatuscolor);
+            }
 
             // The debugger never shows call controls, whatever the settings or call state.
-            if (DebugMode)
+            if (DebugMode && CatiControlsReady)
             {
                 volumeControl.Visible = false;
                 toolbarButtonTakeDropCall.Visible = false;
@@ -2817,8 +2850,18 @@ namespace FenreVan.Runtime
             // Detaching first means rebuilding the menu never adds a second subscription. The
             // handler is attached at every level, so a click on a nested leaf reaches it through
             // its own parent.
-            // The positive drop-down keeps only its own handler.
-            if (item != toolbarDropDownButtonEndCallPositive)
+            // The positive drop-down and the items under it take only the positive handler.
+            ToolStripItem root = item;
+            while (root.OwnerItem != null)
+            {
+                root = root.OwnerItem;
+            }
+            if (root == toolbarDropDownButtonEndCallPositive)
+            {
+                item.DropDownItemClicked -= toolbarDropDownButtonEndCallPositive_DropDownItemClicked;
+                item.DropDownItemClicked += toolbarDropDownButtonEndCallPositive_DropDownItemClicked;
+            }
+            else
             {
                 item.DropDownItemClicked -= toolbarDropDownButtonEndCallNegative_DropDownItemClicked;
                 item.DropDownItemClicked += toolbarDropDownButtonEndCallNegative_DropDownItemClicked;

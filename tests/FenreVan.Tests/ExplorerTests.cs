@@ -50,7 +50,7 @@ namespace FenreVan.Tests
         }
 
         /// <summary>Runs open, which shows a modal dialog, and answers the dialog once it is up.</summary>
-        private static void WhileModal(Action open, Action<Form> answer)
+        internal static void WhileModal(Action open, Action<Form> answer)
         {
             Timer timer = new Timer() { Interval = 200 };
             int ticks = 0;

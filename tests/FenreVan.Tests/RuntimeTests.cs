@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using FenreVan.Data;
 using FenreVan.Project;
@@ -49,6 +51,8 @@ namespace FenreVan.Tests
             project.Screens.Add(new CTScreen("Intro", project, "<html><head></head><body></body></html>"));
             project.Variables.Add(new CTVariable { Guid = "{1}", Name = "Name", VariableType = 0, Save = true });
             project.Variables.Add(new CTVariable { Guid = "{2}", Name = "Colours", VariableType = 10, Save = true });
+            project.Variables.Add(new CTVariable { Guid = "{3}", Name = "Amount", VariableType = 2, Save = true });
+            project.Variables.Add(new CTVariable { Guid = "{4}", Name = "Due", VariableType = 3, Save = true });
             string path = Path.Combine(cati, "Demo.ctx");
             Assert.True(project.SaveAs(path));
             return path;
@@ -88,6 +92,13 @@ namespace FenreVan.Tests
         private string CatiLog()
         {
             return File.ReadAllText(Path.Combine(cati, "cati.log"));
+        }
+
+        /// <summary>The objects whose handlers the source's event (its backing field) calls.</summary>
+        private static IEnumerable<object> Listeners(object source, string eventName)
+        {
+            var handler = (Delegate)source.GetType().GetField(eventName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(source);
+            return handler == null ? new object[0] : handler.GetInvocationList().Select(d => d.Target);
         }
 
         [Fact]
@@ -146,6 +157,139 @@ namespace FenreVan.Tests
             CTCaseData sent = CTCaseData.ReadCaseData(File.ReadAllBytes(Path.Combine(cati, "12-5001.sent.xml")));
             Assert.Equal("Alice", sent.GetResponseByID("{1}", null, 0));
             Assert.Contains("EndTask(5001, 7, 0, {", CatiLog());
+        }
+
+        [Fact]
+        public void ACallInProgressKeepsTheWindowOpenAndTheClosedWindowLetsGoOfTheConnection()
+        {
+            CTProject project;
+            CTCaseData caseData;
+            CatiConnection connection = Connect(out project, out caseData);
+            var form = new Runtime.MainForm(connection, project, caseData, new SystemData(), false);
+            forms.Add(form);
+            form.Show();
+            PumpUntil(() => form.CurrentScreen != null);
+
+            // The agent closes the window while CATI is connected and the call goes on: a message
+            // refuses, and the interview goes on with its scripting object.
+            string refusal = null;
+            ExplorerTests.WhileModal(() => form.Close(), box => { refusal = box.Text; box.Close(); });
+            Assert.NotNull(refusal);
+            Assert.False(form.IsDisposed);
+            Assert.NotNull(form.CurrentScriptingObject);
+
+            form.CurrentScriptingObject.EndTask(7, 0);
+            PumpUntil(() => form.IsDisposed);
+            // The connection lives on for the next interview; none of its events reach the closed window.
+            foreach (EventInfo e in typeof(CatiConnection).GetEvents())
+            {
+                Assert.DoesNotContain(form, Listeners(connection, e.Name));
+            }
+        }
+
+        [Fact]
+        public void ScriptCallsSetTypedVariablesWaitForTheNextPageAndReopenAClosedWindow()
+        {
+            CTProject project = CTProject.Open(SaveProject(), false);
+            var form = new Runtime.MainForm(null, project, new CTCaseData(), null, false);
+            forms.Add(form);
+            form.Show();
+            PumpUntil(() => form.CurrentScreen != null);
+            ScriptingObject script = form.CurrentScriptingObject;
+
+            script.SetVariable("Amount", 12.5m.ToString());
+            script.SetVariable("Due", new DateTime(2026, 3, 1).ToString());
+            Assert.Equal(12.5m, form.Variables.GetPropertyValue("Amount", false));
+            Assert.Equal(new DateTime(2026, 3, 1), form.Variables.GetPropertyValue("Due", false));
+
+            // As the browser does once the first page has loaded; then the script goes on to the
+            // next screen and calls a function while that page loads: the call waits for it.
+            ScreenWindow window = form.ScreenWindow;
+            typeof(ScreenWindow).GetMethod("webBrowser_DocumentCompleted", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(window, new object[] { null, null });
+            Assert.True(window.pageLoaded);
+            script.GoToScreen("Welcome");
+            Assert.Equal("Welcome", form.CurrentScreen.Id);
+            form.ExecuteFunction("function (data) { }", "{}");
+            Assert.False(window.pageLoaded);
+
+            // A titled window that the script opened and the agent closed opens again.
+            script.OpenWindow("about:blank", "{\"title\":\"Map\"}", "", "");
+            forms.AddRange(Application.OpenForms.OfType<ExternalWindow>());
+            forms.OfType<ExternalWindow>().Single().Close();
+            script.OpenWindow("about:blank", "{\"title\":\"Map\"}", "", "");
+            forms.AddRange(Application.OpenForms.OfType<ExternalWindow>());
+            Assert.Single(Application.OpenForms.OfType<ExternalWindow>(), w => w.Text == "Map" && w.Visible);
+        }
+
+        [Fact]
+        public void ClosedSideWindowsNoLongerFollowTheInterview()
+        {
+            CTProject project = CTProject.Open(SaveProject(), false);
+            var form = new Runtime.MainForm(null, project, new CTCaseData(), null, true);
+            forms.Add(form);
+            form.Show();
+            PumpUntil(() => form.CurrentScreen != null);
+            // The agent shows the variables window from the toolbar's menu.
+            if (!form.VariablesWindow.Visible)
+            {
+                ((ToolStripMenuItem)typeof(Runtime.MainForm).GetField("contextMenuItemToolbarVariablesWindow", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).PerformClick();
+            }
+            VariablesWindow variablesWindow = form.VariablesWindow;
+            ScriptExplorer explorer = form.ScriptExplorer;
+            Assert.True(variablesWindow.Visible && explorer.Visible);
+
+            // The variables window reloads for every case data set; it refreshes once per change.
+            variablesWindow.UpdateData();
+            variablesWindow.UpdateData();
+            Assert.Single(Listeners(form.Variables, "OnUpdateProperty"), t => t == variablesWindow);
+
+            variablesWindow.Close();
+            explorer.Close();
+            Assert.DoesNotContain(variablesWindow, Listeners(form.Variables, "OnUpdateProperty"));
+            Assert.DoesNotContain(explorer, Listeners(form, "ScreenChangedEvent"));
+            Assert.DoesNotContain(explorer, Listeners(form, "ProjectChangedEvent"));
+        }
+
+        [Fact]
+        public void ARecordingThatFailedToStartCanBeRequestedAgain()
+        {
+            CTProject project;
+            CTCaseData caseData;
+            CatiConnection connection = Connect(out project, out caseData);
+            var form = new Runtime.MainForm(connection, project, caseData, new SystemData(), false);
+            forms.Add(form);
+            form.Show();
+            PumpUntil(() => form.CurrentScreen != null && connection.GetCallData(5001) != null);
+            ScriptingObject script = form.CurrentScriptingObject;
+
+            // The stand-in records no call on hold: the agent is told the start failed.
+            script.PutCallOnHold();
+            PumpUntil(() => connection.GetCallData(5001).OnHold);
+            ExplorerTests.WhileModal(() =>
+            {
+                script.StartRecording(true, true);
+                PumpUntil(() => CatiLog().Contains("<- StartQuestionRecordingResultReceived"));
+            }, box => box.Close());
+
+            script.TakeBackCall();
+            PumpUntil(() => connection.GetCallData(5001).InProgress);
+            script.StartRecording(true, true);
+            PumpUntil(() => Regex.Matches(CatiLog(), " StartQuestionRecording\\(").Count == 2);
+        }
+
+        [Fact]
+        public void TheViewModeSplashTakesAMessageAsSoonAsItIsThere()
+        {
+            Type splash = typeof(Runtime.MainForm).Assembly.GetType("FenreVan.Runtime.SplashForm");
+            FieldInfo form = splash.GetField("splashForm", BindingFlags.NonPublic | BindingFlags.Static);
+            splash.GetMethod("ShowSplashScreen").Invoke(null, null);
+            DateTime end = DateTime.Now.AddSeconds(10);
+            while (form.GetValue(null) == null && DateTime.Now < end)
+            {
+            }
+
+            splash.GetMethod("SetMessage").Invoke(null, new object[] { "Loading the case ..." });
+            splash.GetMethod("CloseForm").Invoke(null, null);
         }
 
         [Fact]

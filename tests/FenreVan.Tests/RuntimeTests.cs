@@ -89,6 +89,19 @@ namespace FenreVan.Tests
             return connection;
         }
 
+        /// <summary>Shows the interview window for case 5001 and waits for its first screen.</summary>
+        private Runtime.MainForm ShowInterview(out CatiConnection connection)
+        {
+            CTProject project;
+            CTCaseData caseData;
+            connection = Connect(out project, out caseData);
+            var form = new Runtime.MainForm(connection, project, caseData, new SystemData(), false);
+            forms.Add(form);
+            form.Show();
+            PumpUntil(() => form.CurrentScreen != null);
+            return form;
+        }
+
         private string CatiLog()
         {
             return File.ReadAllText(Path.Combine(cati, "cati.log"));
@@ -162,13 +175,8 @@ namespace FenreVan.Tests
         [Fact]
         public void ACallInProgressKeepsTheWindowOpenAndTheClosedWindowLetsGoOfTheConnection()
         {
-            CTProject project;
-            CTCaseData caseData;
-            CatiConnection connection = Connect(out project, out caseData);
-            var form = new Runtime.MainForm(connection, project, caseData, new SystemData(), false);
-            forms.Add(form);
-            form.Show();
-            PumpUntil(() => form.CurrentScreen != null);
+            CatiConnection connection;
+            var form = ShowInterview(out connection);
 
             // The agent closes the window while CATI is connected and the call goes on: a message
             // refuses, and the interview goes on with its scripting object.
@@ -253,13 +261,9 @@ namespace FenreVan.Tests
         [Fact]
         public void ARecordingThatFailedToStartCanBeRequestedAgain()
         {
-            CTProject project;
-            CTCaseData caseData;
-            CatiConnection connection = Connect(out project, out caseData);
-            var form = new Runtime.MainForm(connection, project, caseData, new SystemData(), false);
-            forms.Add(form);
-            form.Show();
-            PumpUntil(() => form.CurrentScreen != null && connection.GetCallData(5001) != null);
+            CatiConnection connection;
+            var form = ShowInterview(out connection);
+            PumpUntil(() => connection.GetCallData(5001) != null);
             ScriptingObject script = form.CurrentScriptingObject;
 
             // The stand-in records no call on hold: the agent is told the start failed.

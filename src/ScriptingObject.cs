@@ -308,13 +308,13 @@ namespace FenreVan
         
     
 
-        public ScriptingObject(FenreVan.Runtime.MainForm runtimeForm, CTCaseData caseData, DynamicObject dyncamicObject, FenreVan.Data.SystemData systemData)
+        public ScriptingObject(FenreVan.Runtime.MainForm runtimeForm, CTCaseData caseData, DynamicObject dynamicObject, FenreVan.Data.SystemData systemData)
         {
             this.runtimeForm = runtimeForm;
             this._Contact = caseData.ContactData;
             this._Call = caseData.CallData;
             this._Interview = caseData.InterviewData;
-            this._Variables = dyncamicObject.Object;
+            this._Variables = dynamicObject.Object;
             this._SystemData = systemData;
         }
 
@@ -338,9 +338,9 @@ namespace FenreVan
         {
             if (runtimeForm != null && runtimeForm.Project != null && System.IO.Path.GetExtension(resourcePathWav).ToLower() == ".wav")
             {
-                string resourcePathWav2 = resourcePathWav;
-                if (System.IO.Path.GetFileName(resourcePathWav) == resourcePathWav) resourcePathWav2 = runtimeForm.Project.TempFolder + "/Data/" + resourcePathWav;
-                SoundPlayer soundPlayer = new SoundPlayer(resourcePathWav2);
+                string wavPath = resourcePathWav;
+                if (System.IO.Path.GetFileName(resourcePathWav) == resourcePathWav) wavPath = runtimeForm.Project.TempFolder + "/Data/" + resourcePathWav;
+                SoundPlayer soundPlayer = new SoundPlayer(wavPath);
                 soundPlayer.Play();
             }
         }
@@ -857,9 +857,9 @@ namespace FenreVan
             }
 
             Guid GUID = Guid.NewGuid();
-            DBQuery query2 = new DBQuery() { Thread = new Thread(doRunQuery), GUID = GUID, ConnectionString = connectionString, Query = query, IsStoredProcedure = sp, ParameterNames = pNames, ParameterValues = pValues, Callback = callback };
-            lock (queries) queries.Add(query2);
-            query2.Thread.Start(GUID);
+            DBQuery dbQuery = new DBQuery() { Thread = new Thread(doRunQuery), GUID = GUID, ConnectionString = connectionString, Query = query, IsStoredProcedure = sp, ParameterNames = pNames, ParameterValues = pValues, Callback = callback };
+            lock (queries) queries.Add(dbQuery);
+            dbQuery.Thread.Start(GUID);
             return GUID.ToString();
         }
 

@@ -35,9 +35,9 @@ namespace FenreVan
             {
                 // LParam packs client coordinates with x in the low word and y in the high word:
                 // 0x00140032 gives x 50, y 20.
-                int i = m.LParam.ToInt32();
-                int x = i & 0xFFFF;
-                int y = i >> 16;
+                int lParam = m.LParam.ToInt32();
+                int x = lParam & 0xFFFF;
+                int y = lParam >> 16;
                 if (this.HitTest(x, y).Location != TreeViewHitTestLocations.PlusMinus)
                     return; // stop processing
             }

@@ -849,10 +849,10 @@ namespace FenreVan.Data
             lstFieldNames.Add("AskUTCOffsetRespondent");
             if (contactData.timeZoneID > 0)
             {
-                Assembly thePipAssem = Assembly.GetExecutingAssembly();
-                String resource1 = "FenreVan.Resources.TimeTools_date_time_zonespec.csv";
+                Assembly assembly = Assembly.GetExecutingAssembly();
+                String resourceName = "FenreVan.Resources.TimeTools_date_time_zonespec.csv";
                 String file = "";
-                using (Stream stream = thePipAssem.GetManifestResourceStream(resource1))
+                using (Stream stream = assembly.GetManifestResourceStream(resourceName))
                 using (StreamReader reader = new StreamReader(stream))
                 {
                     file = reader.ReadToEnd();

@@ -518,7 +518,7 @@ namespace FenreVan
         [ScriptItemDescription("CreateAppointment(FenreVan.Contact.Phone, new Date(), 1, false, \"info\", null);", ScriptItemDescription.ScriptItemCategory.CCA, "Create appointment & close interview")]
         public void CreateAppointment(string phone, object time, short importance, bool isForThisAgentOnly, string info, string callbackMessage)
         {
-            if (runtimeForm != null) this.runtimeForm.CreateAppointment(phone, (DateTime?)(DateTime)time, importance, isForThisAgentOnly, info, callbackMessage);
+            if (runtimeForm != null) this.runtimeForm.CreateAppointment(phone, (DateTime)time, importance, isForThisAgentOnly, info, callbackMessage);
         }
 
         [ScriptItemDescription("CallBackNow();", ScriptItemDescription.ScriptItemCategory.CCA, "Immediately call back the current contact")]

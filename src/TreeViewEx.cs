@@ -50,7 +50,7 @@ namespace FenreVan
             // The extended style needs a window handle, so it is sent after the base call, and
             // only while DoubleBuffered is set.
             if (this.DoubleBuffered)
-                SendMessage(this.Handle, (uint)TVM_SETEXTENDEDSTYLE, (IntPtr)TVS_EX_DOUBLEBUFFER, (IntPtr)TVS_EX_DOUBLEBUFFER);
+                SendMessage(this.Handle, TVM_SETEXTENDEDSTYLE, (IntPtr)TVS_EX_DOUBLEBUFFER, (IntPtr)TVS_EX_DOUBLEBUFFER);
         }
 
         public void SetEditText(string text)

@@ -502,7 +502,7 @@ namespace FenreVan.Data
                             {
                                 case CTVariable.VarType.String:
                                 case CTVariable.VarType.Array_String:
-                                    return (string)res.Value;
+                                    return res.Value;
                                 case CTVariable.VarType.Integer:
                                 case CTVariable.VarType.Array_Integer:
                                     return int.Parse(res.Value);

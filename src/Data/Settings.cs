@@ -151,12 +151,12 @@ namespace FenreVan.Data
         {
             if (dctCallResults == null) return null;
             CallResult cr = null;
-            if (!dctCallResults.TryGetValue((int)callResult, out cr)) return null;
+            if (!dctCallResults.TryGetValue(callResult, out cr)) return null;
             if (cr == null) return null;
             if (callSubResult == 0) return cr;
             if (cr.subResults == null) return null;
             CallResult csr = null;
-            if (!cr.subResults.TryGetValue((int)callSubResult, out csr)) return null;
+            if (!cr.subResults.TryGetValue(callSubResult, out csr)) return null;
             if (csr == null) return null;
             return csr;
         }

@@ -396,8 +396,7 @@ namespace FenreVan.Data
                 using (System.IO.StringReader caseDataReader =
                     new System.IO.StringReader(caseDataSection))
                 {
-                    XmlSerializer serializer = caseDataSerializer;
-                    result = serializer.Deserialize(caseDataReader) as CTCaseData;
+                    result = caseDataSerializer.Deserialize(caseDataReader) as CTCaseData;
                 }
             }
             catch (Exception)
@@ -415,8 +414,7 @@ namespace FenreVan.Data
                 using (MemoryStream caseDataStream = 
                     new MemoryStream(data))
                 {
-                    XmlSerializer serializer = caseDataSerializer;
-                    result = serializer.Deserialize(new StreamReader(caseDataStream)) as CTCaseData;
+                    result = caseDataSerializer.Deserialize(new StreamReader(caseDataStream)) as CTCaseData;
                 }
             }
             catch (Exception)
@@ -467,9 +465,6 @@ namespace FenreVan.Data
 
         public override string ToString()
         {
-            string result = string.Empty;
-
-            XmlSerializer serializer = caseDataSerializer;
             using (StringWriter sw = new StringWriter())
             {
                 XmlWriterSettings settings = new XmlWriterSettings();
@@ -477,7 +472,7 @@ namespace FenreVan.Data
                 settings.NewLineOnAttributes = true;
                 using (XmlWriter xw = XmlWriter.Create(sw, settings))
                 {
-                    serializer.Serialize(xw, this);
+                    caseDataSerializer.Serialize(xw, this);
                 }
                 return sw.ToString();
             }

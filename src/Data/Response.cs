@@ -66,7 +66,7 @@ namespace FenreVan.Data
                 return this.valueField;
             }
             set {
-                if (this.Type == 3 && !string.IsNullOrEmpty(value)) {
+                if (this.Type == (int)FenreVan.Project.CTVariable.VarType.DateTime && !string.IsNullOrEmpty(value)) {
                     DateTime date;
                     if (DateTime.TryParse(value, out date))
                         value = date.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ");

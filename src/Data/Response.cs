@@ -57,7 +57,7 @@ namespace FenreVan.Data
 
         public bool ShouldSerializeSubVariableID_XmlSerialize()
         {
-            return this.subVariableID != null && this.subVariableID != null;
+            return this.subVariableID != null;
         }
 
         [XmlText()]

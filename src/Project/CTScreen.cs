@@ -843,7 +843,7 @@ namespace FenreVan.Project
                     {
                         CTImage image = (CTImage)comp;
                         // Images become clickable exactly when an OnClick handler is set.
-                        image.isClickable = (string.IsNullOrEmpty(image.OnClick) ? 0 : 1) == 1;
+                        image.isClickable = !string.IsNullOrEmpty(image.OnClick);
                     }
                     #endregion
                 }

@@ -16,7 +16,6 @@ namespace FenreVan.Project.Components {
   using Google.Apis.Auth.OAuth2;
   using System.Security.Cryptography.X509Certificates;
   using Google.Apis.Services;
-  using Google.Apis.Http;
   using Google.Apis.Calendar.v3.Data;
 
   [Serializable]
@@ -246,13 +245,11 @@ namespace FenreVan.Project.Components {
                        Scopes = new[] { CalendarService.Scope.Calendar },
                      }.FromCertificate(certificate));
 
-      CalendarService service = new CalendarService(new BaseClientService.Initializer()
+      return new CalendarService(new BaseClientService.Initializer()
       {
-        HttpClientInitializer = (IConfigurableHttpClientInitializer)credentialinitializer,
+        HttpClientInitializer = credentialinitializer,
         ApplicationName = "FenreVan",
       });
-
-      return service;
     }
 
     /// <summary>

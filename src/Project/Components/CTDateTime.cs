@@ -220,18 +220,18 @@ namespace FenreVan.Project.Components {
       HtmlDocument htmldoc = new HtmlDocument();
       htmldoc.LoadHtml(Html);
 
-      HtmlNode divnode = htmldoc.DocumentNode.SelectSingleNode("/div/input");
+      HtmlNode input = htmldoc.DocumentNode.SelectSingleNode("/div/input");
 
-      this.DefaultLabel = System.Web.HttpUtility.HtmlDecode(divnode.GetAttributeValue("value", ""));
+      this.DefaultLabel = System.Web.HttpUtility.HtmlDecode(input.GetAttributeValue("value", ""));
 
-      this.MainElementStyle = System.Web.HttpUtility.HtmlDecode(divnode.GetAttributeValue("style", ""));
+      this.MainElementStyle = System.Web.HttpUtility.HtmlDecode(input.GetAttributeValue("style", ""));
 
-      string ct = divnode.GetAttributeValue("tabindex", "");
-      if (ct != "") {
-        this.TabIndex = Convert.ToInt32(ct);
+      string tabindex = input.GetAttributeValue("tabindex", "");
+      if (tabindex != "") {
+        this.TabIndex = Convert.ToInt32(tabindex);
       }
 
-      if (divnode.GetAttributeValue("disabled", "") != "") {
+      if (input.GetAttributeValue("disabled", "") != "") {
         this.Disable = true;
       }
 

@@ -60,10 +60,10 @@ namespace FenreVan.Project.Components
             htmlDocument.LoadHtml(Html);
 
             // The parser expects a div containing an iframe and reads its style and src.
-            HtmlNode divNode = htmlDocument.DocumentNode.SelectSingleNode("/div/iframe");
-            MainElementStyle = System.Web.HttpUtility.HtmlDecode(divNode.GetAttributeValue("style", ""));
+            HtmlNode iframeNode = htmlDocument.DocumentNode.SelectSingleNode("/div/iframe");
+            MainElementStyle = System.Web.HttpUtility.HtmlDecode(iframeNode.GetAttributeValue("style", ""));
             // The field is written directly, so parsing raises no "Link" change notification.
-            link = divNode.GetAttributeValue("src", "");
+            link = iframeNode.GetAttributeValue("src", "");
         }
 
         /// <summary>

@@ -241,11 +241,11 @@ namespace FenreVan.Project.Components
                         // ParseHTML keep the id and value they had in the markup.
                         if (string.IsNullOrEmpty(item.Id))
                         {
-                            int id2 = getNewItemId();
+                            int id = getNewItemId();
                             // The id is this list box's id, an underscore and the next free
                             // number, e.g. "list1_3" when "list1_1" and "list1_2" exist.
                             // getNewItemId reads this pattern back.
-                            item.Id = this.Id + "_" + id2;
+                            item.Id = this.Id + "_" + id;
                             item.ParentName = this.Id;
                             item.Name = item.Id;
                             // The value is set apart from the id, so after a removal or an edit
@@ -343,19 +343,19 @@ namespace FenreVan.Project.Components
             HtmlAgilityPack.HtmlNode node = doc.DocumentNode.SelectSingleNode("/div/div[1]");
             DefaultLabel = node.InnerHtml;
 
-            HtmlAgilityPack.HtmlNode node2 = doc.DocumentNode.SelectSingleNode("/div/select");
-            string tabindex = node2.GetAttributeValue("tabindex", "");
+            HtmlAgilityPack.HtmlNode select = doc.DocumentNode.SelectSingleNode("/div/select");
+            string tabindex = select.GetAttributeValue("tabindex", "");
             if (tabindex != "")
                 TabIndex = Convert.ToInt32(tabindex);
-            string disabled = node2.GetAttributeValue("disabled", "");
+            string disabled = select.GetAttributeValue("disabled", "");
             if (disabled != "")
                 Disable = true;
 
-            MainElementStyle = System.Web.HttpUtility.HtmlDecode(node2.GetAttributeValue("style", ""));
+            MainElementStyle = System.Web.HttpUtility.HtmlDecode(select.GetAttributeValue("style", ""));
             // Each element child becomes a CTOption. Items.Add then runs the CollectionChanged
             // handler, which keeps the parsed id because it is not empty.
             Items.Clear();
-            foreach (HtmlAgilityPack.HtmlNode item in node2.ChildNodes)
+            foreach (HtmlAgilityPack.HtmlNode item in select.ChildNodes)
             {
                 if (item.NodeType == HtmlAgilityPack.HtmlNodeType.Element)
                 {
@@ -400,14 +400,14 @@ namespace FenreVan.Project.Components
 
         public override HtmlAgilityPack.HtmlNode GenerateHTML()
         {
-            HtmlAgilityPack.HtmlNode div2 = HtmlAgilityPack.HtmlNode.CreateNode("<div>");
+            HtmlAgilityPack.HtmlNode div = HtmlAgilityPack.HtmlNode.CreateNode("<div>");
 
-            div2.AppendChild(HtmlAgilityPack.HtmlNode.CreateNode("<div class=\"caption\">" + DefaultLabel + "</div>"));
+            div.AppendChild(HtmlAgilityPack.HtmlNode.CreateNode("<div class=\"caption\">" + DefaultLabel + "</div>"));
 
             // Tabindex is written only when it is positive, so 0 (the default) leaves it out of
             // the markup. Size is always written.
             HtmlAgilityPack.HtmlNode select = HtmlAgilityPack.HtmlNode.CreateNode("<select " + (Disable ? "disabled=\"disabled\"" : "") + (TabIndex > 0 ? " tabindex=\"" + TabIndex + "\"" : "") + " size=\"" + Size + "\" style=\"" + System.Web.HttpUtility.HtmlAttributeEncode(MainElementStyle) + "\"></select>");
-            div2.AppendChild( select);
+            div.AppendChild( select);
 
             foreach (var item in Items)
             {
@@ -419,7 +419,7 @@ namespace FenreVan.Project.Components
                 }
             }
 
-            return div2;
+            return div;
         }
 
         /// <summary>

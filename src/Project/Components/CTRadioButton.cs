@@ -156,8 +156,8 @@ namespace FenreVan.Project.Components
             if (disabled != "")
                 Disable = true;
 
-            HtmlAgilityPack.HtmlNode node2 = doc.DocumentNode.SelectSingleNode("/div/label");
-            DefaultLabel = node2.InnerHtml;
+            HtmlAgilityPack.HtmlNode label = doc.DocumentNode.SelectSingleNode("/div/label");
+            DefaultLabel = label.InnerHtml;
 
             // trigger this.Project_TranslationChanged
             this.Project.TranslationChanged -= Project_TranslationChanged;
@@ -178,15 +178,15 @@ namespace FenreVan.Project.Components
 
         public override HtmlAgilityPack.HtmlNode GenerateHTML()
         {
-            HtmlAgilityPack.HtmlNode div2 = HtmlAgilityPack.HtmlNode.CreateNode("<div>");
+            HtmlAgilityPack.HtmlNode div = HtmlAgilityPack.HtmlNode.CreateNode("<div>");
             // Tabindex is written only when it is above 0. The name comes from ParentName, and
             // buttons that share it form one group.
-            div2.AppendChild(HtmlAgilityPack.HtmlNode.CreateNode("<input isvisible=\"" + Visible + "\" " + (Disable ? "disabled=\"disabled\"" : "") + (TabIndex > 0 ? " tabindex=\"" + TabIndex + "\"" : "") + " type=\"radio\" value=\"" + System.Web.HttpUtility.HtmlAttributeEncode(Val) + "\" id=\"" + Id + "\" name=\"" + ParentName + "\" data-role=\"CTRadioButton\" style=\"" + System.Web.HttpUtility.HtmlAttributeEncode(MainElementStyle) + "\" />"));
+            div.AppendChild(HtmlAgilityPack.HtmlNode.CreateNode("<input isvisible=\"" + Visible + "\" " + (Disable ? "disabled=\"disabled\"" : "") + (TabIndex > 0 ? " tabindex=\"" + TabIndex + "\"" : "") + " type=\"radio\" value=\"" + System.Web.HttpUtility.HtmlAttributeEncode(Val) + "\" id=\"" + Id + "\" name=\"" + ParentName + "\" data-role=\"CTRadioButton\" style=\"" + System.Web.HttpUtility.HtmlAttributeEncode(MainElementStyle) + "\" />"));
             // The label's for attribute points to the input id, so clicking the label selects the
             // button.
-            div2.AppendChild(HtmlAgilityPack.HtmlNode.CreateNode("<label for=\"" + Id + "\">" + DefaultLabel + "</label>"));
+            div.AppendChild(HtmlAgilityPack.HtmlNode.CreateNode("<label for=\"" + Id + "\">" + DefaultLabel + "</label>"));
         
-            return div2;
+            return div;
         }
         #endregion
 

@@ -179,12 +179,12 @@ namespace FenreVan.Project.Components
 
 
             MainElementStyle = System.Web.HttpUtility.HtmlDecode(input.GetAttributeValue("style", ""));
-            string v = input.GetAttributeValue("tabindex", "");
+            string tabindex = input.GetAttributeValue("tabindex", "");
             // A missing tabindex leaves TabIndex unchanged. A present value must be an integer,
             // otherwise Convert.ToInt32 throws.
-            if(v != "")
+            if(tabindex != "")
             {
-                TabIndex = Convert.ToInt32(v);
+                TabIndex = Convert.ToInt32(tabindex);
             }
 
             // Any non-empty disabled attribute sets Disable. Parsing never clears it.

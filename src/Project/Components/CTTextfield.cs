@@ -252,12 +252,12 @@ namespace FenreVan.Project.Components
             HtmlNode input = doc.DocumentNode.SelectSingleNode("/div/input");
             DefaultLabel = System.Web.HttpUtility.HtmlDecode(input.GetAttributeValue("value", ""));
             MainElementStyle = System.Web.HttpUtility.HtmlDecode(input.GetAttributeValue("style", ""));
-            string v = input.GetAttributeValue("tabindex", "");
+            string tabindex = input.GetAttributeValue("tabindex", "");
             // A missing attribute leaves the property as it is. A present one must be an integer,
             // otherwise Convert.ToInt32 throws.
-            if (v != "")
+            if (tabindex != "")
             {
-                TabIndex = Convert.ToInt32(v);
+                TabIndex = Convert.ToInt32(tabindex);
             }
 
             // Any non-empty disabled attribute turns Disable on. Parsing never turns it off.

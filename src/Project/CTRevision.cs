@@ -103,20 +103,20 @@ namespace FenreVan.Project
         /// NA acts as a wildcard: NA for both returns true even for an empty change list; with both
         /// set, a single change must match sender and event together.
         /// </summary>
-        public bool hasChanges(RevisionSender obj, RevisionEvent type)
+        public bool hasChanges(RevisionSender sender, RevisionEvent type)
         {
             // any changes
-            if (obj == RevisionSender.NA && type == RevisionEvent.NA)
+            if (sender == RevisionSender.NA && type == RevisionEvent.NA)
             {
                 return true;
             }
             // filter on object
-            if (obj != RevisionSender.NA && type == RevisionEvent.NA)
+            if (sender != RevisionSender.NA && type == RevisionEvent.NA)
             {
-                return hasObjectChanges(obj);
+                return hasObjectChanges(sender);
             }
             // filter on type
-            if (obj == RevisionSender.NA && type != RevisionEvent.NA)
+            if (sender == RevisionSender.NA && type != RevisionEvent.NA)
             {
                 return hasTypeChanges(type);
             }
@@ -124,7 +124,7 @@ namespace FenreVan.Project
             bool haschanges = false;
             foreach (CTChange c in Changes)
             {
-                if (c.Sender == obj && c.Event == type) haschanges = true;
+                if (c.Sender == sender && c.Event == type) haschanges = true;
             }
             return haschanges;
         }
@@ -133,14 +133,14 @@ namespace FenreVan.Project
         /// True when any change has this sender; NA means any sender and returns true without
         /// looking at the list.
         /// </summary>
-        public bool hasObjectChanges(RevisionSender obj)
+        public bool hasObjectChanges(RevisionSender sender)
         {
             bool haschanges = false;
-            if (obj != RevisionSender.NA)
+            if (sender != RevisionSender.NA)
             {
                 foreach (CTChange c in Changes)
                 {
-                    if (c.Sender == obj) haschanges = true;
+                    if (c.Sender == sender) haschanges = true;
                 }
             }
             else // Consider any change

@@ -82,25 +82,25 @@ namespace FenreVan.Project {
   /// from C# or from a page script.
   /// </summary>
   public class DynamicObject {
-    private DynamicObjectBase obj;
+    private DynamicObjectBase instance;
     private Dictionary<string, object> pseudo = new Dictionary<string, object>();
     private bool silent;
 
     public event DynamicObjectBase.UpdatePropertyHandler OnUpdateProperty;
 
     public DynamicObject(Type type) {
-      obj = (DynamicObjectBase)Activator.CreateInstance(type);
+      instance = (DynamicObjectBase)Activator.CreateInstance(type);
       // Array variables start as empty arrays.
       foreach (PropertyInfo property in type.GetProperties().Where(p => p.PropertyType == typeof(CTArray)))
-        property.SetValue(obj, new CTArray(), null);
-      obj.OnUpdateProperty += obj_OnUpdateProperty;
+        property.SetValue(instance, new CTArray(), null);
+      instance.OnUpdateProperty += instance_OnUpdateProperty;
     }
 
     public DynamicObjectBase Object {
-      get { return obj; }
+      get { return instance; }
     }
 
-    private void obj_OnUpdateProperty(string propertyName) {
+    private void instance_OnUpdateProperty(string propertyName) {
       if (!silent && OnUpdateProperty != null) OnUpdateProperty(propertyName);
     }
 
@@ -109,12 +109,12 @@ namespace FenreVan.Project {
     /// copy; otherwise the variable's own array is returned.
     /// </summary>
     public object GetPropertyValue(string name, bool deep) {
-      PropertyInfo property = obj.GetType().GetProperty(name);
+      PropertyInfo property = instance.GetType().GetProperty(name);
       object value;
       if (property == null)
         pseudo.TryGetValue(name, out value);
       else
-        value = property.GetValue(obj, null);
+        value = property.GetValue(instance, null);
       if (deep && value is CTArray) value = ((CTArray)value).Copy();
       return value;
     }
@@ -124,16 +124,16 @@ namespace FenreVan.Project {
     /// With silent set no OnUpdateProperty is raised.
     /// </summary>
     public void SetPropertyValue(string name, object value, bool silent) {
-      PropertyInfo property = obj.GetType().GetProperty(name);
+      PropertyInfo property = instance.GetType().GetProperty(name);
       this.silent = silent;
       try {
         if (property == null) {
           pseudo[name] = value;
-          obj_OnUpdateProperty(name);
+          instance_OnUpdateProperty(name);
         } else {
           if (value != null && !property.PropertyType.IsInstanceOfType(value))
             value = Convert.ChangeType(value, property.PropertyType, CultureInfo.CurrentCulture);
-          property.SetValue(obj, value, null);
+          property.SetValue(instance, value, null);
         }
       } finally {
         this.silent = false;

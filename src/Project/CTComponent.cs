@@ -309,10 +309,10 @@ namespace FenreVan.Project {
       HtmlAgilityPack.HtmlDocument newdoc = new HtmlAgilityPack.HtmlDocument();
       newdoc.LoadHtml(html);
       HtmlNode node = newdoc.DocumentNode.FirstChild;
-      string oh = node.OuterHtml;
+      string outerHtml = node.OuterHtml;
       node.InnerHtml = "";
       CTComponent comp = (CTComponent)new XmlSerializer(GetType()).Deserialize(new StringReader(node.OuterHtml));
-      comp.Html = oh;
+      comp.Html = outerHtml;
       comp.Parent = target;
       comp.ParseHTML();
 

@@ -592,15 +592,15 @@ namespace FenreVan.Project
                             try
                             {
                                 XmlSerializer ser = new XmlSerializer(Type.GetType("FenreVan.Project.Components." + attr.Value));
-                                // The full markup is kept in oh before the inner HTML is emptied.
+                                // The full markup is kept in outerHtml before the inner HTML is emptied.
                                 // Only the element's own tag and attributes are given to the
                                 // XmlSerializer, while comp.Html still receives the original
                                 // markup.
-                                string oh = node.OuterHtml;
+                                string outerHtml = node.OuterHtml;
                                 node.InnerHtml = "";
                                 CTComponent comp = (CTComponent)ser.Deserialize(new System.IO.StringReader(node.OuterHtml));
 
-                                comp.Html = oh;
+                                comp.Html = outerHtml;
                                 comp.Xpath = xpath;
                                 comp.Parent = this;
                                 comp.ParseHTML();

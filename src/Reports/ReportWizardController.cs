@@ -399,8 +399,8 @@ namespace FenreVan.Reports
             }
 
             //TABLIX: HIERARCHY: Rowgroups
-            TablixHierarchyType tablixColumnHierarchy = tablix.Items[2] as TablixHierarchyType;
-            TablixMembersType tablixGroupRows = GetFirstItemOfType(tablixColumnHierarchy, typeof(TablixMembersType)) as TablixMembersType;
+            TablixHierarchyType tablixRowHierarchy = tablix.Items[2] as TablixHierarchyType;
+            TablixMembersType tablixGroupRows = GetFirstItemOfType(tablixRowHierarchy, typeof(TablixMembersType)) as TablixMembersType;
             TablixMemberType tablixGroupRow1 = tablixGroupRows.TablixMember[0];
             TablixMemberType tablixRowHeader = tablixGroupRows.TablixMember[2];
             // A first row-group member with more than one item means the tablix has group headers,
@@ -1105,11 +1105,11 @@ namespace FenreVan.Reports
                 #region row INdividual groupheader Hierarchy
 
                 //TABLIX: TablixMembers-groupheader individual
-                TablixMembersType tablixRowHierarchyMembers = (tablix.Items[1] as TablixHierarchyType).Items[0] as TablixMembersType;
-                tablixRowHierarchyMembers.TablixMember = new TablixMemberType[this.reportVariables.Count];
+                TablixMembersType tablixColumnHierarchyMembers = (tablix.Items[1] as TablixHierarchyType).Items[0] as TablixMembersType;
+                tablixColumnHierarchyMembers.TablixMember = new TablixMemberType[this.reportVariables.Count];
                 for (int i = 0; i < reportVariables.Count; i++)
                 {
-                    tablixRowHierarchyMembers.TablixMember[i] = new TablixMemberType();
+                    tablixColumnHierarchyMembers.TablixMember[i] = new TablixMemberType();
                 }
                 #endregion
 
@@ -1181,16 +1181,16 @@ namespace FenreVan.Reports
                 #region Column Hierarchy
 
                 //TABLIX: HIERARCHY: TablixMemberTypes
-                TablixHierarchyType tablixColumnHierarchy = tablix.Items[2] as TablixHierarchyType;
-                TablixMembersType tablixColumnsHierarchyMembers = GetFirstItemOfType(tablixColumnHierarchy, typeof(TablixMembersType)) as TablixMembersType;
-                // A details report has no groupings, so the column hierarchy is reset to a header
+                TablixHierarchyType tablixRowHierarchy = tablix.Items[2] as TablixHierarchyType;
+                TablixMembersType tablixRowHierarchyMembers = GetFirstItemOfType(tablixRowHierarchy, typeof(TablixMembersType)) as TablixMembersType;
+                // A details report has no groupings, so the row hierarchy is reset to a header
                 // kept with the details group, the details group, and a footer kept with it.
-                TablixMemberType[] newTablixColumnMembers = new TablixMemberType[3] {
+                TablixMemberType[] newTablixRowMembers = new TablixMemberType[3] {
                     new TablixMemberType() { Items = new object[1] { TablixMemberTypeKeepWithGroup.After }, ItemsElementName = new ItemsChoiceType72[1] { ItemsChoiceType72.KeepWithGroup } }
                     ,new TablixMemberType() { Items = new object[1] { new GroupType(){Name="Details"} }, ItemsElementName = new ItemsChoiceType72[1] { ItemsChoiceType72.Group }  }
                     ,new TablixMemberType() { Items = new object[1] { TablixMemberTypeKeepWithGroup.Before }, ItemsElementName = new ItemsChoiceType72[1] { ItemsChoiceType72.KeepWithGroup } }
                 };
-                tablixColumnsHierarchyMembers.TablixMember = newTablixColumnMembers;
+                tablixRowHierarchyMembers.TablixMember = newTablixRowMembers;
                 #endregion
 
             }
@@ -1218,11 +1218,11 @@ namespace FenreVan.Reports
                 #endregion
                 
                 #region Hierarchy
-                TablixHierarchyType tablixColumnHierarchy = tablix.Items[2] as TablixHierarchyType;
-                TablixMembersType tablixColumnsHierarchyMembers = GetFirstItemOfType(tablixColumnHierarchy, typeof(TablixMembersType)) as TablixMembersType;
-                TablixMemberType tablixMemberHeader = tablixColumnsHierarchyMembers.TablixMember[0];
-                TablixMemberType tablixMemberDetails = tablixColumnsHierarchyMembers.TablixMember[1];
-                TablixMemberType tablixMemberFooter = tablixColumnsHierarchyMembers.TablixMember[2];
+                TablixHierarchyType tablixRowHierarchy = tablix.Items[2] as TablixHierarchyType;
+                TablixMembersType tablixRowHierarchyMembers = GetFirstItemOfType(tablixRowHierarchy, typeof(TablixMembersType)) as TablixMembersType;
+                TablixMemberType tablixMemberHeader = tablixRowHierarchyMembers.TablixMember[0];
+                TablixMemberType tablixMemberDetails = tablixRowHierarchyMembers.TablixMember[1];
+                TablixMemberType tablixMemberFooter = tablixRowHierarchyMembers.TablixMember[2];
 
                 // The original members are overwritten while nesting, so the untouched template
                 // copies are taken first and cloned again for every level.
@@ -1247,11 +1247,11 @@ namespace FenreVan.Reports
 
                 #region Groupings
                 //TABLIX: HIERARCHY: TablixMembers
-                TablixMembersType tablixRowHierarchyMembers = (tablix.Items[1] as TablixHierarchyType).Items[0] as TablixMembersType;
-                tablixRowHierarchyMembers.TablixMember = new TablixMemberType[columnLength];
+                TablixMembersType tablixColumnHierarchyMembers = (tablix.Items[1] as TablixHierarchyType).Items[0] as TablixMembersType;
+                tablixColumnHierarchyMembers.TablixMember = new TablixMemberType[columnLength];
                 for (int i = 0; i < columnLength; i++)
                 {
-                    tablixRowHierarchyMembers.TablixMember[i] = new TablixMemberType();
+                    tablixColumnHierarchyMembers.TablixMember[i] = new TablixMemberType();
                 }
 
                 int variableCounter = 0;

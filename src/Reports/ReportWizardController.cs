@@ -31,7 +31,7 @@ namespace FenreVan.Reports
         private bool reportIsSummary = true;
         private const int PAGEWIDTHPORTRAIT = 178;
         private const int PAGEWIDTHLANDSCAPE = 265;
-        private int WIDTHTABLIX = PAGEWIDTHPORTRAIT;
+        private int tablixWidth = PAGEWIDTHPORTRAIT;
 
         private string reportResourcePath = @"FenreVan.Resources.DefaultReport.rdl";
         private double defaultBodyHeight = 37;
@@ -185,12 +185,12 @@ namespace FenreVan.Reports
                 if (reportIsLandscape)
                 {
                     reportResourcePath = @"FenreVan.Resources.DefaultReportLandscape.rdl";
-                    WIDTHTABLIX = PAGEWIDTHLANDSCAPE;
+                    tablixWidth = PAGEWIDTHLANDSCAPE;
                 }
                 else
                 {
                     reportResourcePath = @"FenreVan.Resources.DefaultReport.rdl";
-                    WIDTHTABLIX = PAGEWIDTHPORTRAIT;
+                    tablixWidth = PAGEWIDTHPORTRAIT;
                 }
                 canGoForward = (currentControl as ReportTypeWizardControl).IsValid();
             }
@@ -341,9 +341,9 @@ namespace FenreVan.Reports
                     // example "=Parameters!AgeParameter.Value" gives "AgeParameter".
                     string op = GetOperatorAsString(filter.Items[1]);
                     string rparam = (filter.Items[2] as FilterValuesType).FilterValue[0].Value;
-                    string partNr = "Parameters!";
-                    int startIndex = rparam.IndexOf(partNr);
-                    startIndex += partNr.Length;
+                    string parameterPrefix = "Parameters!";
+                    int startIndex = rparam.IndexOf(parameterPrefix);
+                    startIndex += parameterPrefix.Length;
                     rparam = rparam.Substring(startIndex, rparam.IndexOf(".Value", startIndex) - startIndex);
                     // The matching parameter moves from reportParameters to reportFilters, with
                     // the operator inserted at position 2. A filter entry is therefore name,
@@ -353,9 +353,9 @@ namespace FenreVan.Reports
                     {
                         if (list[0].Equals(rparam))
                         {
-                            List<string> tmpList = new List<string>(list);
-                            tmpList.Insert(2, op);
-                            this.reportFilters.Add(tmpList.ToArray());
+                            List<string> entry = new List<string>(list);
+                            entry.Insert(2, op);
+                            this.reportFilters.Add(entry.ToArray());
                             // Removing during the foreach is only allowed because the break ends
                             // the enumeration immediately.
                             this.reportParameters.Remove(list);
@@ -385,14 +385,14 @@ namespace FenreVan.Reports
                 if (column is TablixColumnType)
                 {
                     double width = 0;
-                    string tmpWidth = (column as TablixColumnType).Items[0] as string;
-                    if (tmpWidth.Contains("in"))
+                    string widthText = (column as TablixColumnType).Items[0] as string;
+                    if (widthText.Contains("in"))
                     {
-                        width = Convert.ToDouble(tmpWidth.Replace("in", ""), System.Globalization.CultureInfo.InvariantCulture) * 25.4;
+                        width = Convert.ToDouble(widthText.Replace("in", ""), System.Globalization.CultureInfo.InvariantCulture) * 25.4;
                     }
                     else
                     {
-                        width = Convert.ToDouble(tmpWidth.Replace("mm", ""), System.Globalization.CultureInfo.InvariantCulture);
+                        width = Convert.ToDouble(widthText.Replace("mm", ""), System.Globalization.CultureInfo.InvariantCulture);
                     }
                     reportWidthsParsed.Add(width);
                 }
@@ -401,12 +401,12 @@ namespace FenreVan.Reports
             //TABLIX: HIERARCHY: Rowgroups
             TablixHierarchyType tablixRowHierarchy = tablix.Items[2] as TablixHierarchyType;
             TablixMembersType tablixGroupRows = GetFirstItemOfType(tablixRowHierarchy, typeof(TablixMembersType)) as TablixMembersType;
-            TablixMemberType tablixGroupRow1 = tablixGroupRows.TablixMember[0];
+            TablixMemberType tablixGroupRow = tablixGroupRows.TablixMember[0];
             TablixMemberType tablixRowHeader = tablixGroupRows.TablixMember[2];
             // A first row-group member with more than one item means the tablix has group headers,
             // which is how a summary report is recognised. Otherwise the report stays a details
             // report.
-            if ((tablixGroupRow1 != null) && (tablixGroupRow1.Items.Length > 1))
+            if ((tablixGroupRow != null) && (tablixGroupRow.Items.Length > 1))
             {
                 reportIsSummary = true;
                 int index = 0;
@@ -414,23 +414,23 @@ namespace FenreVan.Reports
                 // Walks the nested row-group chain one level per grouping variable, advancing the
                 // group header and the aggregate header together. BuildTablixInReportSummary nests
                 // one level per grouping variable in the same way.
-                while (tablixGroupRow1 != null && tablixGroupRow1.Items != null)
+                while (tablixGroupRow != null && tablixGroupRow.Items != null)
                 {
                     double width = 0;
-                    string tmpWidth = (tablixGroupRow1.Items[0] as TablixHeaderType).Items[0] as string;
-                    if (tmpWidth.Contains("in"))
+                    string widthText = (tablixGroupRow.Items[0] as TablixHeaderType).Items[0] as string;
+                    if (widthText.Contains("in"))
                     {
-                        width = Convert.ToDouble(tmpWidth.Replace("in", ""), System.Globalization.CultureInfo.InvariantCulture) * 25.4;
+                        width = Convert.ToDouble(widthText.Replace("in", ""), System.Globalization.CultureInfo.InvariantCulture) * 25.4;
                     }
                     else
                     {
-                        width = Convert.ToDouble(tmpWidth.Replace("mm", ""), System.Globalization.CultureInfo.InvariantCulture);
+                        width = Convert.ToDouble(widthText.Replace("mm", ""), System.Globalization.CultureInfo.InvariantCulture);
                     }
                     // Grouping widths are inserted at the front, in hierarchy order. The summary
                     // build relies on this: it reads grouping header widths from the first entries
                     // and body column widths from position reportGroupingVariables.Count onward.
                     reportWidthsParsed.Insert(index, width);
-                        string varName = ((((((tablixGroupRow1.Items[0] as TablixHeaderType)
+                        string varName = ((((((tablixGroupRow.Items[0] as TablixHeaderType)
                                          .Items[1] as CellContentsType)
                                          .Items[0] as TextboxType)
                                          .Items[2] as ParagraphsType)
@@ -460,10 +460,10 @@ namespace FenreVan.Reports
                     {
                         tablixRowHeader = nextRowHeaderMember.TablixMember[0];
                     }
-                    TablixMembersType nextRow = tablixGroupRow1.Items[1] as TablixMembersType;
+                    TablixMembersType nextRow = tablixGroupRow.Items[1] as TablixMembersType;
                     if (nextRow != null)
                     {
-                        tablixGroupRow1 = nextRow.TablixMember[0];
+                        tablixGroupRow = nextRow.TablixMember[0];
                     }
                     index++;
                 }
@@ -476,7 +476,7 @@ namespace FenreVan.Reports
             TablixCellsType footerRow = GetFirstItemOfType(tablixRows.Items[2], typeof(TablixCellsType)) as TablixCellsType;
             for (int i = 0; i < headerRow.Items.Length; i++) 
             {
-                string tmpName = ((((((headerRow.Items[i] as TablixCellType)
+                string headerText = ((((((headerRow.Items[i] as TablixCellType)
                                    .Items[0] as CellContentsType)
                                    .Items[0] as TextboxType)
                                    .Items[2] as ParagraphsType)
@@ -490,7 +490,7 @@ namespace FenreVan.Reports
                                    .Paragraph[0].Items[0] as TextRunsType)
                                    .TextRun[0].Items[0] as LocIDStringWithDataTypeAttribute).Value;
 
-                CTVariable var = projectVariables.Find(v => v.Name.Equals(tmpName));
+                CTVariable var = projectVariables.Find(v => v.Name.Equals(headerText));
                 int agg = GetAggregateId(aggrFunc);
 
                 // Grouping variables were already added from the hierarchy, so the body columns
@@ -513,7 +513,7 @@ namespace FenreVan.Reports
                     string group = ((((chart.Items[0] as ChartHierarchyType).Items[0] as ChartMembersType).ChartMember[0].Items[0] as GroupType)
                                    .Items[0] as GroupExpressionsType)
                                    .GroupExpression[0];
-                    CTVariable varial = ParseGroupExpressionToVariable(group);
+                    CTVariable chartVariable = ParseGroupExpressionToVariable(group);
                     List<object> serieObjects = new List<object>(((chart.Items[2] as ChartDataType).Items[0] as ChartSeriesCollectionType).ChartSeries[0].Items);
                     List < ItemsChoiceType25 > serieObjNames = new List<ItemsChoiceType25>(((chart.Items[2] as ChartDataType).Items[0] as ChartSeriesCollectionType).ChartSeries[0].ItemsElementName);
                     string type = null;
@@ -537,18 +537,18 @@ namespace FenreVan.Reports
                             break;
                         }
                     }
-                    Object obj = (chart.Items[3] as ChartAreasType).ChartArea[0].Items[2];
+                    Object chartAreaItem = (chart.Items[3] as ChartAreasType).ChartArea[0].Items[2];
                     int chartType = ParseChartType(type, subtype);
                     // The 3D properties block exists only when the chart was written as 3D. A
                     // negative chart type encodes 3D, and BuildChartInReport removes this block
                     // for positive types.
-                    if (obj is ChartThreeDPropertiesType)
-                        if (Convert.ToBoolean((obj as ChartThreeDPropertiesType).Items[0] as string))
+                    if (chartAreaItem is ChartThreeDPropertiesType)
+                        if (Convert.ToBoolean((chartAreaItem as ChartThreeDPropertiesType).Items[0] as string))
                             chartType *= -1;
                     // A chart on a variable no longer in the project is left out, as are such
                     // fields above.
-                    if (varial != null)
-                        reportCharts.Add(varial,chartType);
+                    if (chartVariable != null)
+                        reportCharts.Add(chartVariable,chartType);
 
                 }
             }
@@ -698,9 +698,9 @@ namespace FenreVan.Reports
                         // failing serialization leaves the old file as it was.
                         using (MemoryStream writer = new MemoryStream())
                         {
-                            XmlWriterSettings settiungs = new XmlWriterSettings();
-                            settiungs.Indent = true;
-                            using (XmlWriter xmlWriter = XmlWriter.Create(writer, settiungs))
+                            XmlWriterSettings settings = new XmlWriterSettings();
+                            settings.Indent = true;
+                            using (XmlWriter xmlWriter = XmlWriter.Create(writer, settings))
                             {
                                 serializer2.Serialize(xmlWriter, report);
                             }
@@ -747,26 +747,26 @@ namespace FenreVan.Reports
                 ChartType chartTemplate = null;
 
                 BodyType body = GetFirstItemOfType(report, typeof(BodyType)) as BodyType;
-                List<Object> tmpObjects = new List<Object>((body.Items[0] as ReportItemsType).Items);
+                List<Object> bodyItems = new List<Object>((body.Items[0] as ReportItemsType).Items);
                 //Removing chart from previous report, if present
-                int tmpIndex = 0;
+                int itemIndex = 0;
 
                 // The first chart found is kept as the template for all new charts, then every
                 // existing chart is removed. This lets an edited report be rebuilt without
                 // duplicates.
-                while (tmpIndex < tmpObjects.Count)
+                while (itemIndex < bodyItems.Count)
 	            {
-                    if (tmpObjects[tmpIndex] is ChartType)
+                    if (bodyItems[itemIndex] is ChartType)
                     {
                         if (chartTemplate == null)
                         {
-                            chartTemplate = tmpObjects[tmpIndex] as ChartType;
+                            chartTemplate = bodyItems[itemIndex] as ChartType;
                         }
-                        tmpObjects.RemoveAt(tmpIndex);
+                        bodyItems.RemoveAt(itemIndex);
                     }
                     else
                     {
-                        tmpIndex++;
+                        itemIndex++;
                     }
 	            }
                 //Time to fill in new charts
@@ -787,14 +787,14 @@ namespace FenreVan.Reports
                     (chartRow1.Items[2] as StringLocIDType).Value = measuredVariableName;
                     (((chart.Items[1] as ChartHierarchyType).Items[0] as ChartMembersType).ChartMember[0].Items[0] as StringLocIDType).Value = measuredAxisTitle;
 
-                    ChartSeriesType dataPoint = ((chart.Items[2] as ChartDataType).Items[0] as ChartSeriesCollectionType).ChartSeries[0];
+                    ChartSeriesType chartSeries = ((chart.Items[2] as ChartDataType).Items[0] as ChartSeriesCollectionType).ChartSeries[0];
 
-                    dataPoint.Name = measured.Name;
+                    chartSeries.Name = measured.Name;
                     //TYPE STATISTIC
-                    ((dataPoint.Items[0] as ChartDataPointsType).ChartDataPoint[0].Items[0] as ChartDataPointValuesType).Items[0] = "=Count(Fields!" + measured.Name + ".Value)";
+                    ((chartSeries.Items[0] as ChartDataPointsType).ChartDataPoint[0].Items[0] as ChartDataPointValuesType).Items[0] = "=Count(Fields!" + measured.Name + ".Value)";
 
-                    List<Object> chartSerieObjects = new List<Object>(dataPoint.Items);
-                    List<ItemsChoiceType25> chartSerieObjNames = new List<ItemsChoiceType25>(dataPoint.ItemsElementName);
+                    List<Object> chartSerieObjects = new List<Object>(chartSeries.Items);
+                    List<ItemsChoiceType25> chartSerieObjNames = new List<ItemsChoiceType25>(chartSeries.ItemsElementName);
                     string[] newType = GetTypeOfChart(reportCharts[measured]);
                     // Items[1] of the template series is its Type element. A subtype is inserted
                     // right after it, with the name list kept in step, because both arrays must
@@ -814,8 +814,8 @@ namespace FenreVan.Reports
                         chartSerieObjects.RemoveAt(1);
                         chartSerieObjNames.RemoveAt(1);
                     }
-                    dataPoint.Items = chartSerieObjects.ToArray();
-                    dataPoint.ItemsElementName = chartSerieObjNames.ToArray();
+                    chartSeries.Items = chartSerieObjects.ToArray();
+                    chartSeries.ItemsElementName = chartSerieObjNames.ToArray();
 
                     //ChartArea
                     ChartAreaType chartArea = (chart.Items[3] as ChartAreasType).ChartArea[0];
@@ -844,14 +844,14 @@ namespace FenreVan.Reports
                     chart.Items[10] = (35+(55*(j-1))) + "mm";
                     // Starts at 2, so each generated chart gets a distinct ID.
                     chart.Items[14] = (uint)(j+1);//unique ChartID for PDF purposes.
-                    // After the removal loop tmpIndex equals the list length, so new charts go
+                    // After the removal loop itemIndex equals the list length, so new charts go
                     // after the other body items, in the order of reportCharts.
-                    tmpObjects.Insert(tmpIndex,chart);
-                    tmpIndex++;
+                    bodyItems.Insert(itemIndex,chart);
+                    itemIndex++;
                     j++;
                 }
 
-                (body.Items[0] as ReportItemsType).Items = tmpObjects.ToArray();
+                (body.Items[0] as ReportItemsType).Items = bodyItems.ToArray();
                 //Extend body height
                  body.Items[1] = (defaultBodyHeight+(this.reportCharts.Count*55)) + "mm";
             }
@@ -903,42 +903,42 @@ namespace FenreVan.Reports
 
                 //Build parameters
                 List<ReportParameterType> reportParamsList = new List<ReportParameterType>();
-                List<string[]> tmpList = new List<string[]>(this.reportFilters);
-                tmpList.AddRange(this.reportParameters);
+                List<string[]> entries = new List<string[]>(this.reportFilters);
+                entries.AddRange(this.reportParameters);
 
 
                 for (int i = 0; i < reportFilters.Count + reportParameters.Count; i++)
                 {
-                    string[] tmpArray;
+                    string[] entry;
                     if (i < reportFilters.Count)
                     {
-                        tmpArray = reportFilters[i];
+                        entry = reportFilters[i];
                     }
                     else
                     {
-                        tmpArray = reportParameters[i - reportFilters.Count];
+                        entry = reportParameters[i - reportFilters.Count];
                     }
                     ReportParameterType reportParam = new ReportParameterType();
-                    // tmpList holds the same arrays as reportFilters and reportParameters, so
+                    // entries holds the same arrays as reportFilters and reportParameters, so
                     // names written here are visible when later entries are checked.
-                    tmpArray[0] = GetApprovedParameterName(tmpList, tmpArray[1], i);
-                    reportParam.Name = tmpArray[0];
+                    entry[0] = GetApprovedParameterName(entries, entry[1], i);
+                    reportParam.Name = entry[0];
                     DefaultValueType defaultValue = new DefaultValueType();
                     ValuesType value = new ValuesType();
                     // The default value is always second to last and the visibility flag is last,
                     // for both filter and parameter entries.
-                    value.Value = new string[1] { tmpArray[tmpArray.Length - 2] };
+                    value.Value = new string[1] { entry[entry.Length - 2] };
                     defaultValue.Items = new object[1] { value };
                     // True means visible, written without a Hidden element; false adds Hidden =
                     // true in the schema's element order.
-                    if (Convert.ToBoolean(tmpArray[tmpArray.Length - 1]))
+                    if (Convert.ToBoolean(entry[entry.Length - 1]))
                     {
-                        reportParam.Items = new object[3] { GetReportParameterType(tmpArray[1]), defaultValue, new StringLocIDType() { Value = tmpArray[1] } };
+                        reportParam.Items = new object[3] { GetReportParameterType(entry[1]), defaultValue, new StringLocIDType() { Value = entry[1] } };
                         reportParam.ItemsElementName = new ItemsChoiceType75[3] { ItemsChoiceType75.DataType, ItemsChoiceType75.DefaultValue, ItemsChoiceType75.Prompt };
                     }
                     else
                     {
-                        reportParam.Items = new object[4] { GetReportParameterType(tmpArray[1]), defaultValue, true, new StringLocIDType() { Value = tmpArray[1] } };
+                        reportParam.Items = new object[4] { GetReportParameterType(entry[1]), defaultValue, true, new StringLocIDType() { Value = entry[1] } };
                         reportParam.ItemsElementName = new ItemsChoiceType75[4] { ItemsChoiceType75.DataType, ItemsChoiceType75.DefaultValue, ItemsChoiceType75.Hidden, ItemsChoiceType75.Prompt };
                     }
                     reportParamsList.Add(reportParam);
@@ -949,11 +949,11 @@ namespace FenreVan.Reports
                 if (index == report.Items.Length)
                 {
                     List<object> reportItems = new List<object>(report.Items);
-                    List<ItemsChoiceType80> reportItems2 = new List<ItemsChoiceType80>(report.ItemsElementName);
+                    List<ItemsChoiceType80> reportItemNames = new List<ItemsChoiceType80>(report.ItemsElementName);
                     reportItems.Add(reportParams);
-                    reportItems2.Add(ItemsChoiceType80.ReportParameters);
+                    reportItemNames.Add(ItemsChoiceType80.ReportParameters);
                     report.Items = reportItems.ToArray();
-                    report.ItemsElementName = reportItems2.ToArray();
+                    report.ItemsElementName = reportItemNames.ToArray();
                 }
 
             }
@@ -962,9 +962,9 @@ namespace FenreVan.Reports
         /// <summary>
         /// Parses the operator of a filter to a string, whereby the operators are converted to SQL-operators.
         /// </summary>
-        private string GetOperatorAsString(Object p)
+        private string GetOperatorAsString(Object filterOperator)
         {
-            string result = p.ToString();
+            string result = filterOperator.ToString();
             if (result.Equals(FilterTypeOperator.Like.ToString()))
             {
                 return "LIKE";
@@ -1004,16 +1004,16 @@ namespace FenreVan.Reports
         /// restarts with the next number. If earlier entries already hold "AgeParameter" and
         /// "AgeParameter2", "Age" becomes "AgeParameter3".
         /// </summary>
-        private string GetApprovedParameterName(List<string[]> tmpList, string tmpString, int currentIndex)
+        private string GetApprovedParameterName(List<string[]> entries, string variableName, int currentIndex)
         {
-            string newParameterName = tmpString + "Parameter";
-            int tmpIndex = 2;
+            string newParameterName = variableName + "Parameter";
+            int number = 2;
             for (int i = 0; i < currentIndex; i++)
             {
-                if (tmpList[i][0].Equals(newParameterName))
+                if (entries[i][0].Equals(newParameterName))
                 {
-                    newParameterName = tmpString + "Parameter" + tmpIndex;
-                    tmpIndex++;
+                    newParameterName = variableName + "Parameter" + number;
+                    number++;
                     i = -1;
                 }
             }
@@ -1024,11 +1024,11 @@ namespace FenreVan.Reports
         /// Types the parameter from the project variable named by its prompt. Unknown names and
         /// unlisted variable types fall back to String.
         /// </summary>
-        private ReportParameterTypeDataType GetReportParameterType(string p)
+        private ReportParameterTypeDataType GetReportParameterType(string variableName)
         {
             foreach(CTVariable var in projectVariables)
             {
-                if (var.Name.Equals(p))
+                if (var.Name.Equals(variableName))
                 {
                     switch (var.VariableType)
                     {
@@ -1076,9 +1076,9 @@ namespace FenreVan.Reports
                 List<object> totalItems = new List<object>(report.Items);
                 totalItems.Add(cpt);
                 report.Items = totalItems.ToArray();
-                List<ItemsChoiceType80> totalItems2 = new List<ItemsChoiceType80>(report.ItemsElementName);
-                totalItems2.Add(ItemsChoiceType80.CustomProperties);
-                report.ItemsElementName = totalItems2.ToArray();
+                List<ItemsChoiceType80> totalItemNames = new List<ItemsChoiceType80>(report.ItemsElementName);
+                totalItemNames.Add(ItemsChoiceType80.CustomProperties);
+                report.ItemsElementName = totalItemNames.ToArray();
             }
         }
 
@@ -1311,17 +1311,17 @@ namespace FenreVan.Reports
                         string aggrFunc = GetAggregateFunction(reportVariables[var], var.Name);
                         (tablixTextRunHeader.Items[0] as LocIDStringWithDataTypeAttribute).Value = (String.IsNullOrEmpty(aggrFunc) && variableCounter == 0) ? "Total" : aggrFunc;
                         (tablixTextRunHeader.Items[0] as LocIDStringWithDataTypeAttribute).DataType = aggrCtrlType;
-                        var temp = new List<object>(tablixMemberFooterNew1.Items);
+                        var footerItems = new List<object>(tablixMemberFooterNew1.Items);
                         // The footer template has no child collection, so an empty one is inserted
                         // at position 1 to hold the next level. The element-name list gets the
                         // matching entry at the same position.
-                        temp.Insert(1, new TablixMembersType() { TablixMember = new TablixMemberType[1] { new TablixMemberType() } });
+                        footerItems.Insert(1, new TablixMembersType() { TablixMember = new TablixMemberType[1] { new TablixMemberType() } });
 
-                        var temp2 = new List<ItemsChoiceType72>(tablixMemberFooterNew1.ItemsElementName);
-                        temp2.Insert(1, ItemsChoiceType72.TablixMembers);
+                        var footerItemNames = new List<ItemsChoiceType72>(tablixMemberFooterNew1.ItemsElementName);
+                        footerItemNames.Insert(1, ItemsChoiceType72.TablixMembers);
 
-                        tablixMemberFooter.Items = temp.ToArray();
-                        tablixMemberFooter.ItemsElementName = temp2.ToArray();
+                        tablixMemberFooter.Items = footerItems.ToArray();
+                        tablixMemberFooter.ItemsElementName = footerItemNames.ToArray();
                         tablixMemberFooter = (tablixMemberFooter.Items[1] as TablixMembersType).TablixMember[0];
                     }
                     else
@@ -1518,7 +1518,7 @@ namespace FenreVan.Reports
             for (int i = 1; i < reportWidths.Count; i++)
             {
                 double parsingDouble = (double)this.reportWidths[i] / totalWidth;
-                this.reportWidthsParsed.Add(Math.Round(parsingDouble * WIDTHTABLIX, 2));
+                this.reportWidthsParsed.Add(Math.Round(parsingDouble * tablixWidth, 2));
             }
 
         }
@@ -1534,8 +1534,8 @@ namespace FenreVan.Reports
             // 515 is the reference total width the preview panel works with.
             reportWidths.Add(515); //default total width in an arbitrary unit of measurement
             double total = 0;
-            foreach (double i in this.reportWidthsParsed)
-                total += i;
+            foreach (double width in this.reportWidthsParsed)
+                total += width;
             // Example: columns summing to 250 mm are 72 from 178 and 15 from 265, so the report is
             // treated as landscape. A tie also resolves to landscape.
             this.reportIsLandscape = (Math.Abs(PAGEWIDTHPORTRAIT - total) < Math.Abs(PAGEWIDTHLANDSCAPE - total)) ? false : true;
@@ -1718,15 +1718,15 @@ namespace FenreVan.Reports
                     editReport.Items = newReportItems.ToArray();
                     editReport.ItemsElementName = newReportItemNames.ToArray();
                 }
-                XmlSerializer serializer2 = new XmlSerializer(editReport.GetType());
+                XmlSerializer serializer = new XmlSerializer(editReport.GetType());
                 using (FileStream writer = new FileStream(destPath, FileMode.OpenOrCreate, FileAccess.Write, FileShare.ReadWrite | FileShare.Write | FileShare.Delete))
                 {
-                    XmlWriterSettings settiungs = new XmlWriterSettings();
-                    settiungs.Indent = true;
+                    XmlWriterSettings settings = new XmlWriterSettings();
+                    settings.Indent = true;
 
-                    using (XmlWriter xmlWriter = XmlWriter.Create(writer, settiungs))
+                    using (XmlWriter xmlWriter = XmlWriter.Create(writer, settings))
                     {
-                        serializer2.Serialize(xmlWriter, editReport);
+                        serializer.Serialize(xmlWriter, editReport);
                     }
                     // Truncates leftovers from a longer file that existed at the destination.
                     writer.SetLength(writer.Position);

@@ -613,7 +613,7 @@ namespace FenreVan.Reports
                     BuildReportParameters(report);
 
                     //REPORT: DATASOURCE
-                    DataSourcesType dataSource = report.GetItemOfType(new DataSourcesType().GetType()) as DataSourcesType;
+                    DataSourcesType dataSource = report.GetItemOfType(typeof(DataSourcesType)) as DataSourcesType;
                     if (!string.IsNullOrEmpty(MainForm.Current.Settings.ConnectionString))
                     {
                         dataSource.DataSource[0].EditConnectionProperties(MainForm.Current.Settings.ConnectionString, "SQL", true);
@@ -624,7 +624,7 @@ namespace FenreVan.Reports
                         dataSource.DataSource[0].EditConnectionProperties("Data Source=127.0.0.1;", "SQL", true);
                     }
                     //REPORT: DATASET
-                    DataSetsType dataSets = report.GetItemOfType(new DataSetsType().GetType()) as DataSetsType;
+                    DataSetsType dataSets = report.GetItemOfType(typeof(DataSetsType)) as DataSetsType;
                     dataSets.DataSet = new DataSetType[1] { new DataSetType("view", true, reportVariables, reportCharts, reportFilters, reportParameters)};
                     // The data set leaves its command text (Items[1] of the query) to the query step.
                     (dataSets.DataSet[0].Items[1] as QueryType).Items[1] = reportQuery;
@@ -652,8 +652,6 @@ namespace FenreVan.Reports
                     //Last settings
 
                     //Report id and timestamp
-                    string tmp = string.Empty;
-                    tmp = report.GetItemOfType(tmp.GetType()) as string;
                     report.GetXmlElement("ReportID").InnerText = Guid.NewGuid().ToString();
                     report.GetXmlElement("ReportUnitType");
 
@@ -1099,7 +1097,7 @@ namespace FenreVan.Reports
                 {
                     newTablixColumns[i] = new TablixColumnType() { Items = new object[1] { reportWidthsParsed[i].ToString().Replace(',', '.') + "mm" } };
                 }
-                tablixBodyColumns.Items = (object[])newTablixColumns;
+                tablixBodyColumns.Items = newTablixColumns;
                 #endregion
 
                 #region row INdividual groupheader Hierarchy
@@ -1242,7 +1240,7 @@ namespace FenreVan.Reports
                 {
                     newTablixColumns[i] = new TablixColumnType() { Items = new object[1] { reportWidthsParsed[i + reportGroupingVariables.Count].ToString().Replace(',', '.') + "mm" } };
                 }
-                tablixBodyColumns.Items = (object[])newTablixColumns;
+                tablixBodyColumns.Items = newTablixColumns;
                 #endregion
 
                 #region Groupings
@@ -1517,7 +1515,7 @@ namespace FenreVan.Reports
             // one entry fewer than reportWidths.
             for (int i = 1; i < reportWidths.Count; i++)
             {
-                double parsingDouble = (double)this.reportWidths[i] / totalWidth;
+                double parsingDouble = this.reportWidths[i] / totalWidth;
                 this.reportWidthsParsed.Add(Math.Round(parsingDouble * tablixWidth, 2));
             }
 
@@ -1541,7 +1539,7 @@ namespace FenreVan.Reports
             this.reportIsLandscape = (Math.Abs(PAGEWIDTHPORTRAIT - total) < Math.Abs(PAGEWIDTHLANDSCAPE - total)) ? false : true;
             for (int i = 1; i < reportWidthsParsed.Count + 1; i++)
             {
-                double length = (double)this.reportWidthsParsed[i - 1] / total;
+                double length = this.reportWidthsParsed[i - 1] / total;
                 // The int cast truncates, so the rebuilt columns can add up to slightly less than
                 // 515. Two 89 mm columns each become (int)(0.5 × 515) = 257.
                 this.reportWidths.Add((int)(length * reportWidths[0]));

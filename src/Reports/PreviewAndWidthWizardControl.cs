@@ -13,7 +13,7 @@ namespace FenreVan.Reports
         /// <summary>
         /// The preview's width, standing for the page's table width.
         /// </summary>
-        private const int TOTALWIDTH = 515;
+        internal const int TOTALWIDTH = 515;
 
         private ListView listPreview;
 

@@ -1530,7 +1530,7 @@ namespace FenreVan.Reports
         {
             this.reportWidths = new List<int>();
             // 515 is the reference total width the preview panel works with.
-            reportWidths.Add(515); //default total width in an arbitrary unit of measurement
+            reportWidths.Add(PreviewAndWidthWizardControl.TOTALWIDTH); //default total width in an arbitrary unit of measurement
             double total = 0;
             foreach (double width in this.reportWidthsParsed)
                 total += width;

@@ -60,7 +60,7 @@ namespace FenreVan.Reports
         /// <summary>
         /// Only a summary report offers grouping.
         /// </summary>
-        public bool IsSummmary
+        public bool IsSummary
         {
             get { return grid.Columns["Group"].Visible; }
             set { grid.Columns["Group"].Visible = value; }
@@ -96,7 +96,7 @@ namespace FenreVan.Reports
             {
                 grid.EndEdit();
                 List<CTVariable> result = new List<CTVariable>();
-                if (IsSummmary)
+                if (IsSummary)
                 {
                     for (int i = 0; i < variables.Count; i++)
                     {

@@ -177,7 +177,7 @@ namespace FenreVan.Reports
             else if (currentControl is ReportTypeWizardControl)
             {
                 reportIsSummary = (currentControl as ReportTypeWizardControl).IsSummary;
-                (panels[panelIndex] as FieldSelectWizardControl).IsSummmary = reportIsSummary;
+                (panels[panelIndex] as FieldSelectWizardControl).IsSummary = reportIsSummary;
                 reportTitle = (currentControl as ReportTypeWizardControl).ReportTitle;
                 reportDescription = (currentControl as ReportTypeWizardControl).ReportDescription;
                 reportIsLandscape = (currentControl as ReportTypeWizardControl).IsLandscape;

@@ -137,10 +137,10 @@ namespace FenreVan.Reports
         {
             // The menu is shared by all items, so clear every check first. Every entry must be a
             // ToolStripMenuItem or the cast in the loop throws.
-            foreach (ToolStripMenuItem justifyItem in contextMenuListReport.Items)
+            foreach (ToolStripMenuItem chartTypeItem in contextMenuListReport.Items)
             {
-                justifyItem.Checked = false;
-                foreach (ToolStripMenuItem dropDown in justifyItem.DropDownItems)
+                chartTypeItem.Checked = false;
+                foreach (ToolStripMenuItem dropDown in chartTypeItem.DropDownItems)
                 {
                     dropDown.Checked = false;
                 }
@@ -159,10 +159,10 @@ namespace FenreVan.Reports
                 // For example, Tag -4 picks Items[3] (doughnut) and checks its second entry, 3D.
                 // Tag 0 or beyond ±5 has no menu entry.
                 int indexMenuItem = Math.Abs(Convert.ToInt32(dropDownListItem.Tag)) - 1;
-                bool twoD = Convert.ToInt32(dropDownListItem.Tag) < 0;
+                bool threeD = Convert.ToInt32(dropDownListItem.Tag) < 0;
                 (contextMenuListReport.Items[indexMenuItem] as ToolStripMenuItem).Checked = true;
-                ((contextMenuListReport.Items[indexMenuItem] as ToolStripMenuItem).DropDownItems[0] as ToolStripMenuItem).Checked = !twoD;
-                ((contextMenuListReport.Items[indexMenuItem] as ToolStripMenuItem).DropDownItems[1] as ToolStripMenuItem).Checked = twoD;
+                ((contextMenuListReport.Items[indexMenuItem] as ToolStripMenuItem).DropDownItems[0] as ToolStripMenuItem).Checked = !threeD;
+                ((contextMenuListReport.Items[indexMenuItem] as ToolStripMenuItem).DropDownItems[1] as ToolStripMenuItem).Checked = threeD;
             }
             contextMenuListReport.Show(listView, location);
         }
@@ -221,10 +221,10 @@ namespace FenreVan.Reports
                         {
                             if (item.Text.Equals(v.Name))
                             {
-                                ListViewItem toDoChartItem = item.Clone() as ListViewItem;
-                                toDoChartItem.Tag = value[v];
-                                toDoChartItem.ImageIndex = Math.Abs(value[v]);
-                                listCharts.Items.Add(toDoChartItem);
+                                ListViewItem chartItem = item.Clone() as ListViewItem;
+                                chartItem.Tag = value[v];
+                                chartItem.ImageIndex = Math.Abs(value[v]);
+                                listCharts.Items.Add(chartItem);
                                 break;
                             }
                         }

@@ -233,8 +233,8 @@ namespace FenreVan.Designer
                 if (item != null)
                 {
                     CTReport selReport = item.Tag as CTReport;
-                    string destinationString = selReport.Location;
-                    if (destinationString.ToLower().EndsWith(".rdl") && File.Exists(destinationString))
+                    string sourceLocation = selReport.Location;
+                    if (sourceLocation.ToLower().EndsWith(".rdl") && File.Exists(sourceLocation))
                     {
                         // " - Copy" is appended to the name, e.g. "Sales" becomes "Sales - Copy".
                         // The file is copied to the new report's Location.

@@ -79,23 +79,23 @@ namespace FenreVan.Designer
 
         private void ExtendedTextEditor_Load(object sender, EventArgs e)
         {
-            ToolStripDropDownMenu toolStripDM = new ToolStripDropDownMenu();
-            toolStripDM.ShowImageMargin = false;
-            this.toolStripMenuInsert.DropDown = toolStripDM;
+            ToolStripDropDownMenu insertMenu = new ToolStripDropDownMenu();
+            insertMenu.ShowImageMargin = false;
+            this.toolStripMenuInsert.DropDown = insertMenu;
 
 
 
-            ToolStripMenuItem tsi = new ToolStripMenuItem();
-            tsi.Text = "Text";
-            toolStripDM.Items.Add(tsi);
+            ToolStripMenuItem textMenuItem = new ToolStripMenuItem();
+            textMenuItem.Text = "Text";
+            insertMenu.Items.Add(textMenuItem);
 
-            ToolStripMenuItem tsi2 = new ToolStripMenuItem();
-            tsi2.Text = "Constant";
-            toolStripDM.Items.Add(tsi2);
+            ToolStripMenuItem constantMenuItem = new ToolStripMenuItem();
+            constantMenuItem.Text = "Constant";
+            insertMenu.Items.Add(constantMenuItem);
 
-            ToolStripMenuItem tsi3 = new ToolStripMenuItem();
-            tsi3.Text = "Variable";
-            toolStripDM.Items.Add(tsi3);
+            ToolStripMenuItem variableMenuItem = new ToolStripMenuItem();
+            variableMenuItem.Text = "Variable";
+            insertMenu.Items.Add(variableMenuItem);
 
 
 
@@ -109,38 +109,38 @@ namespace FenreVan.Designer
                 .OrderBy(t => t.Screen).ThenBy(t => t.Selector);
 
 
-            ToolStripDropDownMenu toolStripDM3 = new ToolStripDropDownMenu();
-            toolStripDM3.ShowImageMargin = false;
-            tsi.DropDown = toolStripDM3;
+            ToolStripDropDownMenu textMenu = new ToolStripDropDownMenu();
+            textMenu.ShowImageMargin = false;
+            textMenuItem.DropDown = textMenu;
 
 
-            ToolStripDropDownMenu toolStripDM2 = new ToolStripDropDownMenu();
-            ToolStripMenuItem ts1 = new ToolStripMenuItem();
+            ToolStripDropDownMenu screenMenu = new ToolStripDropDownMenu();
+            ToolStripMenuItem screenMenuItem = new ToolStripMenuItem();
             foreach (var tr in translations)
             {
                 // Items arrive sorted by Screen, so a new screen submenu is opened only when the
                 // screen changes. This relies on the ordering above to give each screen exactly
                 // one submenu.
-                if (ts1.Text != tr.Screen)
+                if (screenMenuItem.Text != tr.Screen)
                 {
-                    ts1 = new ToolStripMenuItem();
-                    ts1.Text = tr.Screen;
-                    toolStripDM2 = new ToolStripDropDownMenu();
-                    toolStripDM2.ShowImageMargin = false;
-                    ts1.DropDown = toolStripDM2;
-                    toolStripDM3.Items.Add(ts1);
+                    screenMenuItem = new ToolStripMenuItem();
+                    screenMenuItem.Text = tr.Screen;
+                    screenMenu = new ToolStripDropDownMenu();
+                    screenMenu.ShowImageMargin = false;
+                    screenMenuItem.DropDown = screenMenu;
+                    textMenu.Items.Add(screenMenuItem);
                 }
                 // The edited component's own selector is left out so its text cannot reference
                 // itself.
                 if (tr.Selector != this.component.Id)
                 {
-                    ToolStripMenuItem ts2 = new ToolStripMenuItem();
+                    ToolStripMenuItem selectorMenuItem = new ToolStripMenuItem();
                     // Entries on the "*" screen show the bare selector. Others are prefixed with
                     // their screen: screen "Main", selector "btnOk" gives "Main.btnOk", which is
                     // inserted as "[Main.btnOk]".
-                    ts2.Text = (tr.Screen == "*" ? "" : tr.Screen + ".") + tr.Selector;
-                    ts2.Click += new EventHandler(ts_Click);
-                    toolStripDM2.Items.Add(ts2);
+                    selectorMenuItem.Text = (tr.Screen == "*" ? "" : tr.Screen + ".") + tr.Selector;
+                    selectorMenuItem.Click += new EventHandler(textItem_Click);
+                    screenMenu.Items.Add(selectorMenuItem);
                 }
 
 
@@ -148,96 +148,96 @@ namespace FenreVan.Designer
             }
 
 
-            List<object> lists = new List<object>();
-            List<ScriptItem> iss = new List<ScriptItem>();
+            List<object> itemLists = new List<object>();
+            List<ScriptItem> items = new List<ScriptItem>();
             // String properties each become a one-item list. Any other property is expanded one
             // level into its own properties, and each of those yields an item.
-            foreach (var pia in typeof(ScriptingObject).GetProperties())
+            foreach (var property in typeof(ScriptingObject).GetProperties())
             {
-                if (pia.PropertyType == typeof(string))
+                if (property.PropertyType == typeof(string))
                 {
                     var si = new ScriptItem();
-                    setScriptItem(pia.GetCustomAttributes(true), ref si);
+                    setScriptItem(property.GetCustomAttributes(true), ref si);
                     si.Function = si.Insert;
                     if (!String.IsNullOrEmpty(si.Name))
                     {
-                        iss = new List<ScriptItem>();
-                        iss.Add(si);
-                        lists.Add(iss);
+                        items = new List<ScriptItem>();
+                        items.Add(si);
+                        itemLists.Add(items);
                     }
                 }
                 else
                 {
-                    var innerPias = pia.PropertyType.GetProperties();
-                    iss = new List<ScriptItem>();
-                    foreach (var innerPia in innerPias)
+                    var innerProperties = property.PropertyType.GetProperties();
+                    items = new List<ScriptItem>();
+                    foreach (var innerProperty in innerProperties)
                     {
                         var si = new ScriptItem();
                         // The outer property's attribute is used on purpose, so each inner item
                         // gets the outer Insert with ".Inner" appended. For example, "Screen"
                         // becomes "Screen.Width".
-                        setScriptItem(pia.GetCustomAttributes(true), ref si);
-                        si.Insert += "." + innerPia.Name;
+                        setScriptItem(property.GetCustomAttributes(true), ref si);
+                        si.Insert += "." + innerProperty.Name;
                         si.Function = si.Insert;
                         if (!String.IsNullOrEmpty(si.Name))
                         {
-                            si.Name += " (" + innerPia.Name + ")";
-                            si.Description += " (" + innerPia.Name + ")";
-                            iss.Add(si);
+                            si.Name += " (" + innerProperty.Name + ")";
+                            si.Description += " (" + innerProperty.Name + ")";
+                            items.Add(si);
                         }
 
                     }
                     // The list is added even when no inner item had a name; empty lists are
                     // skipped when the menu is built.
-                    lists.Add(iss);
+                    itemLists.Add(items);
                 }
             }
 
-            ToolStripDropDownMenu toolStripMenu = new ToolStripDropDownMenu();
-            toolStripMenu.ShowImageMargin = false;
-            tsi2.DropDown = toolStripMenu;
+            ToolStripDropDownMenu constantMenu = new ToolStripDropDownMenu();
+            constantMenu.ShowImageMargin = false;
+            constantMenuItem.DropDown = constantMenu;
 
-            foreach (List<ScriptItem> sil in lists)
+            foreach (List<ScriptItem> itemList in itemLists)
             {
-                if (sil.Count() != 0)
+                if (itemList.Count() != 0)
                 {
                     // A single item goes straight into the Constant menu under its full Function
                     // text.
-                    if (sil.Count() == 1)
+                    if (itemList.Count() == 1)
                     {
-                        var si = sil[0];
+                        var si = itemList[0];
                         ToolStripMenuItem ts = new ToolStripMenuItem();
                         ts.Text = si.Function;
                         ts.Tag = si;
-                        ts.Click += new EventHandler(ss_Click);
-                        toolStripMenu.Items.Add(ts);
+                        ts.Click += new EventHandler(constantItem_Click);
+                        constantMenu.Items.Add(ts);
                     }
                     else
                     {
                         //skupi ih :P
-                        var firstFunction = sil[0].Insert.Split('.')[0];
+                        var firstFunction = itemList[0].Insert.Split('.')[0];
                         // Grouped items share a prefix, so the submenu takes the text before the
                         // first dot of the first item. With "Screen.Width" that is "Screen", and
-                        // item 218 shows "Width".
+                        // its item shows "Width".
                         ToolStripMenuItem ts = new ToolStripMenuItem();
                         ts.Text = firstFunction;
 
 
 
-                        ToolStripDropDownMenu toolStripM = new ToolStripDropDownMenu();
-                        toolStripM.ShowImageMargin = false;
-                        ts.DropDown = toolStripM;
+                        ToolStripDropDownMenu groupMenu = new ToolStripDropDownMenu();
+                        groupMenu.ShowImageMargin = false;
+                        ts.DropDown = groupMenu;
 
-                        foreach (var si in sil.OrderBy(x => x.Name))
+                        foreach (var si in itemList.OrderBy(x => x.Name))
                         {
                             ToolStripMenuItem tsSub = new ToolStripMenuItem();
                             tsSub.Text = si.Function.Split('.')[1];
                             tsSub.Tag = si;
-                            tsSub.Click += new EventHandler(ss_Click);
-                            toolStripM.Items.Add(tsSub);
+                            tsSub.Click += new EventHandler(constantItem_Click);
+                            groupMenu.Items.Add(tsSub);
                         }
 
-                        toolStripMenu.Items.Add(ts);
+                        constantMenu.Items.Add(ts);
                     }
                 }
             }
@@ -246,16 +246,16 @@ namespace FenreVan.Designer
 
 
             var variables = activeProject.Variables.OrderBy(v => v.Name);
-            ToolStripDropDownMenu toolStripMenu1 = new ToolStripDropDownMenu();
-            toolStripMenu1.ShowImageMargin = false;
-            tsi3.DropDown = toolStripMenu1;
+            ToolStripDropDownMenu variableMenu = new ToolStripDropDownMenu();
+            variableMenu.ShowImageMargin = false;
+            variableMenuItem.DropDown = variableMenu;
 
             foreach (var v in variables)
             {
                 ToolStripMenuItem ts = new ToolStripMenuItem();
                 ts.Text = v.Name;
-                ts.Click += new EventHandler(fs_Click);
-                toolStripMenu1.Items.Add(ts);
+                ts.Click += new EventHandler(variableItem_Click);
+                variableMenu.Items.Add(ts);
             }
 
             // The HTML style schema has to be set before the first highlighting pass below.
@@ -265,17 +265,17 @@ namespace FenreVan.Designer
 
             UpdateHighlighting();
         }
-        private void ss_Click(object sender, EventArgs e)
+        private void constantItem_Click(object sender, EventArgs e)
         {
             // Constants are inserted as "{FenreVan.<Insert>}", for example
             // "{FenreVan.Screen.Width}".
             this.htmlText.InsertText("{FenreVan." + ((ScriptItem)((ToolStripMenuItem)sender).Tag).Insert + "}");
         }
-        private void ts_Click(object sender, EventArgs e)
+        private void textItem_Click(object sender, EventArgs e)
         {
             this.htmlText.InsertText("[" + ((ToolStripMenuItem)sender).Text + "]");
         }
-        private void fs_Click(object sender, EventArgs e)
+        private void variableItem_Click(object sender, EventArgs e)
         {
             // Variables are inserted as "{FenreVan.Variables.<name>}".
             this.htmlText.InsertText("{FenreVan.Variables." + ((ToolStripMenuItem)sender).Text+ "}");

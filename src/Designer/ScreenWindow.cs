@@ -515,15 +515,15 @@ namespace FenreVan.Designer
                 // The first node of the serialized object is the wrapper. The generated HTML's
                 // children are moved into it, then id, data-role and style are set, overwriting
                 // any values the serialized form carried.
-                HtmlNode htmlnode = sdoc.DocumentNode.FirstChild;
-                foreach (HtmlNode htmlNode in comp.GenerateHTML().ChildNodes)
+                HtmlNode componentNode = sdoc.DocumentNode.FirstChild;
+                foreach (HtmlNode child in comp.GenerateHTML().ChildNodes)
                 {
-                    htmlnode.AppendChild(htmlNode);
+                    componentNode.AppendChild(child);
                 }
-                htmlnode.SetAttributeValue("id", comp.Id);
-                htmlnode.SetAttributeValue("data-role", comp.GetType().Name);
-                htmlnode.SetAttributeValue("style", comp.Style);
-                content.AppendChild(htmlnode);
+                componentNode.SetAttributeValue("id", comp.Id);
+                componentNode.SetAttributeValue("data-role", comp.GetType().Name);
+                componentNode.SetAttributeValue("style", comp.Style);
+                content.AppendChild(componentNode);
                 // The line is read from the sibling before the new node, because the new node was
                 // parsed from the separate component document and its own Line refers to that one.
                 // Content must already hold at least one child, or PreviousSibling is null.

@@ -448,12 +448,10 @@ namespace FenreVan.Designer
             //component
             if (e.Data.GetDataPresent("System.Windows.Forms.Button", false))
             {
-                object o;
-                o = MainForm.Current.LastDragged;
-                if (o != null)
+                object dragged = MainForm.Current.LastDragged;
+                if (dragged != null)
                 {
-                    System.Windows.Forms.Button o2 = (Button)e.Data.GetData(typeof(Button));
-                    CTComponent component = (CTComponent)o;
+                    CTComponent component = (CTComponent)dragged;
                     component.Parent = this.screen;
                     // A fresh id is assigned before insertion because InsertComponent writes
                     // comp.Id into the markup. Any exception from the insert is swallowed, and

@@ -1031,7 +1031,7 @@ namespace FenreVan.Designer
             List<String> actualLanguages = ActiveProject.Languages.Select(l => l.Id).ToList<String>();
             // The project's DefaultLanguage; selectedLanguage below is the one currently shown in
             // the designer.
-            String activeLanguage = ActiveProject.DefaultLanguage;
+            String projectDefaultLanguage = ActiveProject.DefaultLanguage;
             String selectedLanguage = ActiveProject.ActiveLanguage;
 
             System.Globalization.CultureInfo[] cinfoList = System.Globalization.CultureInfo.GetCultures(System.Globalization.CultureTypes.SpecificCultures);
@@ -1046,8 +1046,8 @@ namespace FenreVan.Designer
             // reads them.
             cinfoSort.Sort((x, y) => x.DisplayName.CompareTo(y.DisplayName));
             ToolStripItemCollection newItems = new ToolStripItemCollection(toolbar, new ToolStripItem[] { });
-            ToolStripItemCollection option1 = new ToolStripItemCollection(toolbar, new ToolStripItem[] { });
-            ToolStripItemCollection option2 = new ToolStripItemCollection(toolbar, new ToolStripItem[] { });
+            ToolStripItemCollection removeItems = new ToolStripItemCollection(toolbar, new ToolStripItem[] { });
+            ToolStripItemCollection defaultItems = new ToolStripItemCollection(toolbar, new ToolStripItem[] { });
             ToolStripItem item = null;
             foreach (System.Globalization.CultureInfo c in cinfoSort)
             {
@@ -1066,20 +1066,20 @@ namespace FenreVan.Designer
                     item.Tag = c.Name;
                     // The active and the default language cannot be removed, so their Remove
                     // entries are disabled.
-                    if (c.Name == selectedLanguage || c.Name == activeLanguage)
+                    if (c.Name == selectedLanguage || c.Name == projectDefaultLanguage)
                     {
                         item.Enabled = false;
                     }
-                    option1.Add(item);
+                    removeItems.Add(item);
 
                     item = new ToolStripMenuItem(c.DisplayName);
                     item.Tag = c.Name;
                     // The current default language is shown checked in the Set Default list.
-                    if (String.Equals(activeLanguage, c.Name))
+                    if (String.Equals(projectDefaultLanguage, c.Name))
                     {
                         ((ToolStripMenuItem)item).Checked = true;
                     }
-                    option2.Add(item);
+                    defaultItems.Add(item);
                 }
             }
 
@@ -1090,8 +1090,8 @@ namespace FenreVan.Designer
             setDefaultLanguageToolStripMenuItem.DropDownItems.Clear();
 
             addNewLanguageToolStripMenuItem.DropDownItems.AddRange(newItems);
-            removeLanguageToolStripMenuItem.DropDownItems.AddRange(option1);
-            setDefaultLanguageToolStripMenuItem.DropDownItems.AddRange(option2);
+            removeLanguageToolStripMenuItem.DropDownItems.AddRange(removeItems);
+            setDefaultLanguageToolStripMenuItem.DropDownItems.AddRange(defaultItems);
         }
 
         private void addNewLanguageToolStripMenuItem_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)

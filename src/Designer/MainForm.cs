@@ -423,7 +423,7 @@ namespace FenreVan.Designer
                         reportWindow = null;
                     };
                 }
-                return reportWindow as T; ;
+                return reportWindow as T;
             }
             else if (typeof(T) == typeof(EventsWindow))
             {
@@ -1980,13 +1980,11 @@ namespace FenreVan.Designer
                 comp.AvailableSimpleVariables = availableSimpleVariables.ToArray();
                 comp.AvailableDateTimeVariables = availableDateTimeVariables.ToArray();
 
-                string[] avAn = new string[]
+                comp.AvailableAnchors = new string[]
                 {"","left top","left center","left bottom","center top","center center","center bottom","right top","right center","right bottom"};
-                comp.AvailableAnchors = avAn;
 
-                string[] avDt = new string[]
+                comp.AvailableDataTypes = new string[]
                 {"","Numeric","Email","Date","DateTime","Custom"};
-                comp.AvailableDataTypes = avDt;
 
 
                 //dependecy between components: possible auto-complete

@@ -141,15 +141,15 @@ namespace FenreVan.Designer
                 case "Css": icon = 5; break;
                 case "Scripts": icon = 6; break;
             }
-            TreeNode node1 = new TreeNode(resource.Name);
-            node1.Tag = resource;
-            node1.ImageIndex = icon;
-            node1.SelectedImageIndex = icon;
-            node1.ContextMenuStrip = contextMenuStripFile;
-            nodeCategory.Nodes.Add(node1);
+            TreeNode nodeResource = new TreeNode(resource.Name);
+            nodeResource.Tag = resource;
+            nodeResource.ImageIndex = icon;
+            nodeResource.SelectedImageIndex = icon;
+            nodeResource.ContextMenuStrip = contextMenuStripFile;
+            nodeCategory.Nodes.Add(nodeResource);
 
             // SetSelectedResource and the create handlers rely on this back-link.
-            resource.ExplorerNode = node1;
+            resource.ExplorerNode = nodeResource;
         }
         private void treeView_AfterSelect(object sender, TreeViewEventArgs e)
         {
@@ -233,11 +233,11 @@ namespace FenreVan.Designer
                 usedLbl.Text = "Used in:";
                 foreach (var item in items)
                 {
-                    var i = new LinkLabel();
-                    i.AutoSize = true;
-                    i.Text = item;
-                    i.Click += new EventHandler(linkitem_Click);
-                    flowLayoutPanel1.Controls.Add(i);
+                    var link = new LinkLabel();
+                    link.AutoSize = true;
+                    link.Text = item;
+                    link.Click += new EventHandler(linkitem_Click);
+                    flowLayoutPanel1.Controls.Add(link);
                 }
             }
             else
@@ -498,11 +498,11 @@ namespace FenreVan.Designer
             TreeNode root = MainForm.Current.ActiveProject.ResourceNode;
             TreeNode node = null;
 
-            foreach (TreeNode nod in root.Nodes)
+            foreach (TreeNode child in root.Nodes)
             {
-                if (nod.Text == folder)
+                if (child.Text == folder)
                 {
-                    node = nod;
+                    node = child;
                 }
             }
             if (node == null)
@@ -558,7 +558,7 @@ namespace FenreVan.Designer
                     CTScreen screen = MainForm.Current.LastSelectedScreen;
                     HtmlAgilityPack.HtmlDocument doc = new HtmlAgilityPack.HtmlDocument();
                     doc.LoadHtml(screen.Html);
-                    HtmlNode node_content = doc.DocumentNode.SelectSingleNode("//div[@id='content']");
+                    HtmlNode content = doc.DocumentNode.SelectSingleNode("//div[@id='content']");
 
                     int caretToLine = 0;
                     string outPut = screen.Html;
@@ -568,9 +568,9 @@ namespace FenreVan.Designer
                         var newScriptTag = doc.CreateElement("script");
                         newScriptTag.SetAttributeValue("src", "../" + resource.Folder + "/" + resource.Name);
                         bool found = false;
-                        foreach (HtmlNode _n in head.ChildNodes)
+                        foreach (HtmlNode child in head.ChildNodes)
                         {
-                            if (_n.Name == "script" && _n.GetAttributeValue("src", "") == newScriptTag.GetAttributeValue("src", ""))
+                            if (child.Name == "script" && child.GetAttributeValue("src", "") == newScriptTag.GetAttributeValue("src", ""))
                             {
                                 found = true;
                             }
@@ -593,9 +593,9 @@ namespace FenreVan.Designer
                         newCssTag.SetAttributeValue("rel", "stylesheet");
                         newCssTag.SetAttributeValue("type", "text/css");
                         bool found = false;
-                        foreach (HtmlNode _n in head.ChildNodes)
+                        foreach (HtmlNode child in head.ChildNodes)
                         {
-                            if (_n.Name == "link" && _n.GetAttributeValue("href", "") == newCssTag.GetAttributeValue("href", ""))
+                            if (child.Name == "link" && child.GetAttributeValue("href", "") == newCssTag.GetAttributeValue("href", ""))
                             {
                                 found = true;
                             }
@@ -629,9 +629,9 @@ namespace FenreVan.Designer
                         // "top:20px;left:10px;position:absolute;".
                         renderNode.SetAttributeValue("style", "top:" + posY.ToString() + "px;left:" + posX.ToString() + "px;position:absolute;");
                         renderNode.SetAttributeValue("data-role", imagecomponent.GetType().Name);
-                        node_content.AppendChild(renderNode);
-                        caretToLine = node_content.LastChild.PreviousSibling.Line;
-                        node_content.AppendChild(HtmlNode.CreateNode("\n\r"));
+                        content.AppendChild(renderNode);
+                        caretToLine = content.LastChild.PreviousSibling.Line;
+                        content.AppendChild(HtmlNode.CreateNode("\n\r"));
                         outPut = doc.DocumentNode.OuterHtml;
 
                         // These patterns rewrite input and img tags in self-closing form, e.g.

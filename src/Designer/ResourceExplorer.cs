@@ -265,7 +265,6 @@ namespace FenreVan.Designer
 
         private void treeView_NodeMouseDoubleClick(object sender, TreeNodeMouseClickEventArgs e)
         {
-            TreeNode selectedNode = treeView.SelectedNode;
         }
 
         private void treeView_DragEnter(object sender, DragEventArgs e)
@@ -283,10 +282,9 @@ namespace FenreVan.Designer
                 foreach (var file in files)
                 {
                     String newType = "";
-                    Path.GetExtension(file).ToLower();
                     // Extensions are lowercased before lookup, so ".PNG" finds the ".png" entry.
                     // On a miss TryGetValue leaves newType null, which falls back to "Data".
-                    CTResource.formats.TryGetValue(Path.GetExtension(file).ToLower(), out newType); ;
+                    CTResource.formats.TryGetValue(Path.GetExtension(file).ToLower(), out newType);
                     if (newType == null) { newType = "Data"; }
 
                     var resource = new CTResource(file, newType, MainForm.Current.ActiveProject.TempFolder, "");
@@ -397,8 +395,6 @@ namespace FenreVan.Designer
             TreeNode node = treeView.SelectedNode;
             if (node.Level == 2)
             {
-                CTResource resource = (CTResource)node.Tag;
-
                 TreeNode root = node;
                 while (root.Parent != null) { root = root.Parent; }
                 CTProject project = (CTProject)root.Tag;

@@ -358,8 +358,8 @@ namespace FenreVan.Designer
             if (dataGridView.SelectedCells.Count > 0)
             {
                 // Passes the Name cell of the first selected cell's row.
-                string varguid = (string)dataGridView[dataGridView.Columns["Name"].Index, dataGridView.SelectedCells[0].RowIndex].Value;
-                setHelp(varguid);
+                string varName = (string)dataGridView[dataGridView.Columns["Name"].Index, dataGridView.SelectedCells[0].RowIndex].Value;
+                setHelp(varName);
             }
         }
 

@@ -177,7 +177,7 @@ namespace FenreVan.Designer
             {
                 int idType = dataGridView.Columns["Variable Type"].Index;
 
-                if((int)dataGridView[idType, e.RowIndex].Value > 10)
+                if((int)dataGridView[idType, e.RowIndex].Value > (int)FenreVan.Project.CTVariable.VarType.Array_String)
                     e.Cancel = true;
 
             }
@@ -466,7 +466,7 @@ namespace FenreVan.Designer
         {
             int idType = dataGridView.Columns["Variable Type"].Index;
             // Bound field is cleared once the type becomes 10 or more.
-            if (e.ColumnIndex == idType && (int)dataGridView[idType, e.RowIndex].Value >= 10)
+            if (e.ColumnIndex == idType && (int)dataGridView[idType, e.RowIndex].Value >= (int)FenreVan.Project.CTVariable.VarType.Array_String)
             {
                 int colIdBound = dataGridView.Columns["Bound field"].Index;
                 dataGridView[colIdBound, e.RowIndex].Value = null;

@@ -69,7 +69,7 @@ namespace FenreVan.Designer
                     // order.
                     if (om.Type <= (short)OutputMessageType.warn)
                     {
-                        item.ImageIndex = ((int)om.Type);
+                        item.ImageIndex = om.Type;
                     }
 
                     lvOutput.Items.Add(item);

@@ -876,7 +876,7 @@ namespace FenreVan.Designer
                 using (SolidBrush brush = new SolidBrush(treeView.ForeColor))
                 {
                     gfx.DrawImage(imageList.Images[0], 0, 0);
-                    gfx.DrawString(dragNode.Text, treeView.Font, brush, (float)treeView.Indent, 1.0f);
+                    gfx.DrawString(dragNode.Text, treeView.Font, brush, treeView.Indent, 1.0f);
                 }
                 imageListDrag.Images.Add(bitmap);
 

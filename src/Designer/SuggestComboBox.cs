@@ -70,7 +70,7 @@ namespace FenreVan.Designer
                 return;
             }
             suggestBox.Items.Clear();
-            suggestBox.Items.AddRange(suggestedIndexes.Select(i => (object)texts[i]).ToArray());
+            suggestBox.Items.AddRange(suggestedIndexes.Select(i => texts[i]).ToArray());
             if (suggestBox.Parent != form)
             {
                 form.Controls.Add(suggestBox);

@@ -242,14 +242,14 @@ namespace FenreVan.Designer
                 {
                     // properties is an object and we probably cannot calcuate their value here.
                     //so I reflect their properties and record the property info. 
-                    foreach (var e in p.PropertyType.GetProperties())
+                    foreach (var innerProperty in p.PropertyType.GetProperties())
                     {
                         // For a non-string property there is one entry per property of its type,
                         // inserted as the outer insert plus "." plus the inner name and grouped
                         // under the outer item's Name.
                         ScriptItem si = new ScriptItem();
                         setScriptItem(p.GetCustomAttributes(true), ref si);
-                        si.Insert += "." + e.Name;
+                        si.Insert += "." + innerProperty.Name;
                         si.Function = si.Insert;
                         string category = si.Name;
                         if (!cats.Contains(category))
@@ -261,8 +261,8 @@ namespace FenreVan.Designer
                         if (!string.IsNullOrEmpty(si.Name))
                         {
                             si.Category = category;
-                            si.Name = e.Name;
-                            si.Description += " (" + e.Name + ")";
+                            si.Name = innerProperty.Name;
+                            si.Description += " (" + innerProperty.Name + ")";
                             ConstantScriptItems.Add(si);
                             newkeywords.Add("FenreVan." + si.Insert);
                         }
@@ -277,19 +277,19 @@ namespace FenreVan.Designer
 
         private void setScriptItem(object[] attributes, ref ScriptItem si)
         {
-            foreach (var p in attributes)
+            foreach (var attribute in attributes)
             {
-                var re = p as ScriptItemDescription;
+                var description = attribute as ScriptItemDescription;
 
                 // Each attribute with a non-empty Name overwrites the fields, so the last such
                 // attribute wins. Without one, Name stays empty and callers drop the item.
-                if (!string.IsNullOrEmpty(re.Name))
+                if (!string.IsNullOrEmpty(description.Name))
                 {
-                    si.Description = string.IsNullOrEmpty(re.Description) ? re.Name : re.Description;
-                    si.Insert = re.Insert;
-                    si.Name = re.Name;
-                    si.Category = getCategory(re.Category);
-                    si.Simple = re.Simple;
+                    si.Description = string.IsNullOrEmpty(description.Description) ? description.Name : description.Description;
+                    si.Insert = description.Insert;
+                    si.Name = description.Name;
+                    si.Category = getCategory(description.Category);
+                    si.Simple = description.Simple;
                     si.Selectable = true;
                 }
             }

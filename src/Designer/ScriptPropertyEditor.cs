@@ -775,7 +775,7 @@ namespace FenreVan.Designer
             // query, parameter names, parameter values, result and stored-procedure flag. The
             // first five must be TextBoxes and the sixth a ComboBox, or the casts throw, so
             // reordering that method's parameters breaks this mapping.
-            QueryObject _qo = new QueryObject();
+            QueryObject queryObject = new QueryObject();
             int j = 0;
             foreach (var p in panelSimple.Controls)
             {
@@ -785,32 +785,32 @@ namespace FenreVan.Designer
                     switch (j)
                     {
                         case 0:
-                            _qo.ConnectionString = ((TextBox)p).Text;
+                            queryObject.ConnectionString = ((TextBox)p).Text;
                             break;
                         case 1:
-                            _qo.QueryString = ((TextBox)p).Text;
+                            queryObject.QueryString = ((TextBox)p).Text;
                             break;
                         case 2:
-                            _qo.ParameterNames = ((TextBox)p).Text;
+                            queryObject.ParameterNames = ((TextBox)p).Text;
                             break;
                         case 3:
-                            _qo.ParameterValues = ((TextBox)p).Text;
+                            queryObject.ParameterValues = ((TextBox)p).Text;
                             break;
                         case 4:
-                            _qo.Result = ((TextBox)p).Text;
+                            queryObject.Result = ((TextBox)p).Text;
                             break;
                         case 5:
                             // Only the exact lower-case text "true" counts as true.
-                            _qo.StoredProcedure = ((ComboBox)p).Text == "true" ? true : false;
+                            queryObject.StoredProcedure = ((ComboBox)p).Text == "true" ? true : false;
                             break;
                     }
                     j++;
                 }
             }
 
-            // Passed by ref, so the builder may replace _qo; the values read below come from
-            // whatever _qo holds afterwards.
-            QueryBuilder qb = new QueryBuilder(ref _qo);
+            // Passed by ref, so the builder may replace queryObject; the values read below come from
+            // whatever queryObject holds afterwards.
+            QueryBuilder qb = new QueryBuilder(ref queryObject);
             qb.StartPosition = FormStartPosition.CenterParent;
             qb.Dock = DockStyle.Fill;
             //Get Back Values, and put them in
@@ -826,22 +826,22 @@ namespace FenreVan.Designer
                         switch (j)
                         {
                             case 0:
-                                ((TextBox)p).Text = _qo.ConnectionString;
+                                ((TextBox)p).Text = queryObject.ConnectionString;
                                 break;
                             case 1:
-                                ((TextBox)p).Text = _qo.QueryString;
+                                ((TextBox)p).Text = queryObject.QueryString;
                                 break;
                             case 2:
-                                ((TextBox)p).Text = _qo.ParameterNames;
+                                ((TextBox)p).Text = queryObject.ParameterNames;
                                 break;
                             case 3:
-                                ((TextBox)p).Text = _qo.ParameterValues;
+                                ((TextBox)p).Text = queryObject.ParameterValues;
                                 break;
                             case 4:
-                                ((TextBox)p).Text = _qo.Result;
+                                ((TextBox)p).Text = queryObject.Result;
                                 break;
                             case 5:
-                                ((ComboBox)p).Text = _qo.StoredProcedure.ToString().ToLower();
+                                ((ComboBox)p).Text = queryObject.StoredProcedure.ToString().ToLower();
                                 break;
                         }
                         j++;

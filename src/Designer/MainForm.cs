@@ -830,11 +830,11 @@ namespace FenreVan.Designer
         }
         #endregion
 
-        public void AddComponent(Type tpe, int X = 0, int Y = 0)
+        public void AddComponent(Type type, int X = 0, int Y = 0)
         {
             if (toolbox != null)
             {
-                toolbox.AddComponent(tpe, X, Y);
+                toolbox.AddComponent(type, X, Y);
             }
         }
 

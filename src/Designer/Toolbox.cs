@@ -123,7 +123,7 @@ namespace FenreVan.Designer
         /// X and Y default to 0, the screen's top-left corner. Nothing happens when no screen is
         /// selected.
         /// </summary>
-        public void AddComponent(Type tpe, int X = 0, int Y = 0)
+        public void AddComponent(Type type, int X = 0, int Y = 0)
         {
             CTScreen screen = MainForm.Current.LastSelectedScreen;
 
@@ -137,7 +137,7 @@ namespace FenreVan.Designer
                 // Checked again because OpenScreen may leave ScreenWindow unset.
                 if (screen.ScreenWindow != null)
                 {
-                    CTComponent component = (CTComponent)Activator.CreateInstance(tpe);
+                    CTComponent component = (CTComponent)Activator.CreateInstance(type);
                     component.Parent = screen;
                     component.Id = screen.GetNewComponentId();
                     // For example, X=40 and Y=12 give "top:12px;left:40px;position:absolute;".

@@ -165,8 +165,8 @@ namespace FenreVan.Designer
             List<string> list = GetClasses(nameSpace);
             list.Sort();
 
-            ToolStripMenuItem mis = new ToolStripMenuItem();
-            mis.Text = "Add";
+            ToolStripMenuItem addMenuItem = new ToolStripMenuItem();
+            addMenuItem.Text = "Add";
             foreach (string cl in list)
             {
                 // Every top-level type in the namespace is instantiated, so each must have a
@@ -181,13 +181,13 @@ namespace FenreVan.Designer
                     mi.Text = comp.ToolboxCaption;
                     mi.Image = comp.ToolboxIcon;
                     mi.Click += new EventHandler(mi_Click);
-                    mis.DropDownItems.Add(mi);
+                    addMenuItem.DropDownItems.Add(mi);
                 }
             }
             // The Add submenu appears only when at least one component is toolbox-visible.
-            if (mis.DropDownItems.Count > 0)
+            if (addMenuItem.DropDownItems.Count > 0)
             {
-                contextMenuStrip1.Items.Add(mis);
+                contextMenuStrip1.Items.Add(addMenuItem);
             }
         }
 

@@ -597,11 +597,11 @@ namespace FenreVan.Designer
                 string[] clipboardRows =
                      clipboardText.Split
                      (rowSplitter, StringSplitOptions.RemoveEmptyEntries);
-                int selRowCount = dataGridView.SelectedCells[0].RowIndex;
-                int selColumnCount = dataGridView.SelectedCells[0].ColumnIndex;
+                int selRowIndex = dataGridView.SelectedCells[0].RowIndex;
+                int selColumnIndex = dataGridView.SelectedCells[0].ColumnIndex;
                 // Pastes only when every clipboard row fits: with 10 rows, starting at row 8 with
                 // 3 lines needs 11, so nothing is pasted.
-                if ((dataGridView.Rows.Count) >= (selRowCount + clipboardRows.Length))
+                if ((dataGridView.Rows.Count) >= (selRowIndex + clipboardRows.Length))
                 {
                     for (int i = 0; i < clipboardRows.Length; i++)
                     {
@@ -609,16 +609,16 @@ namespace FenreVan.Designer
                         for (int j = 0; j < clipBoardRowValue.Length; j++)
                         {
                             // Values beyond the last column are dropped cell by cell.
-                            if (((dataGridView.ColumnCount - 1) >= (selColumnCount + j)))
+                            if (((dataGridView.ColumnCount - 1) >= (selColumnIndex + j)))
                             {
                                 // A label is pasted only where it could be typed: on a custom
                                 // line, valid and not another line's label.
-                                var line = dataGridView.Rows[selRowCount + i].DataBoundItem as CTTranslationLine;
+                                var line = dataGridView.Rows[selRowIndex + i].DataBoundItem as CTTranslationLine;
                                 var foundLabel = GetExistingLabel(clipBoardRowValue[j]);
-                                if (selColumnCount + j == dataGridView.Columns["Item"].Index && (line == null || line.Screen != "*" || !IsValidLabel(clipBoardRowValue[j]) || (foundLabel != null && foundLabel != line)))
+                                if (selColumnIndex + j == dataGridView.Columns["Item"].Index && (line == null || line.Screen != "*" || !IsValidLabel(clipBoardRowValue[j]) || (foundLabel != null && foundLabel != line)))
                                     continue;
-                                (dataGridView.Rows[selRowCount + i].Cells
-                                     [selColumnCount + j]).Value = clipBoardRowValue[j];
+                                (dataGridView.Rows[selRowIndex + i].Cells
+                                     [selColumnIndex + j]).Value = clipBoardRowValue[j];
                             }
                         }
                     }

@@ -423,7 +423,7 @@ namespace FenreVan.Designer
                         reportWindow = null;
                     };
                 }
-                return reportWindow as T; ;
+                return reportWindow as T;
             }
             else if (typeof(T) == typeof(EventsWindow))
             {
@@ -830,11 +830,11 @@ namespace FenreVan.Designer
         }
         #endregion
 
-        public void AddComponent(Type tpe, int X = 0, int Y = 0)
+        public void AddComponent(Type type, int X = 0, int Y = 0)
         {
             if (toolbox != null)
             {
-                toolbox.AddComponent(tpe, X, Y);
+                toolbox.AddComponent(type, X, Y);
             }
         }
 
@@ -1031,7 +1031,7 @@ namespace FenreVan.Designer
             List<String> actualLanguages = ActiveProject.Languages.Select(l => l.Id).ToList<String>();
             // The project's DefaultLanguage; selectedLanguage below is the one currently shown in
             // the designer.
-            String activeLanguage = ActiveProject.DefaultLanguage;
+            String projectDefaultLanguage = ActiveProject.DefaultLanguage;
             String selectedLanguage = ActiveProject.ActiveLanguage;
 
             System.Globalization.CultureInfo[] cinfoList = System.Globalization.CultureInfo.GetCultures(System.Globalization.CultureTypes.SpecificCultures);
@@ -1046,8 +1046,8 @@ namespace FenreVan.Designer
             // reads them.
             cinfoSort.Sort((x, y) => x.DisplayName.CompareTo(y.DisplayName));
             ToolStripItemCollection newItems = new ToolStripItemCollection(toolbar, new ToolStripItem[] { });
-            ToolStripItemCollection option1 = new ToolStripItemCollection(toolbar, new ToolStripItem[] { });
-            ToolStripItemCollection option2 = new ToolStripItemCollection(toolbar, new ToolStripItem[] { });
+            ToolStripItemCollection removeItems = new ToolStripItemCollection(toolbar, new ToolStripItem[] { });
+            ToolStripItemCollection defaultItems = new ToolStripItemCollection(toolbar, new ToolStripItem[] { });
             ToolStripItem item = null;
             foreach (System.Globalization.CultureInfo c in cinfoSort)
             {
@@ -1066,20 +1066,20 @@ namespace FenreVan.Designer
                     item.Tag = c.Name;
                     // The active and the default language cannot be removed, so their Remove
                     // entries are disabled.
-                    if (c.Name == selectedLanguage || c.Name == activeLanguage)
+                    if (c.Name == selectedLanguage || c.Name == projectDefaultLanguage)
                     {
                         item.Enabled = false;
                     }
-                    option1.Add(item);
+                    removeItems.Add(item);
 
                     item = new ToolStripMenuItem(c.DisplayName);
                     item.Tag = c.Name;
                     // The current default language is shown checked in the Set Default list.
-                    if (String.Equals(activeLanguage, c.Name))
+                    if (String.Equals(projectDefaultLanguage, c.Name))
                     {
                         ((ToolStripMenuItem)item).Checked = true;
                     }
-                    option2.Add(item);
+                    defaultItems.Add(item);
                 }
             }
 
@@ -1090,8 +1090,8 @@ namespace FenreVan.Designer
             setDefaultLanguageToolStripMenuItem.DropDownItems.Clear();
 
             addNewLanguageToolStripMenuItem.DropDownItems.AddRange(newItems);
-            removeLanguageToolStripMenuItem.DropDownItems.AddRange(option1);
-            setDefaultLanguageToolStripMenuItem.DropDownItems.AddRange(option2);
+            removeLanguageToolStripMenuItem.DropDownItems.AddRange(removeItems);
+            setDefaultLanguageToolStripMenuItem.DropDownItems.AddRange(defaultItems);
         }
 
         private void addNewLanguageToolStripMenuItem_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
@@ -1980,13 +1980,11 @@ namespace FenreVan.Designer
                 comp.AvailableSimpleVariables = availableSimpleVariables.ToArray();
                 comp.AvailableDateTimeVariables = availableDateTimeVariables.ToArray();
 
-                string[] avAn = new string[]
+                comp.AvailableAnchors = new string[]
                 {"","left top","left center","left bottom","center top","center center","center bottom","right top","right center","right bottom"};
-                comp.AvailableAnchors = avAn;
 
-                string[] avDt = new string[]
+                comp.AvailableDataTypes = new string[]
                 {"","Numeric","Email","Date","DateTime","Custom"};
-                comp.AvailableDataTypes = avDt;
 
 
                 //dependecy between components: possible auto-complete

@@ -165,8 +165,8 @@ namespace FenreVan.Designer
             List<string> list = GetClasses(nameSpace);
             list.Sort();
 
-            ToolStripMenuItem mis = new ToolStripMenuItem();
-            mis.Text = "Add";
+            ToolStripMenuItem addMenuItem = new ToolStripMenuItem();
+            addMenuItem.Text = "Add";
             foreach (string cl in list)
             {
                 // Every top-level type in the namespace is instantiated, so each must have a
@@ -181,13 +181,13 @@ namespace FenreVan.Designer
                     mi.Text = comp.ToolboxCaption;
                     mi.Image = comp.ToolboxIcon;
                     mi.Click += new EventHandler(mi_Click);
-                    mis.DropDownItems.Add(mi);
+                    addMenuItem.DropDownItems.Add(mi);
                 }
             }
             // The Add submenu appears only when at least one component is toolbox-visible.
-            if (mis.DropDownItems.Count > 0)
+            if (addMenuItem.DropDownItems.Count > 0)
             {
-                contextMenuStrip1.Items.Add(mis);
+                contextMenuStrip1.Items.Add(addMenuItem);
             }
         }
 
@@ -448,12 +448,10 @@ namespace FenreVan.Designer
             //component
             if (e.Data.GetDataPresent("System.Windows.Forms.Button", false))
             {
-                object o;
-                o = MainForm.Current.LastDragged;
-                if (o != null)
+                object dragged = MainForm.Current.LastDragged;
+                if (dragged != null)
                 {
-                    System.Windows.Forms.Button o2 = (Button)e.Data.GetData(typeof(Button));
-                    CTComponent component = (CTComponent)o;
+                    CTComponent component = (CTComponent)dragged;
                     component.Parent = this.screen;
                     // A fresh id is assigned before insertion because InsertComponent writes
                     // comp.Id into the markup. Any exception from the insert is swallowed, and
@@ -515,15 +513,15 @@ namespace FenreVan.Designer
                 // The first node of the serialized object is the wrapper. The generated HTML's
                 // children are moved into it, then id, data-role and style are set, overwriting
                 // any values the serialized form carried.
-                HtmlNode htmlnode = sdoc.DocumentNode.FirstChild;
-                foreach (HtmlNode htmlNode in comp.GenerateHTML().ChildNodes)
+                HtmlNode componentNode = sdoc.DocumentNode.FirstChild;
+                foreach (HtmlNode child in comp.GenerateHTML().ChildNodes)
                 {
-                    htmlnode.AppendChild(htmlNode);
+                    componentNode.AppendChild(child);
                 }
-                htmlnode.SetAttributeValue("id", comp.Id);
-                htmlnode.SetAttributeValue("data-role", comp.GetType().Name);
-                htmlnode.SetAttributeValue("style", comp.Style);
-                content.AppendChild(htmlnode);
+                componentNode.SetAttributeValue("id", comp.Id);
+                componentNode.SetAttributeValue("data-role", comp.GetType().Name);
+                componentNode.SetAttributeValue("style", comp.Style);
+                content.AppendChild(componentNode);
                 // The line is read from the sibling before the new node, because the new node was
                 // parsed from the separate component document and its own Line refers to that one.
                 // Content must already hold at least one child, or PreviousSibling is null.

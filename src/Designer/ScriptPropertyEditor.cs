@@ -242,14 +242,14 @@ namespace FenreVan.Designer
                 {
                     // properties is an object and we probably cannot calcuate their value here.
                     //so I reflect their properties and record the property info. 
-                    foreach (var e in p.PropertyType.GetProperties())
+                    foreach (var innerProperty in p.PropertyType.GetProperties())
                     {
                         // For a non-string property there is one entry per property of its type,
                         // inserted as the outer insert plus "." plus the inner name and grouped
                         // under the outer item's Name.
                         ScriptItem si = new ScriptItem();
                         setScriptItem(p.GetCustomAttributes(true), ref si);
-                        si.Insert += "." + e.Name;
+                        si.Insert += "." + innerProperty.Name;
                         si.Function = si.Insert;
                         string category = si.Name;
                         if (!cats.Contains(category))
@@ -261,8 +261,8 @@ namespace FenreVan.Designer
                         if (!string.IsNullOrEmpty(si.Name))
                         {
                             si.Category = category;
-                            si.Name = e.Name;
-                            si.Description += " (" + e.Name + ")";
+                            si.Name = innerProperty.Name;
+                            si.Description += " (" + innerProperty.Name + ")";
                             ConstantScriptItems.Add(si);
                             newkeywords.Add("FenreVan." + si.Insert);
                         }
@@ -277,19 +277,19 @@ namespace FenreVan.Designer
 
         private void setScriptItem(object[] attributes, ref ScriptItem si)
         {
-            foreach (var p in attributes)
+            foreach (var attribute in attributes)
             {
-                var re = p as ScriptItemDescription;
+                var description = attribute as ScriptItemDescription;
 
                 // Each attribute with a non-empty Name overwrites the fields, so the last such
                 // attribute wins. Without one, Name stays empty and callers drop the item.
-                if (!string.IsNullOrEmpty(re.Name))
+                if (!string.IsNullOrEmpty(description.Name))
                 {
-                    si.Description = string.IsNullOrEmpty(re.Description) ? re.Name : re.Description;
-                    si.Insert = re.Insert;
-                    si.Name = re.Name;
-                    si.Category = getCategory(re.Category);
-                    si.Simple = re.Simple;
+                    si.Description = string.IsNullOrEmpty(description.Description) ? description.Name : description.Description;
+                    si.Insert = description.Insert;
+                    si.Name = description.Name;
+                    si.Category = getCategory(description.Category);
+                    si.Simple = description.Simple;
                     si.Selectable = true;
                 }
             }
@@ -775,7 +775,7 @@ namespace FenreVan.Designer
             // query, parameter names, parameter values, result and stored-procedure flag. The
             // first five must be TextBoxes and the sixth a ComboBox, or the casts throw, so
             // reordering that method's parameters breaks this mapping.
-            QueryObject _qo = new QueryObject();
+            QueryObject queryObject = new QueryObject();
             int j = 0;
             foreach (var p in panelSimple.Controls)
             {
@@ -785,32 +785,32 @@ namespace FenreVan.Designer
                     switch (j)
                     {
                         case 0:
-                            _qo.ConnectionString = ((TextBox)p).Text;
+                            queryObject.ConnectionString = ((TextBox)p).Text;
                             break;
                         case 1:
-                            _qo.QueryString = ((TextBox)p).Text;
+                            queryObject.QueryString = ((TextBox)p).Text;
                             break;
                         case 2:
-                            _qo.ParameterNames = ((TextBox)p).Text;
+                            queryObject.ParameterNames = ((TextBox)p).Text;
                             break;
                         case 3:
-                            _qo.ParameterValues = ((TextBox)p).Text;
+                            queryObject.ParameterValues = ((TextBox)p).Text;
                             break;
                         case 4:
-                            _qo.Result = ((TextBox)p).Text;
+                            queryObject.Result = ((TextBox)p).Text;
                             break;
                         case 5:
                             // Only the exact lower-case text "true" counts as true.
-                            _qo.StoredProcedure = ((ComboBox)p).Text == "true" ? true : false;
+                            queryObject.StoredProcedure = ((ComboBox)p).Text == "true" ? true : false;
                             break;
                     }
                     j++;
                 }
             }
 
-            // Passed by ref, so the builder may replace _qo; the values read below come from
-            // whatever _qo holds afterwards.
-            QueryBuilder qb = new QueryBuilder(ref _qo);
+            // Passed by ref, so the builder may replace queryObject; the values read below come from
+            // whatever queryObject holds afterwards.
+            QueryBuilder qb = new QueryBuilder(ref queryObject);
             qb.StartPosition = FormStartPosition.CenterParent;
             qb.Dock = DockStyle.Fill;
             //Get Back Values, and put them in
@@ -826,22 +826,22 @@ namespace FenreVan.Designer
                         switch (j)
                         {
                             case 0:
-                                ((TextBox)p).Text = _qo.ConnectionString;
+                                ((TextBox)p).Text = queryObject.ConnectionString;
                                 break;
                             case 1:
-                                ((TextBox)p).Text = _qo.QueryString;
+                                ((TextBox)p).Text = queryObject.QueryString;
                                 break;
                             case 2:
-                                ((TextBox)p).Text = _qo.ParameterNames;
+                                ((TextBox)p).Text = queryObject.ParameterNames;
                                 break;
                             case 3:
-                                ((TextBox)p).Text = _qo.ParameterValues;
+                                ((TextBox)p).Text = queryObject.ParameterValues;
                                 break;
                             case 4:
-                                ((TextBox)p).Text = _qo.Result;
+                                ((TextBox)p).Text = queryObject.Result;
                                 break;
                             case 5:
-                                ((ComboBox)p).Text = _qo.StoredProcedure.ToString().ToLower();
+                                ((ComboBox)p).Text = queryObject.StoredProcedure.ToString().ToLower();
                                 break;
                         }
                         j++;

@@ -177,7 +177,7 @@ namespace FenreVan.Designer
             {
                 int idType = dataGridView.Columns["Variable Type"].Index;
 
-                if((int)dataGridView[idType, e.RowIndex].Value > 10)
+                if((int)dataGridView[idType, e.RowIndex].Value > (int)FenreVan.Project.CTVariable.VarType.Array_String)
                     e.Cancel = true;
 
             }
@@ -358,8 +358,8 @@ namespace FenreVan.Designer
             if (dataGridView.SelectedCells.Count > 0)
             {
                 // Passes the Name cell of the first selected cell's row.
-                string varguid = (string)dataGridView[dataGridView.Columns["Name"].Index, dataGridView.SelectedCells[0].RowIndex].Value;
-                setHelp(varguid);
+                string varName = (string)dataGridView[dataGridView.Columns["Name"].Index, dataGridView.SelectedCells[0].RowIndex].Value;
+                setHelp(varName);
             }
         }
 
@@ -466,7 +466,7 @@ namespace FenreVan.Designer
         {
             int idType = dataGridView.Columns["Variable Type"].Index;
             // Bound field is cleared once the type becomes 10 or more.
-            if (e.ColumnIndex == idType && (int)dataGridView[idType, e.RowIndex].Value >= 10)
+            if (e.ColumnIndex == idType && (int)dataGridView[idType, e.RowIndex].Value >= (int)FenreVan.Project.CTVariable.VarType.Array_String)
             {
                 int colIdBound = dataGridView.Columns["Bound field"].Index;
                 dataGridView[colIdBound, e.RowIndex].Value = null;

@@ -1245,7 +1245,7 @@ namespace FenreVan.Runtime
             {
                 // Types 10 and up are arrays. Unbound arrays are seeded from DefaultValue split on
                 // ';', and saved responses are then written over them.
-                if (variable.VariableType >= 10)
+                if (variable.VariableType >= (int)CTVariable.VarType.Array_String)
                 {
                     CTArray ctarray = variables.GetPropertyValue(variable.Name, false) as CTArray;
                     if (ctarray != null)
@@ -1254,14 +1254,14 @@ namespace FenreVan.Runtime
                         {
                             switch (variable.VariableType)
                             {
-                                case 10:
+                                case (int)CTVariable.VarType.Array_String:
                                     string[] strValues = variable.DefaultValue.Split(';');
                                     for (int i = 0; i < strValues.Count(); i++)
                                     {
                                         ctarray.SetItem(i, strValues[i], true);
                                     }
                                     break;
-                                case 11:
+                                case (int)CTVariable.VarType.Array_Integer:
                                     string[] intValues = variable.DefaultValue.Split(';');
                                     for (int i = 0; i < intValues.Count(); i++)
                                     {
@@ -1272,7 +1272,7 @@ namespace FenreVan.Runtime
                                         ctarray.SetItem(i, val, true);
                                     }
                                     break;
-                                case 12:
+                                case (int)CTVariable.VarType.Array_DecimalNumber:
                                     string[] numValues = variable.DefaultValue.Split(';');
                                     for (int i = 0; i < numValues.Count(); i++)
                                     {
@@ -1281,7 +1281,7 @@ namespace FenreVan.Runtime
                                         ctarray.SetItem(i, val, true);
                                     }
                                     break;
-                                case 13:
+                                case (int)CTVariable.VarType.Array_DateTime:
                                     string[] dttValues = variable.DefaultValue.Split(';');
                                     for (int i = 0; i < dttValues.Count(); i++)
                                     {
@@ -1324,15 +1324,15 @@ namespace FenreVan.Runtime
                     {
                         switch (variable.VariableType)
                         {
-                            case 0:
+                            case (int)CTVariable.VarType.String:
                                 value = variable.DefaultValue;
                                 break;
-                            case 1:
+                            case (int)CTVariable.VarType.Integer:
                                 Int32 numInt;
                                 Int32.TryParse(variable.DefaultValue, out numInt);
                                 value = numInt;
                                 break;
-                            case 2:
+                            case (int)CTVariable.VarType.DecimalNumber:
                                 decimal numDec;
                                 string valueDec = variable.DefaultValue;
                                 if (valueDec != null)
@@ -1347,7 +1347,7 @@ namespace FenreVan.Runtime
                                 Decimal.TryParse(valueDec, out numDec);
                                 value = numDec;
                                 break;
-                            case 3:
+                            case (int)CTVariable.VarType.DateTime:
                                 DateTime datetime;
                                 // An unparseable default date leaves the value null, and the
                                 // variable is then not set.
@@ -1356,15 +1356,15 @@ namespace FenreVan.Runtime
                                     value = datetime;
                                 }
                                 break;
-                            case 10:
+                            case (int)CTVariable.VarType.Array_String:
                                 value = variable.DefaultValue.Split(';');
                                 break;
                         }
-                        if(variable.VariableType == 0)
+                        if(variable.VariableType == (int)CTVariable.VarType.String)
                         {
                             value = variable.DefaultValue;
                         }
-                        if (variable.VariableType == 1)
+                        if (variable.VariableType == (int)CTVariable.VarType.Integer)
                         {
                             Int32 valueInt;
                             Int32.TryParse(variable.DefaultValue, out valueInt);
@@ -2261,26 +2261,26 @@ namespace FenreVan.Runtime
             foreach (CTVariable variable in this.Project.Variables)
             {
                 // Only scalar variables (type below 10) whose name matches exactly are set.
-                if (variable.Name == varID && variable.VariableType < 10)
+                if (variable.Name == varID && variable.VariableType < (int)CTVariable.VarType.Array_String)
                 {
                     object value = new object();
-                    if (variable.VariableType == 0)
+                    if (variable.VariableType == (int)CTVariable.VarType.String)
                     {
                         value = val;
                     }
-                    if (variable.VariableType == 1)
+                    if (variable.VariableType == (int)CTVariable.VarType.Integer)
                     {
                         int valueInt;
                         Int32.TryParse(val, out valueInt);
                         value = valueInt;
                     }
-                    if (variable.VariableType == 2)
+                    if (variable.VariableType == (int)CTVariable.VarType.DecimalNumber)
                     {
                         decimal valueDec;
                         Decimal.TryParse(val, out valueDec);
                         value = valueDec;
                     }
-                    if (variable.VariableType == 3)
+                    if (variable.VariableType == (int)CTVariable.VarType.DateTime)
                     {
                         DateTime valueDate;
                         DateTime.TryParse(val, out valueDate);

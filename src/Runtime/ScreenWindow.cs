@@ -112,7 +112,7 @@ namespace FenreVan.Runtime
                 {
                     url = url.Substring(ProjectUrl.Length);
                 }
-                mainForm.CurrentScriptingObject.ShowInOutput(0, e.Description, url, e.LineNumber.ToString());
+                mainForm.CurrentScriptingObject.ShowInOutput((short)FenreVan.Designer.OutputMessageType.error, e.Description, url, e.LineNumber.ToString());
             }
             e.Handled = true;
         }
@@ -207,7 +207,7 @@ namespace FenreVan.Runtime
                 if (webBrowser.Document == null)
                 {
                     // No page engine (Mono): the interview goes on without the script.
-                    scriptingObject.ShowInOutput(2, "The script could not be run: there is no page document.", "", "");
+                    scriptingObject.ShowInOutput((short)FenreVan.Designer.OutputMessageType.warn, "The script could not be run: there is no page document.", "", "");
                     return;
                 }
                 webBrowser.Document.Write("<html><body><script>var FenreVan = window.external;\r\n " + script + "</script></body></html>");

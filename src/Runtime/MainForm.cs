@@ -1442,10 +1442,10 @@ namespace FenreVan.Runtime
                 }
                 if (string.IsNullOrEmpty(nextScreenId))
                 {
-                    var firstScreenId = Project.Screens.Where(x => !x.IsCallInfoScreen).OrderBy(x => x.DisplayOrder);
-                    if (firstScreenId != null && firstScreenId.Count() > 0)
+                    var screensInOrder = Project.Screens.Where(x => !x.IsCallInfoScreen).OrderBy(x => x.DisplayOrder);
+                    if (screensInOrder != null && screensInOrder.Count() > 0)
                     {
-                        nextScreenId = firstScreenId.First().Id;
+                        nextScreenId = screensInOrder.First().Id;
                     }
                 }               
             }

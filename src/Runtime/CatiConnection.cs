@@ -780,7 +780,7 @@ namespace FenreVan.Runtime
             FenreVan.Data.CTCaseData.SaveCaseData(caseData, project);
 
             //Interview versturen
-            object obj = buf;
+            object interview = buf;
             uint dwChecksum = Crc32.Calculate(buf);
 
             //Key samenstellen
@@ -794,7 +794,7 @@ namespace FenreVan.Runtime
             //actie succesvol is verlopen. Hierdoor is het hier niet nodig om toe te voegen achteraf en te controleren of het verzenden
             //van het interview succesvol is verlopen. En daarnaast is het ongewenst om een interview dubbel te versturen als MDAC
             //hier op een bepaalde manier stiekem iets in doet.
-            if (!catiClient.SendInterview(caseData.InterviewData.taskID, caseData.CallData.CallID, ref obj, dwChecksum))
+            if (!catiClient.SendInterview(caseData.InterviewData.taskID, caseData.CallData.CallID, ref interview, dwChecksum))
                 dctSentInterviews.Remove(strKey);
 
 
@@ -856,7 +856,7 @@ namespace FenreVan.Runtime
                     byte[] buf = null;
                     FenreVan.Data.CTCaseData.CaseDataToBytes(caseData, out buf);
 
-                    object obj = buf;
+                    object interview = buf;
                     uint dwChecksum = Crc32.Calculate(buf);
 
                     //Key samenstellen
@@ -865,7 +865,7 @@ namespace FenreVan.Runtime
                     // The same key and duplicate rule apply as in EndTask.
                     dctSentInterviews.Add(strKey, caseData);
 
-                    if (!catiClient.SendInterview(caseData.InterviewData.taskID, caseData.CallData.CallID, ref obj, dwChecksum))
+                    if (!catiClient.SendInterview(caseData.InterviewData.taskID, caseData.CallData.CallID, ref interview, dwChecksum))
                         dctSentInterviews.Remove(strKey);
                     
                     //Het gesprek beëindigen

@@ -45,15 +45,15 @@ namespace FenreVan.Runtime
         /// </summary>
         public RuntimeMessageBox(string text, string title, bool isWarning, string options)
         {
-            foreach (string o in options.Split(';'))
+            foreach (string option in options.Split(';'))
             {
-                string[] v = o.Split('=');
-                if (v.Count() == 2)
+                string[] keyValue = option.Split('=');
+                if (keyValue.Count() == 2)
                 {
-                    string left = v[0].Trim();
-                    string value = v[1].Trim();
+                    string key = keyValue[0].Trim();
+                    string value = keyValue[1].Trim();
 
-                    switch (left)
+                    switch (key)
                     {
                         case "width":
                             this._width = setAsInt(value);
@@ -164,12 +164,12 @@ namespace FenreVan.Runtime
         private bool setAsBool(string val)
         {
             bool ret = false;
-            var _val = val.ToLower();
-            if (_val == "true")
+            var lowered = val.ToLower();
+            if (lowered == "true")
             {
                 ret = true;
             }
-            if (_val == "false")
+            if (lowered == "false")
             {
                 ret = false;
             }

@@ -1100,7 +1100,7 @@ namespace FenreVan.Reports
                 tablixBodyColumns.Items = newTablixColumns;
                 #endregion
 
-                #region row INdividual groupheader Hierarchy
+                #region Column Hierarchy
 
                 //TABLIX: TablixMembers-groupheader individual
                 TablixMembersType tablixColumnHierarchyMembers = (tablix.Items[1] as TablixHierarchyType).Items[0] as TablixMembersType;
@@ -1176,7 +1176,7 @@ namespace FenreVan.Reports
 
                 #endregion
 
-                #region Column Hierarchy
+                #region Row Hierarchy
 
                 //TABLIX: HIERARCHY: TablixMemberTypes
                 TablixHierarchyType tablixRowHierarchy = tablix.Items[2] as TablixHierarchyType;

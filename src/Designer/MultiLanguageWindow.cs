@@ -167,6 +167,7 @@ namespace FenreVan.Designer
             dataGridView.CellValidating += dataGridView_CellValidating;
             dataGridView.DataBindingComplete += dataGridView_DataBindingComplete;
             dataGridView.UserDeletingRow += dataGridView_UserDeletingRow;
+            dataGridView.UserAddedRow += dataGridView_UserAddedRow;
             
             loadLanguages();
         }
@@ -439,7 +440,10 @@ namespace FenreVan.Designer
             {
                 try
                 {
-                    var val = dataGridView[e.ColumnIndex, e.RowIndex].Value as string;
+                    // Mono's grid reads a cell of the row being added as empty until its edit ends,
+                    // so a value committed from the editor is taken as the editor holds it.
+                    var cell = dataGridView[e.ColumnIndex, e.RowIndex];
+                    var val = (cell.IsInEditMode ? cell.EditedFormattedValue : cell.Value) as string;
                     // An empty value is ignored, so clearing a cell leaves the stored translation
                     // as it was; the finally block still resets isEdit.
                     if (string.IsNullOrEmpty(val)) return;
@@ -452,6 +456,9 @@ namespace FenreVan.Designer
                     if (e.ColumnIndex == dataGridView.Columns["Item"].Index)
                     {
                         translationLine.Selector = val;
+                        // Ends a pending add here: Mono's grid never ends it itself and would cancel
+                        // the labelled line (and crash) when Enter moves on into the next new row.
+                        ((BindingSource)dataGridView.DataSource).EndEdit();
 
                         //auto add missing translation for new label
                         if (translationLine.Translations.Count == 0)
@@ -547,6 +554,20 @@ namespace FenreVan.Designer
                     isEdit = false;
                 }
             }
+        }
+
+        void dataGridView_UserAddedRow(object sender, DataGridViewRowEventArgs e)
+        {
+            // Mono's grid adds a line each time it enters the new row and once more for the row it
+            // has just added, leaving the earlier one behind empty. Once the grid is done, every line
+            // but the new row's that has no text yet is dropped.
+            BeginInvoke(new MethodInvoker(() =>
+            {
+                BindingSource lines = (BindingSource)dataGridView.DataSource;
+                for (int i = lines.Count - 2; i >= 0; i--)
+                    if (((CTTranslationLine)lines[i]).Translations.Count == 0)
+                        lines.RemoveAt(i);
+            }));
         }
 
         //only can remove custom ones

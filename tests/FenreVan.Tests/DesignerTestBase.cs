@@ -28,7 +28,8 @@ namespace FenreVan.Tests
             foreach (CTProject p in main.Projects.ToList())
             {
                 p.Changed = false;
-                main.CloseProject(p);
+                // A message box from a failed close is answered, so the test's own failure is reported.
+                ExplorerTests.WhileModal(() => main.CloseProject(p), box => box.Close());
             }
             // A shown designer's windows would take later tests' calls through MainForm.Current: a new one takes its place.
             if (main.Visible) new MainForm(new string[0]);

@@ -420,6 +420,21 @@ namespace FenreVan.Tests
             typeof(DataGridView).GetMethod("ProcessDeleteKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { Keys.Delete });
             Application.DoEvents();
             Assert.Equal(new[] { "lblA", "lblC", "lblD" }, project.Translations.Where(t => t.Screen == "*" && t.Language == "en-US").Select(t => t.Selector));
+
+            // A label typed into the new row and entered becomes a custom line that takes a translation.
+            grid.CurrentCell = grid[0, grid.NewRowIndex];
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = "greeting";
+            Message enter = Message.Create(grid.EditingControl.Handle, 0x100, (IntPtr)Keys.Enter, IntPtr.Zero);
+            grid.EditingControl.PreProcessMessage(ref enter);
+            Application.DoEvents();
+            Assert.Equal(new[] { "Intro.ScreenName", "lblA", "lblC", "lblD", "greeting" }, grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells[0].FormattedValue));
+            grid.CurrentCell = grid[2, row("greeting")];
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = "Hallo";
+            grid.EndEdit();
+            Assert.Equal("", project.GetComponentTranslation("*", "greeting", "en-US"));
+            Assert.Equal("Hallo", project.GetComponentTranslation("*", "greeting", "nl-NL"));
         }
     }
 }
